@@ -1,0 +1,43 @@
+namespace EasyDirect.Common.Enums
+{
+    /// <summary>
+    /// Indicates the status of the serial instrument communication 
+    /// </summary>
+    public enum ConnectionStates
+    {
+        /// <summary>
+        /// Port state is unknown.
+        /// </summary>
+        UnKnown,
+
+        /// <summary>
+        /// Detecting instrument
+        /// </summary>
+        Detecting,
+
+        /// <summary>
+        /// Port is connecting.
+        /// </summary>
+        Connecting,
+
+        /// <summary>
+        /// Port is connected.
+        /// </summary>
+        Ready,
+
+        /// <summary>
+        /// Port is listening for incoming data.
+        /// </summary>
+        Listening,
+
+        /// <summary>
+        /// Port is disconnected.
+        /// </summary>
+        DisConnected,
+
+        /// <summary>
+        /// Port has received some data
+        /// </summary>
+        ReceivedData
+    }
+}

@@ -1,0 +1,12 @@
+namespace EasyDirect.Common.Enums
+{
+    /// <summary>
+    /// Values follow declaration order, so reordering members changes any stored integer values.
+    /// </summary>
+    public enum HandShakeMode
+    {
+        None,
+        XonXoff,
+        RtsCts
+    }
+}

@@ -1,0 +1,33 @@
+namespace EasyDirect.Common.Enums
+{
+    /// <summary>
+    /// Contains the supported Instruments
+    /// </summary>
+    public enum InstrumentType
+    {
+        /// <summary>
+        /// pH and DO module.
+        /// </summary>
+        InstrumentpH,
+
+        /// <summary>
+        /// Moisture module
+        /// </summary>
+        InstrumentMoisture,
+
+        /// <summary>
+        /// Balance module
+        /// </summary>
+        InstrumentBalance,
+
+        /// <summary>
+        /// Pipette module
+        /// </summary>
+        InstrumentPipette,
+
+        /// <summary>
+        /// Quantos module
+        /// </summary>
+        InstrumentQuantos
+    }
+}

@@ -1,0 +1,25 @@
+namespace EasyDirect.Common.Enums
+{
+    /// <summary>
+    /// None is 0, so a default or unset value reads as None. Reordering changes stored values.
+    /// </summary>
+    public enum MeasurementModes
+    {
+        None,
+        Ph,
+        PhIon,
+        Conductivity,
+        /// <summary>
+        /// dissolved oxygen
+        /// </summary>
+        Do,
+        /// <summary>
+        /// biological oxygen demand
+        /// </summary>
+        Bod,
+        /// <summary>
+        /// reduction - oxidation potential
+        /// </summary>
+        Redox
+    }
+}

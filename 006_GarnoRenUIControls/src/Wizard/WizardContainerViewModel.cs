@@ -1,0 +1,25 @@
+using GarnoRen.UI.Common.ViewModel;
+
+namespace GarnoRen.UI.Controls.Wizard
+{
+    /// <summary>
+    /// Exposes the navigation service that WizardContainer connects to its own window and frame.
+    /// </summary>
+    public class WizardContainerViewModel : GarnoRenViewModelBase
+    {
+        private readonly INavigationService navigationService;
+
+        public WizardContainerViewModel(INavigationService navigationService)
+        {
+            this.navigationService = navigationService;
+        }
+
+        public INavigationService NavigationService
+        {
+            get
+            {
+                return navigationService;
+            }
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace EasyDirect.UI.PH.View.Graphs;
+
+/// <summary>
+///     Interaction logic for SegmentedGraph.xaml
+/// </summary>
+[ExcludeFromCodeCoverage]
+public partial class SegmentedGraph : UserControl
+{
+    /// <summary>
+    /// Defaults to null, so the axis shows no title until a binding or setter supplies one.
+    /// </summary>
+    public static readonly DependencyProperty XaxisTitleProperty =
+        DependencyProperty.Register(nameof(XaxisTitle), typeof(string), typeof(SegmentedGraph), new PropertyMetadata(null));
+
+    public static readonly DependencyProperty YaxisTitleProperty =
+        DependencyProperty.Register(nameof(YaxisTitle), typeof(string), typeof(SegmentedGraph), new PropertyMetadata(null));
+
+
+    /// <summary>
+    /// Builds the control from SegmentedGraph.xaml.
+    /// </summary>
+    public SegmentedGraph()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// Backed by the dependency property so XAML bindings and styles can set the title.
+    /// </summary>
+    public string XaxisTitle
+    {
+        get => (string)GetValue(XaxisTitleProperty);
+
+        set => SetValue(XaxisTitleProperty, value);
+    }
+
+    public string YaxisTitle
+    {
+        get => (string)GetValue(YaxisTitleProperty);
+
+        set => SetValue(YaxisTitleProperty, value);
+    }
+}

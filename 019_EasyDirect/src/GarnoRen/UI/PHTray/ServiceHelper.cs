@@ -1,0 +1,46 @@
+namespace GarnoRen.UI.PHTray;
+
+using System;
+using System.ServiceProcess;
+
+using GarnoRen.Common.Logging;
+
+/// <summary>
+/// Checks that the background service is up; it never starts the service itself.
+/// </summary>
+public static class ServiceHelper
+{
+    private const string ServiceName = "GarnoRen pH";
+
+    public static bool StartService()
+    {
+        using (var controller = new ServiceController(ServiceName))
+        {
+            try
+            {
+                // A stopped service blocks here with no timeout until something else brings it to
+                // Running.
+                if (controller.Status.Equals(ServiceControllerStatus.Stopped) ||
+                    controller.Status.Equals(ServiceControllerStatus.StopPending))
+                {
+                    controller.WaitForStatus(ServiceControllerStatus.Running);
+                }
+
+                // StartPending also counts as success, so callers may proceed before the service
+                // is fully running.
+                if (controller.Status.Equals(ServiceControllerStatus.Running) ||
+                    controller.Status.Equals(ServiceControllerStatus.StartPending))
+                {
+                    return true;
+                }
+            }
+            catch (Exception cde)
+            {
+                // Failures such as a missing service or denied access end up here and yield false.
+                Logger.LogError(cde);
+            }
+
+            return false;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace EasyDirectpH_Panel.Services
+{
+    public interface IInstallationService
+    {
+        /// <summary>
+        /// Starts the main product installation.
+        /// </summary>
+        void StartEasyDirectpHInstallation();
+    }
+}

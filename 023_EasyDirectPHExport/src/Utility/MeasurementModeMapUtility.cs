@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using EasyDirect.Common.Enums;
+using EasyDirect.UI.CyreNia.Localization;
+
+namespace EasyDirect.PH.Export.Utility
+{
+    /// <summary>
+    /// Maps measurement modes to fixed names and to localized display names.
+    /// </summary>
+    internal static class MeasurementModeMapUtility
+    {
+        /// <summary>
+        /// Unknown maps to an empty name, so every listed mode has an entry here.
+        /// </summary>
+        internal static readonly Dictionary<MeasurementModes, string> MeasurementModeStringMap = new Dictionary<MeasurementModes, string>
+        {
+            { MeasurementModes.Unknown,string.Empty },
+            {MeasurementModes.PH,"pH" },
+            {MeasurementModes.ION,"Ion" },
+            {MeasurementModes.Redox,"Redox" },
+            {MeasurementModes.Conductivity,"Conductivity" },
+            {MeasurementModes.DO,"DO" },
+            {MeasurementModes.BODBCV,"BOD_BCV" }
+        };
+
+
+        /// <summary>
+        /// Keyed by Enum, so lookups with a boxed MeasurementModes match. Each value is a function,
+        /// so the text is read from the current localization when called, not when this map is
+        /// built. Unknown has no entry.
+        /// </summary>
+        internal static readonly Dictionary<Enum, Func<string>> MeasurementModesLocalizationMap =
+            new Dictionary<Enum, Func<string>>
+            {
+                { MeasurementModes.PH, () => LocalizationService.Instance.Resources.Resource0228 },
+                { MeasurementModes.ION, () => LocalizationService.Instance.Resources.Resource0229 },
+                { MeasurementModes.Redox, () => LocalizationService.Instance.Resources.Resource0509 },
+                { MeasurementModes.Conductivity, () => LocalizationService.Instance.Resources.Resource0230 },
+                { MeasurementModes.DO, () => LocalizationService.Instance.Resources.Resource0231 },
+                { MeasurementModes.BODBCV, () => LocalizationService.Instance.Resources.Resource0232 }
+            };
+    }
+}

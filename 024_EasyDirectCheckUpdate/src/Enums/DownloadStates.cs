@@ -1,0 +1,13 @@
+namespace EasyDirect.CheckUpdate.Enums
+{
+  /// <summary>
+  /// Download state options.
+  /// </summary>
+  public enum DownloadStates
+  {
+    None = 0,
+    InProgress,
+    Failed,
+    Completed
+  }
+}

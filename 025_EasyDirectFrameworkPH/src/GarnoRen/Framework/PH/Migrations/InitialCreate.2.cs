@@ -1,0 +1,83 @@
+namespace GarnoRen.Framework.PH.Migrations
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Infrastructure.Annotations;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Resources;
+
+    /// <summary>
+    /// Initial create migration.
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class InitialCreate : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(InitialCreate));
+
+        string IMigrationMetadata.Id
+        {
+            get { return "202006230905289_InitialCreate"; }
+        }
+
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+
+        public override void Up()
+        {
+            CreateTable(
+                "dbo.CaseProcessStep",
+                c => new
+                    {
+                        Guid = c.Guid(nullable: false),
+                        NoOfProcessingDays = c.Int(nullable: false),
+                        IsActive = c.Int(nullable: false),
+                        CaseTypeGuid = c.Guid(nullable: false),
+                        CreatedOn = c.DateTime(nullable: false),
+                        Deleted = c.String(),
+                        IPAddress = c.String(),
+                        Name = c.String(),
+                        Code = c.String(),
+                        CreatedByUserGuid = c.Guid(nullable: false),
+                        AccountGuidString = c.String(),
+                        UserGuidString = c.String(),
+                        SimulationGuidString = c.String(),
+                    })
+                .PrimaryKey(t => t.Guid);
+            
+            CreateTable(
+                "dbo.CaseProcessType",
+                c => new
+                    {
+                        Guid = c.Guid(nullable: false),
+                        IsActive = c.Int(nullable: false),
+                        CreatedOn = c.DateTime(nullable: false),
+                        Deleted = c.String(),
+                        IPAddress = c.String(),
+                        Name = c.String(),
+                        Code = c.String(),
+                        CreatedByUserGuid = c.Guid(nullable: false),
+                        AccountGuidString = c.String(),
+                        UserGuidString = c.String(),
+                        SimulationGuidString = c.String(),
+                    })
+                .PrimaryKey(t => t.Guid);
+            
+        }
+        
+        public override void Down()
+        {
+            this.DropTable("dbo.CaseProcessType");
+            this.DropTable("dbo.CaseProcessStep");
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using SelvoNor.XmlSchema;
+
+namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
+{
+    /// <summary>
+    /// MF Calculation Record Parser
+    /// </summary>
+    internal class MfCalculationRecordParsercs : MethodParamParserBase
+    {
+        /// <summary>
+        /// Method to parse record and assign them to base.
+        /// </summary>
+        /// <param name="rec">Record in Method</param>
+        /// <param name="multiMethodParsedData">parsed data for the method</param>
+        internal override void Parse(record rec, MultiMethodParsedData multiMethodParsedData)
+        {
+            base.ParseParams(rec, multiMethodParsedData);
+
+            // Every calculation record raises the limit count before its parameters are parsed.
+            multiMethodParsedData.NumberOfLimits++;
+
+            foreach (param parameter in rec.paramlist)
+            {
+                this.ParseParameter(parameter, multiMethodParsedData, this.ParameterParser);
+            }
+        }
+
+        /// <summary>
+        /// Method to parse the parameters.
+        /// </summary>
+        /// <param name="parameter">Parameter to be parsed</param>
+        /// <param name="multiMethodParsedData">parsed data for the method</param>
+        /// <param name="parseParameter">Parameter Parser</param>
+        internal override void ParseParameter(param parameter, MultiMethodParsedData multiMethodParsedData, ParameterParser parseParameter)
+        {
+            parseParameter.Parse(parameter, multiMethodParsedData);
+        }
+    }
+}
