@@ -49,7 +49,7 @@ namespace EasyDirect.PH.BusinessObjects
       ReadTimeout = DefaultReadTimeout;
       WriteTimeout = DefaultWriteTimeout;
       CommandPrefix = string.Empty;
-      EndOfLine = EnumStringFraming.CrLf;
+      EndOfLine = EnumStringFraming.StringFrameCrLf;
     }
 
     public abstract IEnumerable<ValidationResult> Validate(ValidationContext validationContext);
@@ -198,6 +198,47 @@ namespace EasyDirect.PH.BusinessObjects
       {
         validationResults.Add(
           new ValidationResult("ConnectionType must be Usb", new[] { nameof(ConnectionType) }));
+      }
+
+      return validationResults;
+    }
+  }
+  public class EthernetSettings : ConnectionSettings
+  {
+    public EthernetSettings()
+    {
+      ResetDefaultValues();
+      ConnectionType = HardwareInterfaceTypes.Ethernet;
+    }
+
+    [Required] public string IpAddress { get; set; }
+    [Required] public string Port { get; set; }
+    public string SourceEthernetCard { get; set; }
+
+    public sealed override void ResetDefaultValues()
+    {
+      ResetDefaultTimeouts();
+    }
+
+    public override object Clone()
+    {
+      return new EthernetSettings
+      {
+        IpAddress = IpAddress,
+        Port = Port,
+        SourceEthernetCard = SourceEthernetCard,
+        EndOfLine = EndOfLine
+      };
+    }
+
+    public override IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
+    {
+      var validationResults = new List<ValidationResult>();
+
+      if (ConnectionType != HardwareInterfaceTypes.Ethernet)
+      {
+        validationResults.Add(
+          new ValidationResult("ConnectionType must be Ethernet", new[] { nameof(ConnectionType) }));
       }
 
       return validationResults;

@@ -10,7 +10,7 @@ namespace EasyDirect.PH.ServiceContracts.DataContracts
         {
             // Set here because DataContractSerializer skips constructors, so a deserialized
             // instance relies on the received ConnectionType member.
-            ConnectionType = HardwareInterfaceTypes.Serial;
+            ConnectionType = HardwareInterfaceTypes.SerialCom;
         }
 
         [DataMember]

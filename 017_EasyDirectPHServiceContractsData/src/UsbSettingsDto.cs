@@ -10,7 +10,7 @@ namespace EasyDirect.PH.ServiceContracts.DataContracts
         {
             // Only for instances built in code; deserialization skips this constructor and takes
             // the sent value.
-            ConnectionType = HardwareInterfaceTypes.USB;
+            ConnectionType = HardwareInterfaceTypes.Usb;
         }
 
         [DataMember]
