@@ -160,9 +160,9 @@ namespace EasyDirect.Framework.Core
         {
             // This guard makes the disconnected notification fire at most once per transition.
             // Repeated unplug or send failures while already disconnected raise nothing.
-            if (this.InstrumentConfig.Details.CurrentConnectionState != ConnectionStates.Disconnected)
+            if (this.InstrumentConfig.Details.CurrentConnectionState != ConnectionStates.DisConnected)
             {
-                this.InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Disconnected;
+                this.InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.DisConnected;
 
                 this.InstrumentConnectionChanged?.Invoke(this, new ConnectionChangedEventArgs(this.InstrumentConfig));
             }
@@ -230,7 +230,7 @@ namespace EasyDirect.Framework.Core
                 Logger.LogError(exception);
                 // The state is set here directly, and no connection-changed event is raised on a
                 // failed connect. Other exception types are not caught and propagate.
-                this.InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Disconnected;
+                this.InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.DisConnected;
             }
         }
 
@@ -246,7 +246,7 @@ namespace EasyDirect.Framework.Core
                 if (hardwareLink != null)
                 {
                     hardwareLink.ClosePort();
-                    this.InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Disconnected;
+                    this.InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.DisConnected;
                 }
             }
             catch (EasyDirectException)

@@ -16,7 +16,7 @@ namespace EasyDirect.UI.PH.Utility
         private readonly Dictionary<ConnectionStates, string> connectionStateMapping = new Dictionary<ConnectionStates, string>
         {
             { ConnectionStates.Connected, @"pack://application:,,,/Images/GreenLED.png" },
-            { ConnectionStates.Disconnected, @"pack://application:,,,/Images/RedLED.png" },
+            { ConnectionStates.DisConnected, @"pack://application:,,,/Images/RedLED.png" },
             { ConnectionStates.Invalid, @"pack://application:,,,/Images/RedLED.png" },
             { ConnectionStates.Reset, @"pack://application:,,,/Images/RedLED.png" },
             { ConnectionStates.Unreachable, @"pack://application:,,,/Images/RedLED.png" },

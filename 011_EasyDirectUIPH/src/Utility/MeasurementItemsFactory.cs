@@ -102,21 +102,21 @@ namespace EasyDirect.UI.PH.Utility
             if (strInstrumentData.Contains("ALL"))
             {
                 // Every mode is shown through the multi-method view models here, one measurement
-                // and calibration pair per mode, tagged with PhInstrumentType.All.
-                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)PH_Tabs.MultiMethodMeasurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)PH_Tabs.MultiMethodCalibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                // and calibration pair per mode, tagged with PhInstrumentType.ALL.
+                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)PH_Tabs.MultiMethodMeasurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)PH_Tabs.MultiMethodCalibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
 
                 measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)ConductivityTabs.MultiMethodMeasurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
                 measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)ConductivityTabs.MultiMethodCalibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
 
-                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)OxygenTabs.MultiMethodMeasurement, MeasurementModes.DissolvedOxygen, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)OxygenTabs.MultiMethodCalibration, MeasurementModes.DissolvedOxygen, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)OxygenTabs.MultiMethodMeasurement, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)OxygenTabs.MultiMethodCalibration, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
 
                 // Batch mode only ever gets a measurement tab, never a calibration tab.
                 measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)BatchTabs.MultiMethodMeasurement, MeasurementModes.Batch, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
 
                 // One verification tab is added for all modes, and it is created in pH mode.
-                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.MultiMethodVerification, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.MultiMethodVerification, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
             }
         }
 
@@ -127,8 +127,8 @@ namespace EasyDirect.UI.PH.Utility
             // Data matching none of the SevenDirect variants yields no tabs.
             if (strInstrumentData.Contains("SEVENDIRECT SD23"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
 
                 measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
                 measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
@@ -136,14 +136,14 @@ namespace EasyDirect.UI.PH.Utility
 
                 // On this variant the verification tab comes after both the pH pair and the
                 // conductivity pair.
-                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("SEVENDIRECT SD20"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
 
-                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("SEVENDIRECT SD30"))
             {
@@ -152,15 +152,15 @@ namespace EasyDirect.UI.PH.Utility
 
                 // Even on this conductivity-only variant, the verification tab is created in pH
                 // mode using the PH_Tabs identifier.
-                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("SEVENDIRECT SD50"))
             {
                 // This variant takes its tab identifiers from ISETabs while running in pH mode.
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
 
-                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.Verification, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenDirect, wcfConsumer, instrumentConfigDTO));
             }
 
         }
@@ -171,8 +171,8 @@ namespace EasyDirect.UI.PH.Utility
         /// </summary>
         private static void GetPro2GoTabs(InstrumentConfigurationDto instrumentConfigDTO, IWCFConsumer wcfConsumer, ObservableCollection<BaseTabViewModal> measurementOrcalibrationTabs)
         {
-            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenPro2Go, wcfConsumer, instrumentConfigDTO));
-            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenPro2Go, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenPro2Go, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenPro2Go, wcfConsumer, instrumentConfigDTO));
         }
 
         /// <summary>
@@ -188,8 +188,8 @@ namespace EasyDirect.UI.PH.Utility
             measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
             measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
 
-            measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)OxygenTabs.Measurement, MeasurementModes.DissolvedOxygen, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
-            measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)OxygenTabs.Calibration, MeasurementModes.DissolvedOxygen, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)OxygenTabs.Measurement, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)OxygenTabs.Calibration, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
 
             measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)BatchTabs.Measurement, MeasurementModes.Batch, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
         }
@@ -200,8 +200,8 @@ namespace EasyDirect.UI.PH.Utility
         /// </summary>
         private static void GetSevenCompactDuoTabs(InstrumentConfigurationDto instrumentConfigDTO, IWCFConsumer wcfConsumer, ObservableCollection<BaseTabViewModal> measurementOrcalibrationTabs)
         {
-            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenCompactDuo, wcfConsumer, instrumentConfigDTO));
-            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenCompactDuo, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenCompactDuo, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenCompactDuo, wcfConsumer, instrumentConfigDTO));
 
             measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenCompactDuo, wcfConsumer, instrumentConfigDTO));
             measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenCompactDuo, wcfConsumer, instrumentConfigDTO));
@@ -214,8 +214,8 @@ namespace EasyDirect.UI.PH.Utility
             // branch leaves the collection empty.
             if (strInstrumentData.Contains("SEVENCOMPACT PH S210"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("SEVENCOMPACT PH/ION S220"))
             {
@@ -236,8 +236,8 @@ namespace EasyDirect.UI.PH.Utility
             // first. Unmatched data adds nothing.
             if (strInstrumentData.Contains("FIVEEASY PLUS PH"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.PH, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("FIVEEASY PLUS CONDUCTIVITY"))
             {
@@ -265,8 +265,8 @@ namespace EasyDirect.UI.PH.Utility
             }
             else if (strInstrumentData.Contains("SEVEN2GO PRO DISSOLVED OXYGEN"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)OxygenTabs.Measurement, MeasurementModes.DissolvedOxygen, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)OxygenTabs.Calibration, MeasurementModes.DissolvedOxygen, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)OxygenTabs.Measurement, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)OxygenTabs.Calibration, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
             }
         }
     }

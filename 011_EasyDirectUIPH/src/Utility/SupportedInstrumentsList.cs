@@ -106,7 +106,7 @@ namespace EasyDirect.UI.PH.Utility
                     fiveEasyPlusDevices.ForEach(info => availablePorts.Add(info));
                 }
             }
-            else if (enumInstrument == PhInstrumentType.Seven2Go)
+            else if (enumInstrument == PhInstrumentType.Seven2GoPro)
             {
                 availablePorts.AddRange(GetAvailableComPorts());
             }

@@ -45,28 +45,28 @@ namespace EasyDirect.UI.PH.View
                 new Dictionary<PhInstrumentType, Func<MeasurementModes, MethodInfo, DependencyObject, DataTemplate>>();
             measurementTabItemControlTemplates.Add(PhInstrumentType.Pro2Go, Pro2GoMeasurementDataTemplate);
             measurementTabItemControlTemplates.Add(PhInstrumentType.Seven2GoPro, Seven2GoProMeasurementDataTemplate);
-            measurementTabItemControlTemplates.Add(PhInstrumentType.FiveEasyPlus, FiveEasyMeasurementDataTemplate);
+            measurementTabItemControlTemplates.Add(PhInstrumentType.FiveEasy, FiveEasyMeasurementDataTemplate);
             measurementTabItemControlTemplates.Add(PhInstrumentType.SevenCompact, SevenCompactMeasurementDataTemplate);
             measurementTabItemControlTemplates.Add(PhInstrumentType.SevenCompactDuo,
                 SevenCompactDuoMeasurementDataTemplate);
             measurementTabItemControlTemplates.Add(PhInstrumentType.SevenExcellence,
                 SevenExcellenceMeasurementDataTemplate);
             measurementTabItemControlTemplates.Add(PhInstrumentType.SevenDirect, SevenDirectMeasurementDataTemplate);
-            measurementTabItemControlTemplates.Add(PhInstrumentType.All, AllMeasurementDataTemplate);
+            measurementTabItemControlTemplates.Add(PhInstrumentType.ALL, AllMeasurementDataTemplate);
 
             // Initialize calibration tab templates...
             calibrationTabItemControlTemplates =
                 new Dictionary<PhInstrumentType, Func<MeasurementModes, MethodInfo, DependencyObject, DataTemplate>>();
             calibrationTabItemControlTemplates.Add(PhInstrumentType.Pro2Go, Pro2GoCalibrationDataTemplate);
             calibrationTabItemControlTemplates.Add(PhInstrumentType.Seven2GoPro, Seven2GoProCalibrationDataTemplate);
-            calibrationTabItemControlTemplates.Add(PhInstrumentType.FiveEasyPlus, FiveEasyCalibrationDataTemplate);
+            calibrationTabItemControlTemplates.Add(PhInstrumentType.FiveEasy, FiveEasyCalibrationDataTemplate);
             calibrationTabItemControlTemplates.Add(PhInstrumentType.SevenCompact, SevenCompactCalibrationDataTemplate);
             calibrationTabItemControlTemplates.Add(PhInstrumentType.SevenCompactDuo,
                 SevenCompactDuoCalibrationDataTemplate);
             calibrationTabItemControlTemplates.Add(PhInstrumentType.SevenExcellence,
                 SevenExcellenceCalibrationDataTemplate);
             calibrationTabItemControlTemplates.Add(PhInstrumentType.SevenDirect, SevenDirectCalibrationDataTemplate);
-            calibrationTabItemControlTemplates.Add(PhInstrumentType.All, AllCalibrationDataTemplate);
+            calibrationTabItemControlTemplates.Add(PhInstrumentType.ALL, AllCalibrationDataTemplate);
 
             // Initialize verification tab templates...
             verificationTabItemControlTemplates =
@@ -75,7 +75,7 @@ namespace EasyDirect.UI.PH.View
             // template for a verification tab.
             verificationTabItemControlTemplates.Add(PhInstrumentType.SevenDirect,
                 SevenDirectVerificationDataTemplate);
-            verificationTabItemControlTemplates.Add(PhInstrumentType.All, AllVerificationDataTemplate);
+            verificationTabItemControlTemplates.Add(PhInstrumentType.ALL, AllVerificationDataTemplate);
         }
 
         #endregion Constrictor
@@ -88,14 +88,14 @@ namespace EasyDirect.UI.PH.View
             DataTemplate dataTemplate = null;
             // This model's pH calibration screen is chosen for the ION mode, not PhMV; a PhMV tab
             // on this model falls through to null.
-            if (measurementMode == MeasurementModes.ION)
+            if (measurementMode == MeasurementModes.PhIon)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenExcellencePhCalibrationsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenExcellenceConductivityCalibrationsTabView"}) as
                         DataTemplate;
-            else if (measurementMode == MeasurementModes.DO)
+            else if (measurementMode == MeasurementModes.Do)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenExcellenceDoCalibrationsTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -109,7 +109,7 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactDuoPhCalibrationsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenCompactDuoConductivityCalibrationsTabView"}) as
                         DataTemplate;
@@ -123,10 +123,10 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactPhCalibrationsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.ION)
+            else if (measurementMode == MeasurementModes.PhIon)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactPhIonCalibrationsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenCompactConductivityCalibrationsTabView"}) as
                         DataTemplate;
@@ -140,7 +140,7 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"FiveEasyPlusPhCalibrationsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"FiveEasyPlusConductivityCalibrationsTabView"}) as
                         DataTemplate;
@@ -153,14 +153,14 @@ namespace EasyDirect.UI.PH.View
             DataTemplate dataTemplate = null;
             // As for SevenExcellence, the pH calibration screen is bound to ION here, so PhMV
             // returns null.
-            if (measurementMode == MeasurementModes.ION)
+            if (measurementMode == MeasurementModes.PhIon)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"Seven2GoProPhCalibrationsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"Seven2GoProConductivityCalibrationsTabView"}) as
                         DataTemplate;
-            else if (measurementMode == MeasurementModes.DO)
+            else if (measurementMode == MeasurementModes.Do)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"Seven2GoProDoCalibrationsTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -183,17 +183,17 @@ namespace EasyDirect.UI.PH.View
             DataTemplate dataTemplate = null;
             // ION selects the pH measurement screen on this model, and BOD is handled only here
             // and in the All table.
-            if (measurementMode == MeasurementModes.ION)
+            if (measurementMode == MeasurementModes.PhIon)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenExcellencePhMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenExcellenceConductivityMeasurementsTabView"}) as
                         DataTemplate;
-            else if (measurementMode == MeasurementModes.DO)
+            else if (measurementMode == MeasurementModes.Do)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenExcellenceDoMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.BOD)
+            else if (measurementMode == MeasurementModes.Bod)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenExcellenceBODMeasurementsTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -206,7 +206,7 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactDuoPhMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenCompactDuoConductivityMeasurementsTabView"}) as
                         DataTemplate;
@@ -220,10 +220,10 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactPhMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.ION)
+            else if (measurementMode == MeasurementModes.PhIon)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactPhIonMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenCompactConductivityMeasurementsTabView"}) as
                         DataTemplate;
@@ -237,7 +237,7 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"FiveEasyPlusPhMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"FiveEasyPlusConductivityMeasurementsTabView"}) as
                         DataTemplate;
@@ -249,14 +249,14 @@ namespace EasyDirect.UI.PH.View
         {
             DataTemplate dataTemplate = null;
             // ION, not PhMV, maps to the pH measurement screen for this model.
-            if (measurementMode == MeasurementModes.ION)
+            if (measurementMode == MeasurementModes.PhIon)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"Seven2GoProPhMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"Seven2GoProConductivityMeasurementsTabView"}) as
                         DataTemplate;
-            else if (measurementMode == MeasurementModes.DO)
+            else if (measurementMode == MeasurementModes.Do)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"Seven2GoProDoMeasurementsTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -279,7 +279,7 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenDirectPhMeasurementsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenDirectConductivityMeasurementsTabView"}) as
                         DataTemplate;
@@ -296,13 +296,13 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"PhMvIonMeasurementAllTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"ConductivityMeasurementAllTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.DO)
+            else if (measurementMode == MeasurementModes.Do)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"DOMeasurementAllTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.BOD)
+            else if (measurementMode == MeasurementModes.Bod)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"BodBcvMeasurementAllTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -315,10 +315,10 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"PhMvIonCalibrationAllTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"ConductivityCalibrationAllTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.DO)
+            else if (measurementMode == MeasurementModes.Do)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"DOCalibrationAllTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -341,7 +341,7 @@ namespace EasyDirect.UI.PH.View
             if (measurementMode == MeasurementModes.PhMV)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenDirectPhCalibrationsTabView"}) as
                     DataTemplate;
-            else if (measurementMode == MeasurementModes.COND)
+            else if (measurementMode == MeasurementModes.Conductivity)
                 dataTemplate =
                     methodInfo.Invoke(container, new object[] {"SevenDirectConductivityCalibrationsTabView"}) as
                         DataTemplate;

@@ -223,7 +223,7 @@ namespace EasyDirect.UI.PH.ViewModel
         /// </summary>
         private void Worker_UpdateInstrument(object sender, DoWorkEventArgs e)
         {
-            if (SelectedPort.ConnectionType == HardwareInterfaceTypes.Com)
+            if (SelectedPort.ConnectionType == HardwareInterfaceTypes.SerialCom)
             {
                 var serialPort = new SerialPortSettingsDto
                 {
@@ -294,7 +294,7 @@ namespace EasyDirect.UI.PH.ViewModel
         {
             InstrumentConfigurationDto instrumentConfigurationData = new InstrumentConfigurationDto();
 
-            if (SelectedPort.ConnectionType == HardwareInterfaceTypes.Com)
+            if (SelectedPort.ConnectionType == HardwareInterfaceTypes.SerialCom)
             {
                 var serialPort = new SerialPortSettingsDto
                 {
@@ -753,7 +753,7 @@ namespace EasyDirect.UI.PH.ViewModel
         {
             foreach (var port in ListOfAvailablePorts)
             {
-                if (selectedInstrumentConfig != null && selectedInstrumentConfig.ConnectionSettings.ConnectionType == HardwareInterfaceTypes.Com)
+                if (selectedInstrumentConfig != null && selectedInstrumentConfig.ConnectionSettings.ConnectionType == HardwareInterfaceTypes.SerialCom)
                 {
                     var connSettings = (SerialPortSettingsDto)(selectedInstrumentConfig.ConnectionSettings);
                     if (port.DeviceInfoDisplayString.Equals(connSettings.ComPort, StringComparison.Ordinal))

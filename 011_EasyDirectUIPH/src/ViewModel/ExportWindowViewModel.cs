@@ -86,7 +86,7 @@ namespace EasyDirect.UI.PH.ViewModel
             this.SelectFolderCommand = new RelayCommand(this.SelectExportFolder);
 
             //Initialise exportFileType to csv.
-            this.exportFileType = (int)ExportType.CSV;
+            this.exportFileType = (int)ExportType.Csv;
             // The first entry of the delimiter list is the default; this throws if the list is
             // empty. The property is recreated on every read, so each access builds a new list.
             this.SelectedDelimiterType = (DelimiterTypes)this.DelimiterTypesCollection.First().Value;
@@ -286,7 +286,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 this.exportFileType = value;
                 // Only CSV counts as the CSV type; every other value, including unknown ones,
                 // clears IsCSVTypeSelected.
-                if (this.exportFileType == (int)ExportType.CSV)
+                if (this.exportFileType == (int)ExportType.Csv)
                 {
                     this.IsCSVTypeSelected = true;
                 }
@@ -509,12 +509,12 @@ namespace EasyDirect.UI.PH.ViewModel
                 RestoreDirectory = true
             };
             // Set filter and defaultExt based on export format
-            if (selectedFileType == ExportType.CSV)
+            if (selectedFileType == ExportType.Csv)
             {
                 dialogSettings.Filter = "Comma Seperated File (*.csv)|*.csv";
                 dialogSettings.DefaultExt = ".csv";
             }
-            else if (selectedFileType == ExportType.XLSX)
+            else if (selectedFileType == ExportType.Excel)
             {
                 dialogSettings.Filter = "Excel (*.xlsx)|*.xlsx";
                 dialogSettings.DefaultExt = ".xlsx";

@@ -464,7 +464,7 @@ namespace EasyDirect.UI.PH.ViewModel
         /// <param name="headerText"></param>
         private void ExportToFile(ExportType exportType, string? delimiterType, bool exportSelectedData, BaseTabViewModal baseTabViewModal, string fileName, string headerText)
         {
-            if (exportType == ExportType.CSV)
+            if (exportType == ExportType.Csv)
             {
                 baseTabViewModal.ExportToCsv(fileName, delimiterType, headerText, exportSelectedData);
             }

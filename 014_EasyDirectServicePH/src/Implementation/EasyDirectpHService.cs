@@ -101,7 +101,7 @@ namespace EasyDirect.Service.PH.Implementation
             // check the contract
             ContractChecks.Requires<EasyDirectFatalException>(instrumentConfigurationDto != null,
                 "instrumentConfigurationDto is null");
-            ContractChecks.Requires<EasyDirectFatalException>(instrumentType != PhInstrumentType.Unknown,
+            ContractChecks.Requires<EasyDirectFatalException>(instrumentType != PhInstrumentType.UnKnown,
                 "instrumentType is unknown");
 
             // Progress events are only forwarded while the add runs. The handler is attached and

@@ -36,11 +36,11 @@ namespace EasyDirect.UI.Charts.DataProcessingLogic
                             return new PhCalibrationChartDataProcessor(instrumentData, filteredDataIds, selectedDataIds, measurementType, measurementModes, instrumentDetails);
                         case MeasurementModes.C:
                             return new ConductivityCalibrationChartDataProcessor(instrumentData, filteredDataIds, selectedDataIds, measurementType, measurementModes, instrumentDetails);
-                        case MeasurementModes.DO:
+                        case MeasurementModes.Do:
                             return new DoCalibrationChartDataProcessor(instrumentData, filteredDataIds, selectedDataIds, measurementType, measurementModes, instrumentDetails);
                         // Plain pH and OCV calibrations, and any unlisted mode, are rejected with
                         // a non-fatal exception the caller can show.
-                        case MeasurementModes.PH:
+                        case MeasurementModes.Ph:
                         case MeasurementModes.OCV:
                         default:
                             throw new EasyDirectException("Control chart cannot be plotted for this type.");

@@ -14,8 +14,8 @@ namespace EasyDirect.PH.Export.Utility
         {
             // CSV exports write one file per mode and type, so the name carries both; other
             // exports use the serial number instead.
-            string reportType = exportSettings.ExportType.Equals(ExportType.CSV) ? $"{MeasurementModeMapUtility.MeasurementModeStringMap[measurementMode]}_{measurementType}" : instrumentDetails.SerialNumber;
-            string reportExtension = exportSettings.ExportType.Equals(ExportType.CSV) ? "csv" : "xlsx";
+            string reportType = exportSettings.ExportType.Equals(ExportType.Csv) ? $"{MeasurementModeMapUtility.MeasurementModeStringMap[measurementMode]}_{measurementType}" : instrumentDetails.SerialNumber;
+            string reportExtension = exportSettings.ExportType.Equals(ExportType.Csv) ? "csv" : "xlsx";
 
             var fileName = string.Format(CultureInfo.InvariantCulture, exportFileNamePlaceholderFormat, exportSettings.FileNamePrefix, instrumentDetails.InstrumentFriendlyName, reportType, CleanDateTimeString(DateTime.Now), reportExtension);
 

@@ -35,10 +35,10 @@ namespace EasyDirect.PH.Export.Utility
             fieldHeaderCollectionDictionary[PhInstrumentType.FiveEasy] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
-                [(MeasurementModes.Ph, MeasurementTypes.Single)] = GetFiveEasyPhMeasFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Single)] = GetFiveEasyCondMeasFieldMap,
+                [(MeasurementModes.Ph, MeasurementTypes.Measurement)] = GetFiveEasyPhMeasFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Measurement)] = GetFiveEasyCondMeasFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Calibration)] = GetFiveEasyPhCalibFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Calibration)] = GetFiveEasyCondCalibFieldMap
+                [(MeasurementModes.Conductivity, MeasurementTypes.Calibration)] = GetFiveEasyCondCalibFieldMap
             };
 
             // Pro2Go has pH entries only, so conductivity or any other mode is reported as an
@@ -46,82 +46,82 @@ namespace EasyDirect.PH.Export.Utility
             fieldHeaderCollectionDictionary[PhInstrumentType.Pro2Go] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
-                [(MeasurementModes.Ph, MeasurementTypes.Single)] = GetPro2GoPhMeasFieldMap,
+                [(MeasurementModes.Ph, MeasurementTypes.Measurement)] = GetPro2GoPhMeasFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Calibration)] = GetPro2GoPhCalibFieldMap
             };
 
             // PhIon shares the pH builders here, so ion exports get the same columns as pH,
             // including IonType on single readings. Changing a pH map for this instrument also
             // changes its ion export.
-            fieldHeaderCollectionDictionary[PhInstrumentType.Seven2Go] =
+            fieldHeaderCollectionDictionary[PhInstrumentType.Seven2GoPro] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
-                [(MeasurementModes.Ph, MeasurementTypes.Single)] = GetSeven2GoPhMeasFieldMap,
-                [(MeasurementModes.PhIon, MeasurementTypes.Single)] = GetSeven2GoPhMeasFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Single)] = GetSeven2GoCondMeasFieldMap,
-                [(MeasurementModes.Do, MeasurementTypes.Single)] = GetSeven2GoDoMeasFieldMap,
+                [(MeasurementModes.Ph, MeasurementTypes.Measurement)] = GetSeven2GoPhMeasFieldMap,
+                [(MeasurementModes.PhIon, MeasurementTypes.Measurement)] = GetSeven2GoPhMeasFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Measurement)] = GetSeven2GoCondMeasFieldMap,
+                [(MeasurementModes.Do, MeasurementTypes.Measurement)] = GetSeven2GoDoMeasFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Calibration)] = GetSeven2GoPhCalibFieldMap,
                 [(MeasurementModes.PhIon, MeasurementTypes.Calibration)] = GetSeven2GoPhCalibFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Calibration)] = GetSeven2GoCondCalibFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Calibration)] = GetSeven2GoCondCalibFieldMap,
                 [(MeasurementModes.Do, MeasurementTypes.Calibration)] = GetSeven2GoDoCalibFieldMap
             };
 
             // Unlike Seven2Go, Compact has separate pH+Ion builders for PhIon. A change to the pH
             // columns must be repeated there if both should stay alike.
-            fieldHeaderCollectionDictionary[PhInstrumentType.Compact] =
+            fieldHeaderCollectionDictionary[PhInstrumentType.SevenCompact] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
-                [(MeasurementModes.Ph, MeasurementTypes.Single)] = GetSevenCompactPhMeasFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Single)] = GetSevenCompactCondMeasFieldMap,
-                [(MeasurementModes.PhIon, MeasurementTypes.Single)] = GetSevenCompactPhIonMeasFieldMap,
+                [(MeasurementModes.Ph, MeasurementTypes.Measurement)] = GetSevenCompactPhMeasFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Measurement)] = GetSevenCompactCondMeasFieldMap,
+                [(MeasurementModes.PhIon, MeasurementTypes.Measurement)] = GetSevenCompactPhIonMeasFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Calibration)] = GetSevenCompactPhCalibFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Calibration)] = GetSevenCompactCondCalibFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Calibration)] = GetSevenCompactCondCalibFieldMap,
                 [(MeasurementModes.PhIon, MeasurementTypes.Calibration)] = GetSevenCompactPhIonCalibFieldMap
             };
 
             // Duo has no PhIon or Do entries, so those modes are rejected for this instrument.
-            fieldHeaderCollectionDictionary[PhInstrumentType.Duo] =
+            fieldHeaderCollectionDictionary[PhInstrumentType.SevenCompactDuo] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
-                [(MeasurementModes.Ph, MeasurementTypes.Single)] = GetSevenCompactDuoPhMeasFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Single)] = GetSevenCompactDuoCondMeasFieldMap,
+                [(MeasurementModes.Ph, MeasurementTypes.Measurement)] = GetSevenCompactDuoPhMeasFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Measurement)] = GetSevenCompactDuoCondMeasFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Calibration)] = GetSevenCompactDuoPhCalibFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Calibration)] = GetSevenCompactDuoCondCalibFieldMap
+                [(MeasurementModes.Conductivity, MeasurementTypes.Calibration)] = GetSevenCompactDuoCondCalibFieldMap
             };
 
             // Ph and PhIon both resolve to the pH+Ion builders, so a plain pH export also carries
             // the ion, incremental-addition and concentration columns. Bod exists only for single
             // readings; a Bod calibration is rejected.
-            fieldHeaderCollectionDictionary[PhInstrumentType.Excellence] =
+            fieldHeaderCollectionDictionary[PhInstrumentType.SevenExcellence] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
-                [(MeasurementModes.Ph, MeasurementTypes.Single)] = GetSevenExcellencePhIonMeasFieldMap,
-                [(MeasurementModes.PhIon, MeasurementTypes.Single)] = GetSevenExcellencePhIonMeasFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Single)] = GetSevenExcellenceCondMeasFieldMap,
-                [(MeasurementModes.Do, MeasurementTypes.Single)] = GetSevenExcellenceDoMeasFieldMap,
-                [(MeasurementModes.Bod, MeasurementTypes.Single)] = GetSevenExcellenceBodMeasFieldMap,
+                [(MeasurementModes.Ph, MeasurementTypes.Measurement)] = GetSevenExcellencePhIonMeasFieldMap,
+                [(MeasurementModes.PhIon, MeasurementTypes.Measurement)] = GetSevenExcellencePhIonMeasFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Measurement)] = GetSevenExcellenceCondMeasFieldMap,
+                [(MeasurementModes.Do, MeasurementTypes.Measurement)] = GetSevenExcellenceDoMeasFieldMap,
+                [(MeasurementModes.Bod, MeasurementTypes.Measurement)] = GetSevenExcellenceBodMeasFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Calibration)] = GetSevenExcellencePhIonCalibFieldMap,
                 [(MeasurementModes.PhIon, MeasurementTypes.Calibration)] = GetSevenExcellencePhIonCalibFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Calibration)] = GetSevenExcellenceCondCalibFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Calibration)] = GetSevenExcellenceCondCalibFieldMap,
                 [(MeasurementModes.Do, MeasurementTypes.Calibration)] = GetSevenExcellenceDoCalibFieldMap
             };
             // Direct is the only instrument with Verification entries, and all four of its modes
             // share one verification map. Orp has single and verification entries but no
             // calibration, so an Orp calibration is rejected. Orp readings use the pH reading map.
-            fieldHeaderCollectionDictionary[PhInstrumentType.Direct] =
+            fieldHeaderCollectionDictionary[PhInstrumentType.SevenDirect] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
-                [(MeasurementModes.Ph, MeasurementTypes.Single)] = GetSevenDirectPhMeasFieldMap,
-                [(MeasurementModes.PhIon, MeasurementTypes.Single)] = GetSevenDirectPhMeasFieldMap,
-                [(MeasurementModes.Orp, MeasurementTypes.Single)] = GetSevenDirectPhMeasFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Single)] = GetSevenDirectCondMeasFieldMap,
+                [(MeasurementModes.Ph, MeasurementTypes.Measurement)] = GetSevenDirectPhMeasFieldMap,
+                [(MeasurementModes.PhIon, MeasurementTypes.Measurement)] = GetSevenDirectPhMeasFieldMap,
+                [(MeasurementModes.Redox, MeasurementTypes.Measurement)] = GetSevenDirectPhMeasFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Measurement)] = GetSevenDirectCondMeasFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Calibration)] = GetSevenDirectPhCalibFieldMap,
                 [(MeasurementModes.PhIon, MeasurementTypes.Calibration)] = GetSevenDirectPhCalibFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Calibration)] = GetSevenDirectCondCalibFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Calibration)] = GetSevenDirectCondCalibFieldMap,
                 [(MeasurementModes.Ph, MeasurementTypes.Verification)] = GetSevenDirectVerificationFieldMap,
                 [(MeasurementModes.PhIon, MeasurementTypes.Verification)] = GetSevenDirectVerificationFieldMap,
-                [(MeasurementModes.Orp, MeasurementTypes.Verification)] = GetSevenDirectVerificationFieldMap,
-                [(MeasurementModes.Cond, MeasurementTypes.Verification)] = GetSevenDirectVerificationFieldMap
+                [(MeasurementModes.Redox, MeasurementTypes.Verification)] = GetSevenDirectVerificationFieldMap,
+                [(MeasurementModes.Conductivity, MeasurementTypes.Verification)] = GetSevenDirectVerificationFieldMap
             };
         }
 

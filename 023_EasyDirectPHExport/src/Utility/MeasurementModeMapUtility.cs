@@ -15,12 +15,12 @@ namespace EasyDirect.PH.Export.Utility
         /// </summary>
         internal static readonly Dictionary<MeasurementModes, string> MeasurementModeStringMap = new Dictionary<MeasurementModes, string>
         {
-            { MeasurementModes.Unknown,string.Empty },
-            {MeasurementModes.PH,"pH" },
-            {MeasurementModes.ION,"Ion" },
+            { MeasurementModes.None,string.Empty },
+            {MeasurementModes.Ph,"pH" },
+            {MeasurementModes.PhIon,"Ion" },
             {MeasurementModes.Redox,"Redox" },
             {MeasurementModes.Conductivity,"Conductivity" },
-            {MeasurementModes.DO,"DO" },
+            {MeasurementModes.Do,"DO" },
             {MeasurementModes.BODBCV,"BOD_BCV" }
         };
 
@@ -33,11 +33,11 @@ namespace EasyDirect.PH.Export.Utility
         internal static readonly Dictionary<Enum, Func<string>> MeasurementModesLocalizationMap =
             new Dictionary<Enum, Func<string>>
             {
-                { MeasurementModes.PH, () => LocalizationService.Instance.Resources.Resource0228 },
-                { MeasurementModes.ION, () => LocalizationService.Instance.Resources.Resource0229 },
+                { MeasurementModes.Ph, () => LocalizationService.Instance.Resources.Resource0228 },
+                { MeasurementModes.PhIon, () => LocalizationService.Instance.Resources.Resource0229 },
                 { MeasurementModes.Redox, () => LocalizationService.Instance.Resources.Resource0509 },
                 { MeasurementModes.Conductivity, () => LocalizationService.Instance.Resources.Resource0230 },
-                { MeasurementModes.DO, () => LocalizationService.Instance.Resources.Resource0231 },
+                { MeasurementModes.Do, () => LocalizationService.Instance.Resources.Resource0231 },
                 { MeasurementModes.BODBCV, () => LocalizationService.Instance.Resources.Resource0232 }
             };
     }

@@ -265,7 +265,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
             {
                 autoExportStatusDataList.ForEach(data =>
                 {
-                    data.AutoExportStatus = AutoExportStatus.None;
+                    data.AutoExportStatus = AutoExportStatus.Off;
                     data.LastExportTime = null;
                     data.LastStatusUpdatedTime = null;
                     this.autoExportDataDao.SaveAutoExportStatusData(data);
@@ -273,7 +273,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
 
                 autoExportStatus = new AutoExportStatusDataDto
                 {
-                    AutoExportStatus = AutoExportStatus.None,
+                    AutoExportStatus = AutoExportStatus.Off,
                     InstrumentId = Guid.Empty,
                     LastExportTime = null,
                     StatusMessageList = new List<AutoExportStatusMessageDetail>()
@@ -340,7 +340,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
         {
             var latestAutoExportStatusDataDto = new AutoExportStatusDataDto
             {
-                AutoExportStatus = AutoExportStatus.None,
+                AutoExportStatus = AutoExportStatus.Off,
                 InstrumentId = Guid.Empty,
                 LastExportTime = null,
                 StatusMessageList = new List<AutoExportStatusMessageDetail>()
@@ -381,7 +381,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
             }
             else if (autoExportConfiguration != null && autoExportConfiguration.IsAutoExportEnabled)
             {
-                latestAutoExportStatusDataDto.AutoExportStatus = AutoExportStatus.Enabled;
+                latestAutoExportStatusDataDto.AutoExportStatus = AutoExportStatus.YetToRun;
             }
 
             return latestAutoExportStatusDataDto;
@@ -392,7 +392,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
         /// </summary>
         internal void InitialLoadConfiguredInstruments()
         {
-            var allInstrumens = this.SessionContainer.GetAllInstrumentsFromDatabase(InstrumentType.NonTurbidity);
+            var allInstrumens = this.SessionContainer.GetAllInstrumentsFromDatabase(InstrumentType.InstrumentpH);
             if (allInstrumens != null)
             {
                 foreach (var instrumentConfiguration in allInstrumens)
@@ -401,12 +401,12 @@ namespace EasyDirect.Framework.PH.BussinessLogic
                     var instrument = this.InstrumentFactory.CreateInstrument(instrumentType, instrumentConfiguration);
                     // Each stored meter is rebuilt from its saved configuration before the licence
                     // check, so it stays known to the container even when disconnected.
-                    this.SessionContainer.ReinitializeInstrument(InstrumentType.NonTurbidity, instrument);
+                    this.SessionContainer.ReinitializeInstrument(InstrumentType.InstrumentpH, instrument);
 
                     // An invalid licence keeps every loaded meter disconnected.
                     if (this.licenseHelper.IsLicenseNotValid)
                     {
-                        this.SessionContainer.DisconnectInstrument(InstrumentType.NonTurbidity, instrument.InstrumentConfig.InstrumentId);
+                        this.SessionContainer.DisconnectInstrument(InstrumentType.InstrumentpH, instrument.InstrumentConfig.InstrumentId);
                     }
                 }
             }
@@ -422,12 +422,12 @@ namespace EasyDirect.Framework.PH.BussinessLogic
             // Watchers stop first, so no meter is detected again while the others are being
             // disconnected.
             this.DetectionController.StopWatchers();
-            var allInstrumens = this.SessionContainer.GetAllInstruments(InstrumentType.NonTurbidity);
+            var allInstrumens = this.SessionContainer.GetAllInstruments(InstrumentType.InstrumentpH);
             if (allInstrumens != null)
             {
                 foreach (var instrumentConfiguration in allInstrumens)
                 {
-                    this.SessionContainer.DisconnectInstrument(InstrumentType.NonTurbidity, instrumentConfiguration.InstrumentId);
+                    this.SessionContainer.DisconnectInstrument(InstrumentType.InstrumentpH, instrumentConfiguration.InstrumentId);
                 }
             }
         }
@@ -442,12 +442,12 @@ namespace EasyDirect.Framework.PH.BussinessLogic
             // Watchers start before reconnecting, so meters plugged in during the licence change
             // are still detected.
             this.DetectionController.StartWatchers();
-            var allInstrumens = this.SessionContainer.GetAllInstruments(InstrumentType.NonTurbidity);
+            var allInstrumens = this.SessionContainer.GetAllInstruments(InstrumentType.InstrumentpH);
             if (allInstrumens != null)
             {
                 foreach (var instrumentConfiguration in allInstrumens)
                 {
-                    this.SessionContainer.ConnectInstrument(InstrumentType.NonTurbidity, instrumentConfiguration.InstrumentId);
+                    this.SessionContainer.ConnectInstrument(InstrumentType.InstrumentpH, instrumentConfiguration.InstrumentId);
                 }
             }
         }

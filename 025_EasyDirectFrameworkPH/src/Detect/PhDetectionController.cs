@@ -52,10 +52,10 @@ namespace EasyDirect.Framework.PH.Detect
             var usbInstrumentDetector = new UsbInstrumentDetector(instrumentFactory);
             // Each HardwareInterfaceTypes value gets at most one detector; adding a second for the
             // same type makes Dictionary.Add throw.
-            interfaceToDetectorMap.Add(HardwareInterfaceTypes.UsbHid, usbInstrumentDetector);
+            interfaceToDetectorMap.Add(HardwareInterfaceTypes.Usb, usbInstrumentDetector);
 
             var serialPortInstrumentDetector = new SerialPortInstrumentDetector(instrumentFactory);
-            interfaceToDetectorMap.Add(HardwareInterfaceTypes.SerialPort, serialPortInstrumentDetector);
+            interfaceToDetectorMap.Add(HardwareInterfaceTypes.SerialCom, serialPortInstrumentDetector);
 
             var ethernetDectector = new EthernetInstrumentDetector(instrumentFactory);
             interfaceToDetectorMap.Add(HardwareInterfaceTypes.Ethernet, ethernetDectector);

@@ -92,7 +92,7 @@ namespace EasyDirect.Framework.PH.Export
                     return;
                 }
 
-                List<InstrumentConfiguration> instrumentConfigurationDatas = instrumentSessionContainer.GetAllInstruments(InstrumentType.PhInstrument);
+                List<InstrumentConfiguration> instrumentConfigurationDatas = instrumentSessionContainer.GetAllInstruments(InstrumentType.InstrumentpH);
                 foreach (var instrumentConfigurationData in instrumentConfigurationDatas)
                 {
                     // One task per instrument; the tasks still run one at a time because each
@@ -168,7 +168,7 @@ namespace EasyDirect.Framework.PH.Export
             {
                 // Starts as Error so that any exception leaves Error for the finally block to
                 // save.
-                var autoExportStatus = AutoExportStatus.Error;
+                var autoExportStatus = AutoExportStatus.Failed;
                 bool isAutoExportDone = false;
                 try
                 {
@@ -261,7 +261,7 @@ namespace EasyDirect.Framework.PH.Export
             DateTime newLastExportedTime = CalculateLastExportedTime(autoExportConfig.LastExportedTime, autoExportConfig.ExportDuration, autoExportConfig.StartTime);
             // A per-instrument status record is written only when data was exported or the export
             // failed; an empty successful pass only advances the global last exported time.
-            if (isAutoExportDone || autoExportStatus.Equals(AutoExportStatus.Error))
+            if (isAutoExportDone || autoExportStatus.Equals(AutoExportStatus.Failed))
             {
                 var autoExportStatusData = GetAutoExportStatusOfInstrument(instrumentConfigurationData.InstrumentId, instrumentConfigurationData.Details.InstrumentFriendlyName);
                 autoExportStatusData.AutoExportStatus = autoExportStatus;
@@ -392,7 +392,7 @@ namespace EasyDirect.Framework.PH.Export
                         // key.
                         var sampleData = phBaseInstrumentData.First();
                         instrumentId = sampleData.InstrumentId;
-                        var instrumentConfigData = instrumentSessionContainer.GetInstrumentConfiguration(InstrumentType.PhInstrument, instrumentId);
+                        var instrumentConfigData = instrumentSessionContainer.GetInstrumentConfiguration(InstrumentType.InstrumentpH, instrumentId);
                         if (instrumentConfigData == null)
                         {
                             return;
@@ -411,7 +411,7 @@ namespace EasyDirect.Framework.PH.Export
                         {
                             // Set to Error before exporting so that a failure inside the export is
                             // saved as Error.
-                            autoExportStatus = AutoExportStatus.Error;
+                            autoExportStatus = AutoExportStatus.Failed;
                             Dictionary<(MeasurementModes, MeasurementTypes), List<PhBaseInstrumentDataDto>> exportData =
                                 new Dictionary<(MeasurementModes MeasurementMode, MeasurementTypes MeasurementType), List<PhBaseInstrumentDataDto>>
                                 {

@@ -77,8 +77,8 @@ namespace EasyDirect.Framework.PH.Instruments
                     if (TryConnect())
                     {
                         var isDetected = false;
-                        InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.DeviceDetecting;
-                        if (InstrumentConfig.ConnectionSettings.ConnectionType == HardwareInterfaceTypes.SerialPort)
+                        InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Detecting;
+                        if (InstrumentConfig.ConnectionSettings.ConnectionType == HardwareInterfaceTypes.SerialCom)
                         {
                             // Identification on a serial port can take long, so the wait per query
                             // is raised to 60000 ms here and restored by ResetDefaultTimeouts
@@ -128,7 +128,7 @@ namespace EasyDirect.Framework.PH.Instruments
                         if (TryConnect())
                         {
                             var isVerified = false;
-                            InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.DeviceDetecting;
+                            InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Detecting;
 
                             // Here the discover methods compare the reply against the stored model
                             // and serial instead of storing it, so a different meter on the same

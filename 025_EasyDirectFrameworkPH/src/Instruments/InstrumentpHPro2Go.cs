@@ -54,7 +54,7 @@ namespace EasyDirect.Framework.PH.Instruments {
             try {
                 // DataArrived is only transient; the finally block always resets the state to
                 // Ready, even when storing fails.
-                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.DataArrived;
+                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.ReceivedData;
                 SendInstrumentConnectionChangedNotification();
                 if (e.ParsedObject is IEnumerable<PhBaseInstrumentData> data) {
                     // Materialises the sequence once so the records that get tagged are the same

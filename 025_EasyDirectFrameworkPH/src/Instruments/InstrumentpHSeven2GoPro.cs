@@ -53,7 +53,7 @@ namespace EasyDirect.Framework.PH.Instruments
             {
                 // The state goes to MeasurementReceived while processing; the finally block always
                 // restores IdleConnected, even if storing throws.
-                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.MeasurementReceived;
+                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.ReceivedData;
                 SendInstrumentConnectionChangedNotification();
                 if (e.ParsedObject is IEnumerable<PhBaseInstrumentData> phInstrumentDataList)
                 {

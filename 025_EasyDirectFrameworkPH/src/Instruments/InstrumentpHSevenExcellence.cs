@@ -52,7 +52,7 @@ namespace EasyDirect.Framework.PH.Instruments
             {
                 // The state goes to MeasurementReceived only while the result is processed; the
                 // finally block always returns it to IdleConnected, even when storing fails.
-                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.MeasurementReceived;
+                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.ReceivedData;
                 SendInstrumentConnectionChangedNotification();
                 if (e.ParsedObject is IEnumerable<PhBaseInstrumentData> phInstrumentDataList)
                 {

@@ -51,7 +51,7 @@ namespace EasyDirect.Framework.PH.Instruments
                 case PhInstrumentType.SevenExcellence:
                     instrumentConfiguration.ConnectionSettings.DataMode = DataMode.PrintData;
                     return new InstrumentpHSevenExcellence(instrumentConfiguration, hardwareLinkFactory, instrumentDataDao);
-                case PhInstrumentType.FiveEasyPlus:
+                case PhInstrumentType.FiveEasy:
                     return new InstrumentpHFiveEasyPlus(instrumentConfiguration, hardwareLinkFactory, instrumentDataDao);
                 case PhInstrumentType.Seven2GoPro:
                     return new InstrumentpHSeven2GoPro(instrumentConfiguration, hardwareLinkFactory, instrumentDataDao);
@@ -87,7 +87,7 @@ namespace EasyDirect.Framework.PH.Instruments
 
             if (instrumentType.StartsWith("fiveeasy plus", StringComparison.OrdinalIgnoreCase))
             {
-                return PhInstrumentType.FiveEasyPlus;
+                return PhInstrumentType.FiveEasy;
             }
 
             if (instrumentType.StartsWith("seven2go pro", StringComparison.OrdinalIgnoreCase))
@@ -119,7 +119,7 @@ namespace EasyDirect.Framework.PH.Instruments
 
             // Any name matching no prefix yields PhUnknown, which CreateInstrument turns into the
             // base InstrumentpH.
-            return PhInstrumentType.PhUnknown;
+            return PhInstrumentType.UnKnown;
         }
 
         #endregion

@@ -341,7 +341,7 @@ namespace EasyDirect.UI.PH.ViewModel.AutoExport
                 // the change has to be raised by hand.
                 OnPropertyChanged("MinDateTime");
                 AutoExportPrefix = autoExportConfiguration.AutoExportPrefix;
-                if (autoExportConfiguration.AutoExportScheduleMode == AutoScheduleModes.TimeInterval)
+                if (autoExportConfiguration.AutoExportScheduleMode == AutoScheduleModes.Hourly)
                 {
                     IsHourlyAutoExportEnabled = true;
                     // Assigning Interval here sets isStartTimeChanged whenever the stored value
@@ -374,7 +374,7 @@ namespace EasyDirect.UI.PH.ViewModel.AutoExport
             {
                 autoExportConfiguration.ExportDuration = Interval;
                 autoExportConfiguration.StartTime = StartTime;
-                autoExportConfiguration.AutoExportScheduleMode = AutoScheduleModes.TimeInterval;
+                autoExportConfiguration.AutoExportScheduleMode = AutoScheduleModes.Hourly;
                 return;
             }
 

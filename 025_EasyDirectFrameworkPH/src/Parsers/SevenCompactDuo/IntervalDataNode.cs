@@ -90,19 +90,19 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
             if (ParserTokenConstants.UnitsForpH.Any(result.Equals))
             {
-                parsedData.MeasurementData.MeasurementMode = MeasurementModes.PH;
+                parsedData.MeasurementData.MeasurementMode = MeasurementModes.Ph;
                 return;
             }
 
             if (ParserTokenConstants.UnitsFormV.Any(result.Equals))
             {
-                parsedData.MeasurementData.MeasurementMode = MeasurementModes.PH;
+                parsedData.MeasurementData.MeasurementMode = MeasurementModes.Ph;
                 return;
             }
 
             if (ParserTokenConstants.UnitsForRelativemV.Any(result.Equals))
             {
-                parsedData.MeasurementData.MeasurementMode = MeasurementModes.PH;
+                parsedData.MeasurementData.MeasurementMode = MeasurementModes.Ph;
             }
         }
     }

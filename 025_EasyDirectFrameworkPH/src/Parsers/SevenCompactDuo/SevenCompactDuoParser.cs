@@ -217,7 +217,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
                 if (!string.IsNullOrEmpty(this.parsedData.MeasurementData.IonType))
                 {
-                    this.measurementMode = MeasurementModes.Ion;
+                    this.measurementMode = MeasurementModes.PhIon;
                     return resultNode;
                 }
 
@@ -338,7 +338,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
             {
                 if (!string.IsNullOrEmpty(this.parsedData.CalibrationData.IonType))
                 {
-                    this.measurementMode = MeasurementModes.Ion;
+                    this.measurementMode = MeasurementModes.PhIon;
                     return calibrationUnitNode;
                 }
 
@@ -454,7 +454,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
         {
             if (stringResponse.Equals("GLP", StringComparison.Ordinal))
             {
-                if (this.measurementType != MeasurementTypes.IntervalData)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
                 }
@@ -475,10 +475,10 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
             // collected.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
-                if (this.measurementType != MeasurementTypes.IntervalData)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
-                    this.measurementType = MeasurementTypes.IntervalData;
+                    this.measurementType = MeasurementTypes.IntervalMeasurement;
                 }
 
                 this.nextNode = this.intervalDataTreeRootNode;

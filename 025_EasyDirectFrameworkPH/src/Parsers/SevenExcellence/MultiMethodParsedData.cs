@@ -70,7 +70,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
             NumberOfLimits = 0;
             MethodId = 0;
             SlopeUnit = string.Empty;
-            CurrentMeasurementMode = MeasurementModes.Undefined;
+            CurrentMeasurementMode = MeasurementModes.None;
             ConductivityMode = ECondMode.eCondModeid_CondMode_Cond;
             // New collections are assigned instead of clearing the old ones. A list or dictionary
             // handed out earlier keeps its contents and is no longer seen by this object.

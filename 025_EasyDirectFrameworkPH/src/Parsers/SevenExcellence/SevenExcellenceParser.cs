@@ -200,7 +200,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
                         this.parseEndOfMethod.Parse(endOfMethod, this.parsedDataCollection, this.parsedData);
                         if (this.parsedData.IsBodResult)
                         {
-                            this.parsedData.CurrentMeasurementMode = MeasurementModes.BOD;
+                            this.parsedData.CurrentMeasurementMode = MeasurementModes.Bod;
                             this.parsedData.IsMeasurementData = true;
                             this.parseResultMessage.ParseBcvRecord(this.parseMethod, this.methodCopy, this.parsedData);
                             this.parseEndOfMethod.Parse(endOfMethod, this.parsedDataCollection, this.parsedData);
@@ -280,7 +280,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
 
                 if (this.measurementType == MeasurementTypes.Measurement)
                 {
-                    if (this.parsedData.MultiMethodMeasurementData.MeasurementMode == MeasurementModes.BOD)
+                    if (this.parsedData.MultiMethodMeasurementData.MeasurementMode == MeasurementModes.Bod)
                     {
                         this.parsedDataCollection.Add(this.parsedData.MultiMethodMeasurementData);
                     }
@@ -587,31 +587,31 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
             this.parsedData.IsTemperatureMeasure = false;
             if (type == typeof(ResultPh))
             {
-                this.parsedData.CurrentMeasurementMode = MeasurementModes.pH;
+                this.parsedData.CurrentMeasurementMode = MeasurementModes.Ph;
             }
             else if (type == typeof(ResultCnd))
             {
-                this.parsedData.CurrentMeasurementMode = MeasurementModes.Cond;
+                this.parsedData.CurrentMeasurementMode = MeasurementModes.Conductivity;
             }
             else if (type == typeof(ResultDO))
             {
-                this.parsedData.CurrentMeasurementMode = MeasurementModes.DO;
+                this.parsedData.CurrentMeasurementMode = MeasurementModes.Do;
             }
             else if (type == typeof(ResultMFCalibrationISE))
             {
-                this.parsedData.CurrentMeasurementMode = MeasurementModes.pH;
+                this.parsedData.CurrentMeasurementMode = MeasurementModes.Ph;
             }
             else if (type == typeof(ResultMFCalibrationPHISFET))
             {
-                this.parsedData.CurrentMeasurementMode = MeasurementModes.pH;
+                this.parsedData.CurrentMeasurementMode = MeasurementModes.Ph;
             }
             else if (type == typeof(ResultMFCalibrationCND))
             {
-                this.parsedData.CurrentMeasurementMode = MeasurementModes.Cond;
+                this.parsedData.CurrentMeasurementMode = MeasurementModes.Conductivity;
             }
             else if (type == typeof(ResultMFCalibrationDO))
             {
-                this.parsedData.CurrentMeasurementMode = MeasurementModes.DO;
+                this.parsedData.CurrentMeasurementMode = MeasurementModes.Do;
             }
             else if (type == typeof(ResultTemperature))
             {

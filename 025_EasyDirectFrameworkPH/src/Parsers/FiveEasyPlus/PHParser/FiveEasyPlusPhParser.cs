@@ -106,7 +106,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser
             {
                 // Interval lines printed before the header are kept, so the header does not clear
                 // them; any other previous state is reset.
-                if (measurementType != MeasurementTypes.IntervalData)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
                 }
@@ -120,10 +120,10 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser
             // data.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
-                if (measurementType != MeasurementTypes.IntervalData)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
-                    measurementType = MeasurementTypes.IntervalData;
+                    measurementType = MeasurementTypes.IntervalMeasurement;
                 }
                 nextNode = intervalDataTreeRootNode;
                 isprocessingStarted = true;

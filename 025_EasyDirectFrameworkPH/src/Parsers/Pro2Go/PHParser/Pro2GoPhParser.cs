@@ -197,7 +197,7 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
 			{
 				if (!string.IsNullOrEmpty(this.parsedData.CalibrationData.IonType))
 				{
-					this.measurementMode = MeasurementModes.Ion;
+					this.measurementMode = MeasurementModes.PhIon;
 					return calibrationUnitNode;
 				}
 				else

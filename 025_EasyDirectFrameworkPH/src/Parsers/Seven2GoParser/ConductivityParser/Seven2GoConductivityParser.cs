@@ -275,7 +275,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.ConductivityParser
             // the same event as this measurement.
             if (stringResponse.Equals("GLP", StringComparison.Ordinal))
             {
-                if (this.measurementType != MeasurementTypes.IntervalData)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
                 }
@@ -298,10 +298,10 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.ConductivityParser
             // from IntervalData.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
-                if (this.measurementType != MeasurementTypes.IntervalData)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
-                    this.measurementType = MeasurementTypes.IntervalData;
+                    this.measurementType = MeasurementTypes.IntervalMeasurement;
                 }
 
                 this.nextNode = this.intervalDataTreeRootNode;

@@ -398,7 +398,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
             // together with this measurement.
             if (stringResponse.Equals("GLP", StringComparison.Ordinal))
             {
-                if (this.measurementType != MeasurementTypes.IntervalData)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
                 }
@@ -421,10 +421,10 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
             {
                 // Only the first interval line in a run clears the gathered data. Later ones add
                 // to the same lists.
-                if (this.measurementType != MeasurementTypes.IntervalData)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
-                    this.measurementType = MeasurementTypes.IntervalData;
+                    this.measurementType = MeasurementTypes.IntervalMeasurement;
                 }
                 this.nextNode = this.intervalDataTreeRootNode;
                 this.isProcessingStarted = true;

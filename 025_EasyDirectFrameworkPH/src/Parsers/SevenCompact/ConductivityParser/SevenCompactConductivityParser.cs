@@ -310,7 +310,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
             {
                 // Interval readings collected before a GLP header belong to that measurement
                 // report, so the state is not reset for them.
-                if (this.measurementType != MeasurementTypes.Interval)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
                 }
@@ -335,10 +335,10 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
             {
                 // Only the first interval line clears the state. Later ones add to the same
                 // IntervalDatas list.
-                if (this.measurementType != MeasurementTypes.Interval)
+                if (this.measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     this.Initialize();
-                    this.measurementType = MeasurementTypes.Interval;
+                    this.measurementType = MeasurementTypes.IntervalMeasurement;
                 }
 
                 this.nextNode = this.intervalDataTreeRootNode;

@@ -219,7 +219,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
             {
                 // State is kept when interval readings came before, so they join this measurement
                 // when it is saved.
-                if (measurementType != MeasurementTypes.IntervalData)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
                 }
@@ -243,10 +243,10 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
 
                 // Only the first interval line resets state; later ones add to the collected
                 // readings.
-                if (measurementType != MeasurementTypes.IntervalData)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
-                    measurementType = MeasurementTypes.IntervalData;
+                    measurementType = MeasurementTypes.IntervalMeasurement;
                 }
                 nextNode = intervalDataTreeRootNode;
                 processingStarted = true;

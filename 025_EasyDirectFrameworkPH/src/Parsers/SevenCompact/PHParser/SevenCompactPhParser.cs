@@ -152,7 +152,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
                 // When an ion type has been parsed, the record is an ion measurement.
                 if (!string.IsNullOrEmpty(parsedData.MeasurementData.IonType))
                 {
-                    measurementMode = MeasurementModes.ion;
+                    measurementMode = MeasurementModes.PhIon;
                     return resultNode;
                 }
 
@@ -241,7 +241,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
                 // An ion type makes this an ion calibration, which starts with a unit line.
                 if (!string.IsNullOrEmpty(parsedData.CalibrationData.IonType))
                 {
-                    measurementMode = MeasurementModes.ion;
+                    measurementMode = MeasurementModes.PhIon;
                     return calibrationUnitNode;
                 }
                 return resultmVNode;
@@ -309,17 +309,17 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
             // interval, so earlier interval readings attach to this measurement.
             if (stringResponse.Equals("GLP", StringComparison.Ordinal))
             {
-                if (measurementType != MeasurementTypes.interval)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                     Initialize();
                 nextNode = measurementTreeRootNode;
-                measurementType = MeasurementTypes.measurement;
+                measurementType = MeasurementTypes.Measurement;
                 prrocessingStarted = true;
             }
             else if (!(nextNode is DateNode) && RegexParser.CheckForMatch(stringResponse, DateRegex))
             {
                 Initialize();
                 nextNode = calibrationTreeRootNode;
-                measurementType = MeasurementTypes.calibration;
+                measurementType = MeasurementTypes.Calibration;
                 prrocessingStarted = true;
             }
             // This is not chained with else. An interval line takes precedence even if it also
@@ -327,10 +327,10 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
                 // Only the first interval line resets state. Later ones add to the same series.
-                if (measurementType != MeasurementTypes.interval)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
-                    measurementType = MeasurementTypes.interval;
+                    measurementType = MeasurementTypes.IntervalMeasurement;
                 }
                 nextNode = intervalDataTreeRootNode;
                 prrocessingStarted = true;
@@ -357,7 +357,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
                     // An interval line reaches this method with type interval. It publishes
                     // nothing but still updates the interval timing below, so the gap between
                     // interval lines sets the backdating step.
-                    if (measurementType == MeasurementTypes.calibration)
+                    if (measurementType == MeasurementTypes.Calibration)
                     {
                         parsedData.CalibrationData.PcDateTime = DateTime.Now;
                         parsedData.CalibrationData.InstrumentDataId = Guid.NewGuid();
@@ -395,7 +395,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
                         instrumentData.Add(parsedData.CalibrationData);
                         handler(this, new ParsingCompletedEventArgs(instrumentData));
                     }
-                    else if (measurementType == MeasurementTypes.measurement)
+                    else if (measurementType == MeasurementTypes.Measurement)
                     {
                         parsedData.MeasurementData.PcDateTime = DateTime.Now;
                         parsedData.MeasurementData.InstrumentDataId = Guid.NewGuid();
@@ -452,7 +452,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
         {
             parsedData.Initialize();
             measurementMode = MeasurementModes.normal;
-            measurementType = MeasurementTypes.measurement;
+            measurementType = MeasurementTypes.Measurement;
             nextNode = new EmptyNode();
             prrocessingStarted = false;
         }

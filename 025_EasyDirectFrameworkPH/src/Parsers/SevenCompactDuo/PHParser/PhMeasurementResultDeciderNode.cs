@@ -102,17 +102,17 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo.PHParser
             else if (ParserTokenConstants.UnitsForpH.Any(result.Equals))
             {
                 // pH, mV and relative mV units all map to the PH mode.
-                parsedData.MeasurementData.MeasurementMode = MeasurementModes.PH;
+                parsedData.MeasurementData.MeasurementMode = MeasurementModes.Ph;
                 return true;
             }
             else if (ParserTokenConstants.UnitsFormV.Any(result.Equals))
             {
-                parsedData.MeasurementData.MeasurementMode = MeasurementModes.PH;
+                parsedData.MeasurementData.MeasurementMode = MeasurementModes.Ph;
                 return true;
             }
             else if (ParserTokenConstants.UnitsForRelativemV.Any(result.Equals))
             {
-                parsedData.MeasurementData.MeasurementMode = MeasurementModes.PH;
+                parsedData.MeasurementData.MeasurementMode = MeasurementModes.Ph;
                 return true;
             }
 

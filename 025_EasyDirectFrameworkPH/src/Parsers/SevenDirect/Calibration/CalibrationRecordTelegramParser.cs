@@ -65,16 +65,16 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
             switch (measurementType)
             {
                 case EMeasurementType.eMeasurementType_PH:
-                    return MeasurementModes.PH;
+                    return MeasurementModes.Ph;
                 case EMeasurementType.eMeasurementType_Redox:
                     return MeasurementModes.REE;
                 case EMeasurementType.eMeasurementType_Conductivity:
-                    return MeasurementModes.COND;
+                    return MeasurementModes.Conductivity;
                 case EMeasurementType.eMeasurementType_Ion:
-                    return MeasurementModes.Ion;
+                    return MeasurementModes.PhIon;
                 // Types that are not mapped give NONE, and the converter then treats them like
                 // conductivity.
-                default: return MeasurementModes.NONE;
+                default: return MeasurementModes.None;
             }
         }
         private void ParseSampleIdParam(param param, SevenDirectParsedData parsedData)

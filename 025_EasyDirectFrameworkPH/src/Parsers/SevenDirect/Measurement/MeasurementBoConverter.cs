@@ -114,7 +114,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Measurement
 
                 // No last-calibration date is written for redox measurements. An unparsed date
                 // keeps the DateTime default and is formatted as 01-Jan-0001 00:00.
-                if (!measurementData.MeasurementMode.Equals(MeasurementModes.ORP_Redox))
+                if (!measurementData.MeasurementMode.Equals(MeasurementModes.Redox))
                 {
                     measurementData.LastCalibration = parsedData.MeasurementData.resource.last_calibration_date_time
                         .ToString("dd-MMM-yyyy HH:mm", CultureInfo.InvariantCulture);
@@ -148,17 +148,17 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Measurement
                         parsedData.MeasurementData.settings.ion_type, parsedData.MeasurementData.settings.ion_charge);
                     measurementData.IonType = EnumStringValueMapper.GetIonType(parsedData.MeasurementData.settings.ion_type);
                     measurementData.MolarMass = parsedData.MeasurementData.settings.molar_mass?.Value;
-                    goto case MeasurementModes.ORP_Redox;
-                case MeasurementModes.pH:
-                case MeasurementModes.ORP_Redox:
+                    goto case MeasurementModes.Redox;
+                case MeasurementModes.Ph:
+                case MeasurementModes.Redox:
                     // The offset is skipped only for redox results reported in plain mV. Redox in
                     // another unit takes relative_mv, while pH and ion take used_offset.
-                    if (!measurementData.MeasurementMode.Equals(MeasurementModes.ORP_Redox) ||
+                    if (!measurementData.MeasurementMode.Equals(MeasurementModes.Redox) ||
                         !parsedData.MeasurementData.result.measurement_unit.Equals(
                             ECommonUnit.eCommonUnit_mV))
                     {
                         measurementData.OffsetForRelmV =
-                            measurementData.MeasurementMode.Equals(MeasurementModes.ORP_Redox)
+                            measurementData.MeasurementMode.Equals(MeasurementModes.Redox)
                                 ? parsedData.MeasurementData.settings.relative_mv?.Value
                                 : parsedData.MeasurementData.measure_data.used_offset?.Value;
                     }

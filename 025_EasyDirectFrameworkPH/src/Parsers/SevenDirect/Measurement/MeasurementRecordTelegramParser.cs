@@ -72,17 +72,17 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Measurement
             switch (measurementType)
             {
                 case EMeasurementType.eMeasurementType_PH:
-                    return MeasurementModes.PH;
+                    return MeasurementModes.Ph;
                 case EMeasurementType.eMeasurementType_Redox:
                     return MeasurementModes.MV;
                 case EMeasurementType.eMeasurementType_Conductivity:
-                    return MeasurementModes.Cond;
+                    return MeasurementModes.Conductivity;
                 case EMeasurementType.eMeasurementType_Ion:
-                    return MeasurementModes.Ion;
+                    return MeasurementModes.PhIon;
                 // Any type not mapped above, including a numeric enum value with no named member,
                 // becomes Unknown.
                 default:
-                    return MeasurementModes.Unknown;
+                    return MeasurementModes.None;
             }
         }
 

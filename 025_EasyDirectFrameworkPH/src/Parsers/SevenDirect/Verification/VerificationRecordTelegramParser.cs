@@ -79,11 +79,11 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
             {
                 case EMeasurementType.eMeasurementType_PH:
 
-                    return MeasurementModes.pH;
+                    return MeasurementModes.Ph;
 
                 case EMeasurementType.eMeasurementType_Redox:
 
-                    return MeasurementModes.ORP;
+                    return MeasurementModes.Redox;
 
                 case EMeasurementType.eMeasurementType_Conductivity:
 
@@ -91,7 +91,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
 
                 case EMeasurementType.eMeasurementType_Ion:
 
-                    return MeasurementModes.Ion;
+                    return MeasurementModes.PhIon;
 
                 default:
 

@@ -31,19 +31,19 @@ namespace EasyDirect.Framework.Communication.Framing
                 FrameEndChar = 0;
                 // When several flags are set, LF is checked first, then CR, then ETX, so LF wins
                 // over CR and CR over ETX.
-                if ((frame & EnumStringFraming.LF) != 0)
+                if ((frame & EnumStringFraming.StringFrameLf) != 0)
                 {
                     FrameEndChar = (byte)EnumAscii.AsciiLf;
                 }
-                else if ((frame & EnumStringFraming.CR) != 0)
+                else if ((frame & EnumStringFraming.StringFrameCr) != 0)
                 {
                     FrameEndChar = (byte)EnumAscii.AsciiCr;
                 }
-                else if ((frame & EnumStringFraming.ETX) != 0)
+                else if ((frame & EnumStringFraming.StringFrameEtx) != 0)
                 {
                     FrameEndChar = (byte)EnumAscii.AsciiEtx;
                 }
-                else if ((frame & (EnumStringFraming.ETX | EnumStringFraming.CR)) != 0)
+                else if ((frame & (EnumStringFraming.StringFrameEtx | EnumStringFraming.StringFrameCr)) != 0)
                 {
                     FrameEndChar = (byte)EnumAscii.AsciiStx;
                 }
@@ -80,21 +80,21 @@ namespace EasyDirect.Framework.Communication.Framing
             }
             // Characters are appended in the fixed order ETX, STX, CR, LF; for example ETX with CR
             // on "AB" gives A, B, ETX, STX, CR.
-            if ((frame & EnumStringFraming.ETX) == EnumStringFraming.ETX)
+            if ((frame & EnumStringFraming.StringFrameEtx) == EnumStringFraming.StringFrameEtx)
             {
                 needToSend[i++] = (byte)EnumAscii.AsciiEtx;
             }
             // STX is only added when both ETX and CR are set, and it goes after ETX rather than
             // before the data.
-            if ((frame & (EnumStringFraming.ETX | EnumStringFraming.CR)) == (EnumStringFraming.ETX | EnumStringFraming.CR))
+            if ((frame & (EnumStringFraming.StringFrameEtx | EnumStringFraming.StringFrameCr)) == (EnumStringFraming.StringFrameEtx | EnumStringFraming.StringFrameCr))
             {
                 needToSend[i++] = (byte)EnumAscii.AsciiStx;
             }
-            if ((frame & EnumStringFraming.CR) == EnumStringFraming.CR)
+            if ((frame & EnumStringFraming.StringFrameCr) == EnumStringFraming.StringFrameCr)
             {
                 needToSend[i++] = (byte)EnumAscii.AsciiCr;
             }
-            if ((frame & EnumStringFraming.LF) == EnumStringFraming.LF)
+            if ((frame & EnumStringFraming.StringFrameLf) == EnumStringFraming.StringFrameLf)
             {
                 needToSend[i++] = (byte)EnumAscii.AsciiLf;
             }

@@ -20,10 +20,10 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 
 		public FileModeHardwareLink(FileModeConnectionSettings connectionSettings) {
 			ConnectionParameters = connectionSettings;
-			ConnectionType = HardwareInterfaceTypes.FileModeConnection;
+			ConnectionType = HardwareInterfaceTypes.File;
 
 			// Unframed because this link never parses received data.
-			ProtocolFraming = new StringFraming() { Frame = EnumStringFraming.Unframed };
+			ProtocolFraming = new StringFraming() { Frame = EnumStringFraming.None };
 		}
 
 		#endregion Constructor

@@ -543,7 +543,7 @@ namespace GarnoRen.Framework.PH.Database
                 // and the Periodic schedule mode. For example, three rows where only one is
                 // enabled but Manual give false.
                 return DatabaseContext.AutoExportConfigurations.ToList().Any(config =>
-                    config.IsAutoExportEnabled && config.AutoExportScheduleMode.Equals(AutoScheduleModes.Periodic));
+                    config.IsAutoExportEnabled && config.AutoExportScheduleMode.Equals(AutoScheduleModes.Hourly));
             }
         }
 
