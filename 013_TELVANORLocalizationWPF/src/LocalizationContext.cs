@@ -520,6 +520,11 @@ namespace TELVANOR.Localization.WPF
 
         Resources,
 
-        Xml
+        Xml,
+
+        /// <summary>
+        /// Every file of the other types in the folder, each read by its own extension.
+        /// </summary>
+        Combined
     }
 }

@@ -165,8 +165,11 @@ namespace TELVANOR.Localization.WPF
             if (!string.IsNullOrEmpty(this.resourcePath) && Directory.Exists(this.resourcePath) && !string.IsNullOrEmpty(this.resourceName))
             {
 
-                // The enum name becomes the extension pattern, for example Resx gives "*.Resx".
-                string[] resourceFiles = Directory.GetFiles(this.resourcePath, "*." + this.resourceType.ToString());
+                // The enum name becomes the extension pattern, for example Resx gives "*.Resx";
+                // Combined takes the files of every type in the folder.
+                string[] resourceFiles = this.resourceType == EnumResourceType.Combined
+                    ? Directory.GetFiles(this.resourcePath).Where(file => GetResourceType(file) != EnumResourceType.Combined).ToArray()
+                    : Directory.GetFiles(this.resourcePath, "*." + this.resourceType.ToString());
                 if (resourceFiles.Length <= 0)
                 {
                     throw new InvalidOperationException("Valid resource file is not present in the given directory.");
@@ -179,7 +182,7 @@ namespace TELVANOR.Localization.WPF
                 foreach (string fileName in resourceFiles)
                 {
                     LocalizationResource localizationResource = null;
-                    switch (this.resourceType)
+                    switch (this.resourceType == EnumResourceType.Combined ? GetResourceType(fileName) : this.resourceType)
                     {
                         case EnumResourceType.Resx:
                             localizationResource = ResxLocalizationEntries.CreateResource(fileName);
@@ -211,6 +214,24 @@ namespace TELVANOR.Localization.WPF
                     this.currentCulture = this.localizationResources.Keys.First();
                 }
             }
+        }
+
+        /// <summary>
+        /// The resource type a file's extension names (Resx, Resources or Xml, in any case);
+        /// Combined for any other file.
+        /// </summary>
+        private static EnumResourceType GetResourceType(string fileName)
+        {
+            string extension = Path.GetExtension(fileName).TrimStart('.');
+            foreach (EnumResourceType type in new[] { EnumResourceType.Resx, EnumResourceType.Resources, EnumResourceType.Xml })
+            {
+                if (string.Equals(extension, type.ToString(), StringComparison.OrdinalIgnoreCase))
+                {
+                    return type;
+                }
+            }
+
+            return EnumResourceType.Combined;
         }
         #endregion
     }

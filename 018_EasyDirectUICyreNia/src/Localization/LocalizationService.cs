@@ -93,11 +93,7 @@ namespace EasyDirect.UI.CyreNia.Localization
                 // holds another type.
                 if (instance == null)
                 {
-                    if (Application.Current != null)
-                    {
-                        instance = Application.Current.Resources["LocalizationServiceInstance"] as LocalizationService;
-                    }
-                    else
+                    if (!TryGetApplicationInstance(out instance))
                     {
                         instance = new LocalizationService();
                     }
@@ -105,6 +101,37 @@ namespace EasyDirect.UI.CyreNia.Localization
 
                 return instance;
             }
+        }
+
+        /// <summary>
+        /// Reads the instance from the running application's resources; false when there is no
+        /// application. A host without WPF (the service under Mono has no PresentationFramework)
+        /// cannot compile this method and counts as having no application.
+        /// </summary>
+        private static bool TryGetApplicationInstance(out LocalizationService service)
+        {
+            service = null;
+            try
+            {
+                return TryGetWpfApplicationInstance(out service);
+            }
+            catch (Exception ex) when (ex is FileNotFoundException || ex is TypeLoadException)
+            {
+                return false;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool TryGetWpfApplicationInstance(out LocalizationService service)
+        {
+            service = null;
+            if (Application.Current == null)
+            {
+                return false;
+            }
+
+            service = Application.Current.Resources["LocalizationServiceInstance"] as LocalizationService;
+            return true;
         }
 
         public CultureInfo CurrentCulture

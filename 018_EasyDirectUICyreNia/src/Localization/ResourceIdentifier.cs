@@ -1,4 +1,4 @@
-namespace GarnoRen.UI.CyreNia.Localization
+namespace EasyDirect.UI.CyreNia.Localization
 {
     using System.CodeDom.Compiler;
     
@@ -1043,5 +1043,29 @@ namespace GarnoRen.UI.CyreNia.Localization
         Resource0518 = 518,
                 
         Resource0519 = 519,
+
+        // Named members used by [LocalizableDescription] on enums in 003 and 011; each is another
+        // name for the resource that holds its caption.
+        EasyDirect_UI_Common_FilterTypes_None = Resource0236,
+
+        EasyDirect_UI_Common_FilterTypes_BetweenDateTime = Resource0237,
+
+        EasyDirect_UI_Common_FilterTypes_LastNumberOfDays = Resource0238,
+
+        Enums_FilterTypes_Today = Resource0259,
+
+        DialogCreatePdfReportGeneratePdfPleaseEnterYourText = Resource0336,
+
+        DialogCreatePdfReportGeneratePdfDate = Resource0334,
+
+        DialogCreatePdfReportGeneratePdfTime = Resource0335,
+
+        DialogCreatePdfReportGeneratePdfDateTime = Resource0051,
+
+        InstrumentInfoViewModelInstrumentType = Resource0158,
+
+        DialogAddInstrumentDeviceSerialNumber = Resource0028,
+
+        GlobalDescriptionsInstrumentName = Resource0027,
     }
 }
