@@ -132,4 +132,86 @@ namespace EasyDirect.UI.Common.Commands
             }
         }
     }
+
+    /// <summary>
+    /// Relay command without a parameter, for commands whose view model decides on its own state
+    /// whether they can run.
+    /// </summary>
+    public class RelayCommand : ICommand
+    {
+        /// <summary>
+        /// Holds the can Execute Function
+        /// </summary>
+        private readonly Func<bool> canExecute;
+
+        /// <summary>
+        /// Holds the execute Function
+        /// </summary>
+        private readonly Action execute;
+
+        /// <summary>
+        /// Sets the can execute changed event of the ICommand Command members
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                CommandManager.RequerySuggested += value;
+            }
+
+            remove
+            {
+                CommandManager.RequerySuggested -= value;
+            }
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RelayCommand"/> class.
+        /// </summary>
+        /// <param name="execute">The execute function to be called</param>
+        public RelayCommand(Action execute) : this(execute, null)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RelayCommand"/> class.
+        /// </summary>
+        /// <param name="execute">The execute function to be called</param>
+        /// <param name="canExecute">The function that tells whether the command can run</param>
+        public RelayCommand(Action execute, Func<bool> canExecute)
+        {
+            this.execute = execute;
+            this.canExecute = canExecute;
+        }
+
+        /// <summary>
+        /// Determines whether this instance can execute; the parameter is not used.
+        /// </summary>
+        /// <param name="parameter">Not used</param>
+        /// <returns>true if the command can execute, else, false</returns>
+        public bool CanExecute(object parameter)
+        {
+            return canExecute == null || canExecute();
+        }
+
+        /// <summary>
+        /// Executes the command when it can execute.
+        /// </summary>
+        /// <param name="parameter">Not used</param>
+        public void Execute(object parameter)
+        {
+            if (CanExecute(parameter) && execute != null)
+            {
+                execute();
+            }
+        }
+
+        /// <summary>
+        /// Makes WPF query CanExecute of the commands again.
+        /// </summary>
+        public void RaiseCanExecuteChanged()
+        {
+            CommandManager.InvalidateRequerySuggested();
+        }
+    }
 }

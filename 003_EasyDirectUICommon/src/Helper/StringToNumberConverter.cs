@@ -15,7 +15,7 @@ namespace EasyDirect.UI.Common.Helper
         /// <returns>
         /// The converted value
         /// </returns>
-        public static double GetDoubleValue(string value)
+        public static double GetDoubleValue(this string value)
         {
             try
             {

@@ -36,7 +36,7 @@ namespace EasyDirect.UI.Common.ViewModel
             // status object.
             AutoExportLatestStatus = new AutoExportStatusDataDto()
                                          {
-                                             AutoExportStatus = AutoExportStatus.Noinfo,
+                                             AutoExportStatus = AutoExportStatus.Off,
                                              StatusMessageList = new List<AutoExportStatusMessageDetail>()
                                          };
         }

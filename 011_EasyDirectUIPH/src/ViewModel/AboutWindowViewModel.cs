@@ -17,7 +17,7 @@ using EasyDirect.UI.PH.View;
 using EasyDirect.UI.PH.View.DXSplashScreen;
 using WpfAboutBox;
 
-using TransientAttribute = CommunityToolkit.Mvvm.DependencyInjection.TransientAttribute;
+using TransientAttribute = EasyDirect.UI.Common.ViewModel.TransientAttribute;
 
 namespace EasyDirect.UI.PH.ViewModel
 {

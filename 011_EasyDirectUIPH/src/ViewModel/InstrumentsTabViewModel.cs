@@ -22,7 +22,7 @@ using EasyDirect.UI.PH.Messages;
 using EasyDirect.UI.PH.ServiceProxy;
 using EasyDirect.UI.PH.Utility;
 
-using TransientAttribute = CommunityToolkit.Mvvm.DependencyInjection.TransientAttribute;
+using TransientAttribute = EasyDirect.UI.Common.ViewModel.TransientAttribute;
 using System.ComponentModel;
 using EasyDirect.UI.CyreNia.Localization;
 using System.ServiceModel;
