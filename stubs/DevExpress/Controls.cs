@@ -1,0 +1,307 @@
+// Stand-in for DevExpress.Xpf.Docking, Editors, Charts, Printing, Bars, RichEdit, XtraRichEdit and
+// Drawing.Printing: plain WPF controls with the members the project calls. Charts, print preview
+// and rich text draw nothing; a chart exports an empty image of its size.
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpf.Docking.Base;
+
+namespace DevExpress.Xpf.Docking
+{
+    [ContentProperty("Items")]
+    public class DockLayoutManager : Control
+    {
+        public event EventHandler<ShowingDockHintsEventArgs> ShowingDockHints;
+
+        public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
+
+        public void SaveLayoutToXml(string path)
+        {
+        }
+
+        public void RestoreLayoutFromXml(string path)
+        {
+        }
+    }
+
+    [ContentProperty("Items")]
+    public class LayoutGroup : FrameworkContentElement
+    {
+        public Orientation Orientation { get; set; }
+
+        public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
+    }
+
+    [ContentProperty("Content")]
+    public class LayoutPanel : FrameworkContentElement
+    {
+        public object Content { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Docking.Base
+{
+    public enum DockHint
+    {
+        DockPanels,
+        AutoHideLeft,
+        AutoHideRight,
+        AutoHideTop,
+        AutoHideBottom
+    }
+
+    public class ShowingDockHintsEventArgs : EventArgs
+    {
+        public void Disable(DockHint hint)
+        {
+        }
+    }
+}
+
+namespace DevExpress.Xpf.Editors
+{
+    public enum MaskType
+    {
+        None,
+        RegEx,
+        Numeric
+    }
+
+    public class EditValueChangedEventArgs : RoutedEventArgs
+    {
+        public EditValueChangedEventArgs(object oldValue, object newValue)
+        {
+            this.OldValue = oldValue;
+            this.NewValue = newValue;
+        }
+
+        public object OldValue { get; }
+
+        public object NewValue { get; }
+    }
+
+    /// <summary>Text box whose EditValue is its text.</summary>
+    public class TextEdit : TextBox
+    {
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register(
+            "EditValue", typeof(object), typeof(TextEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnEditValueChanged));
+
+        public event EventHandler<EditValueChangedEventArgs> EditValueChanged;
+
+        public TextEdit()
+        {
+            this.TextChanged += (sender, args) => this.EditValue = this.Text;
+        }
+
+        public object EditValue
+        {
+            get { return this.GetValue(EditValueProperty); }
+            set { this.SetValue(EditValueProperty, value); }
+        }
+
+        private static void OnEditValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var edit = (TextEdit)d;
+            var text = e.NewValue?.ToString() ?? string.Empty;
+            if (edit.Text != text)
+            {
+                edit.Text = text;
+            }
+
+            edit.EditValueChanged?.Invoke(edit, new EditValueChangedEventArgs(e.OldValue, e.NewValue));
+        }
+    }
+}
+
+namespace DevExpress.Xpf.Editors.Settings
+{
+    public abstract class BaseEditSettings : DependencyObject
+    {
+    }
+
+    public class TextEditSettings : BaseEditSettings
+    {
+        public Editors.MaskType MaskType { get; set; }
+
+        public string Mask { get; set; }
+
+        public string HighlightedText { get; set; }
+
+        public FilterCondition HighlightedTextCriteria { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Editors.Native
+{
+    using DevExpress.Xpf.Editors.Settings;
+
+    public static class LookUpEditHelper
+    {
+        public static void SetHighlightedText(BaseEditSettings settings, string text, FilterCondition condition)
+        {
+            if (settings is TextEditSettings textSettings)
+            {
+                textSettings.HighlightedText = text;
+                textSettings.HighlightedTextCriteria = condition;
+            }
+        }
+    }
+}
+
+namespace DevExpress.Xpf.Charts
+{
+    public class ChartControl : Control
+    {
+        public object DataSource { get; set; }
+
+        /// <summary>Writes the control as drawn (the stand-in draws nothing) as a PNG file.</summary>
+        public void ExportToImage(string filePath)
+        {
+            using (var stream = File.Create(filePath))
+            {
+                this.ExportToImage(stream);
+            }
+        }
+
+        public void ExportToImage(Stream stream)
+        {
+            int width = Math.Max(1, (int)this.ActualWidth);
+            int height = Math.Max(1, (int)this.ActualHeight);
+            var bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(this);
+            var encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(bitmap));
+            encoder.Save(stream);
+        }
+    }
+
+    public class CustomLegendItem : FrameworkContentElement
+    {
+        public Brush MarkerBrush { get; set; }
+
+        public string Text { get; set; }
+    }
+
+    public class SeriesPoint
+    {
+        public object Argument { get; set; }
+
+        public double Value { get; set; }
+
+        public object Tag { get; set; }
+    }
+
+    public class ToolTipPresentationData
+    {
+        public object ChartElement { get; set; }
+    }
+}
+
+namespace DevExpress.Drawing.Printing
+{
+    public enum DXPaperKind
+    {
+        Custom,
+        Letter,
+        A4
+    }
+}
+
+namespace DevExpress.Xpf.Printing
+{
+    using DevExpress.Drawing.Printing;
+    using DevExpress.Xpf.Grid;
+
+    public class PageMargins
+    {
+        public int Left { get; set; }
+
+        public int Right { get; set; }
+
+        public int Top { get; set; }
+
+        public int Bottom { get; set; }
+    }
+
+    /// <summary>Print document built from a grid view; the stand-in builds an empty document.</summary>
+    public class PrintableControlLink
+    {
+        public PrintableControlLink(DataViewBase view)
+        {
+            this.View = view;
+        }
+
+        public DataViewBase View { get; }
+
+        public bool Landscape { get; set; }
+
+        public PageMargins Margins { get; } = new PageMargins();
+
+        public DXPaperKind PaperKind { get; set; }
+
+        public object PageHeaderData { get; set; }
+
+        public object PageFooterData { get; set; }
+
+        public DataTemplate PageHeaderTemplate { get; set; }
+
+        public DataTemplate PageFooterTemplate { get; set; }
+
+        public void CreateDocument()
+        {
+        }
+
+        public void CreateDocument(bool buildPagesInBackground)
+        {
+        }
+    }
+
+    public class DocumentPreviewControl : Control
+    {
+        public object DocumentSource { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Bars
+{
+    public class ToolBarControl : Control
+    {
+        public bool AllowCustomizationMenu { get; set; }
+
+        public bool AllowQuickCustomization { get; set; }
+
+        public bool AllowCollapse { get; set; }
+
+        public bool ShowDragWidget { get; set; }
+    }
+}
+
+namespace DevExpress.XtraRichEdit
+{
+    public enum DocumentFormat
+    {
+        Undefined,
+        PlainText,
+        Rtf
+    }
+}
+
+namespace DevExpress.Xpf.RichEdit
+{
+    using DevExpress.XtraRichEdit;
+
+    /// <summary>Shows a document's text in a plain text box.</summary>
+    public class RichEditControl : TextBox
+    {
+        public void LoadDocument(string fileName, DocumentFormat format)
+        {
+            this.Text = File.ReadAllText(fileName);
+        }
+    }
+}
