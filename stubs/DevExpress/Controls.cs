@@ -105,6 +105,10 @@ namespace DevExpress.Xpf.Editors
             set { this.SetValue(EditValueProperty, value); }
         }
 
+        public MaskType MaskType { get; set; }
+
+        public string Mask { get; set; }
+
         private static void OnEditValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var edit = (TextEdit)d;

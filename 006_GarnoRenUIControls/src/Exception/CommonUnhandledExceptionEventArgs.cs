@@ -1,6 +1,6 @@
 using System;
 
-namespace GarnoRen.UI.Controls.Exception
+namespace EasyDirect.UI.Controls.Exception
 {
     /// <summary>
     /// Provides information about the event that is being raised. This event fires when UnhandledExceptionCollector detects an unhandled exception.

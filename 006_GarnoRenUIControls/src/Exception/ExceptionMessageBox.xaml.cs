@@ -6,11 +6,11 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.Core;
-using GarnoRen.Common.Exceptions;
-using GarnoRen.Common.Logging;
-using GarnoRen.Common.SanityChecks;
+using EasyDirect.Common.Exceptions;
+using EasyDirect.Common.Logging;
+using EasyDirect.Common.SanityChecks;
 
-namespace GarnoRen.UI.Controls.Exception
+namespace EasyDirect.UI.Controls.Exception
 {
     [ExcludeFromCodeCoverage]
     public partial class ExceptionMessageBox : DXWindow
@@ -20,8 +20,8 @@ namespace GarnoRen.UI.Controls.Exception
             
         public ExceptionMessageBox(System.Exception e, string userExceptionMessage)
         {
-            ContractChecks.Requires<GarnoRenException>(e != null, "e is null");
-            ContractChecks.Requires<GarnoRenException>(userExceptionMessage != null, "userExceptionMessage is null");
+            ContractChecks.Requires<EasyDirectException>(e != null, "e is null");
+            ContractChecks.Requires<EasyDirectException>(userExceptionMessage != null, "userExceptionMessage is null");
             
             InitializeComponent();
 

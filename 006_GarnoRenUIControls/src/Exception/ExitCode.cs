@@ -1,6 +1,6 @@
 using System;
 
-namespace GarnoRen.UI.Controls.Exception
+namespace EasyDirect.UI.Controls.Exception
 {
     /// <summary>
     /// Provides the exit codes used when the application terminates.

@@ -5,7 +5,7 @@ using System;
 using System.Windows.Threading;
 
 
-namespace GarnoRen.UI.Controls.Exception
+namespace EasyDirect.UI.Controls.Exception
 {
     /// <summary>
     /// Collects unhandled dispatcher exceptions, passes them to the subscribers of UnhandledException and then ends the application.

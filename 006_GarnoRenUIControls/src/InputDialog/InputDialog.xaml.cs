@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 
-namespace GarnoRen.UI.Controls.InputDialog
+namespace EasyDirect.UI.Controls.InputDialog
 {
     /// <summary>
     /// Interaction logic for InputDialog.xaml

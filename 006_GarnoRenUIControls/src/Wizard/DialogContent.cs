@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-namespace GarnoRen.UI.Controls.Wizard
+namespace EasyDirect.UI.Controls.Wizard
 {
     /// <summary>
     /// Content control with an extra Footer slot; its look comes from the default style keyed to

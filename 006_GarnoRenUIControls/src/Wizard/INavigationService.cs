@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 
-namespace GarnoRen.UI.Controls.Wizard
+namespace EasyDirect.UI.Controls.Wizard
 {
     /// <summary>
     /// Navigation and shared-variable contract for a wizard window, so pages can move between each

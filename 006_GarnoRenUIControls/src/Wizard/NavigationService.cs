@@ -4,10 +4,10 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
-using GarnoRen.UI.Controls.GarnoRenMsgBox;
+using EasyDirect.UI.Controls.EasyDirectMsgBox;
 using MenuItem = System.Windows.Controls.MenuItem;
 
-namespace GarnoRen.UI.Controls.Wizard
+namespace EasyDirect.UI.Controls.Wizard
 {
     /// <summary>
     /// Wraps one Frame and one Window, forwards the frame's navigation events, and holds the
@@ -187,7 +187,7 @@ namespace GarnoRen.UI.Controls.Wizard
                 // waits for the user.
                 MainWindow.Dispatcher.Invoke(() =>
                 {
-                    GarnoRenMessageBox.Show(MainWindow, message, caption, MessageBoxButton.OK, MessageBoxImage.Error,
+                    EasyDirectMessageBox.Show(MainWindow, message, caption, MessageBoxButton.OK, MessageBoxImage.Error,
                         MessageBoxResult.None);
                 });
             }
@@ -199,7 +199,7 @@ namespace GarnoRen.UI.Controls.Wizard
                 // may itself be null.
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    GarnoRenMessageBox.Show(Application.Current.MainWindow,
+                    EasyDirectMessageBox.Show(Application.Current.MainWindow,
                         messageToDispatch, captionToDispatch,
                         MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
                 });

@@ -2,7 +2,7 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using DevExpress.Xpf.Core;
 
-namespace GarnoRen.UI.Controls.Wizard
+namespace EasyDirect.UI.Controls.Wizard
 {
     /// <summary>
     /// Interaction logic for WizardContainer.xaml

@@ -1,11 +1,11 @@
-using GarnoRen.UI.Common.ViewModel;
+using EasyDirect.UI.Common.ViewModel;
 
-namespace GarnoRen.UI.Controls.Wizard
+namespace EasyDirect.UI.Controls.Wizard
 {
     /// <summary>
     /// Exposes the navigation service that WizardContainer connects to its own window and frame.
     /// </summary>
-    public class WizardContainerViewModel : GarnoRenViewModelBase
+    public class WizardContainerViewModel : EasyDirectViewModelBase
     {
         private readonly INavigationService navigationService;
 

@@ -4,31 +4,31 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Interop;
 using DevExpress.Xpf.Core;
-using GarnoRen.UI.Common.Commands;
+using EasyDirect.UI.Common.Commands;
 
-namespace GarnoRen.UI.Controls.GarnoRenMsgBox
+namespace EasyDirect.UI.Controls.EasyDirectMsgBox
 {
     [ExcludeFromCodeCoverage]
-    public partial class GarnoRenMessageBox : DXWindow
+    public partial class EasyDirectMessageBox : DXWindow
     {
         /// <summary>
         /// Text, image, button set, link flag and link text are dependency properties because the
         /// window binds to itself as its DataContext.
         /// </summary>
-        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(GarnoRenMessageBox), new PropertyMetadata(null));
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(EasyDirectMessageBox), new PropertyMetadata(null));
 
-        public static readonly DependencyProperty MessageBoxImageProperty = DependencyProperty.Register("MessageBoxImage", typeof(MessageBoxImage), typeof(GarnoRenMessageBox), new PropertyMetadata(MessageBoxImage.None));
+        public static readonly DependencyProperty MessageBoxImageProperty = DependencyProperty.Register("MessageBoxImage", typeof(MessageBoxImage), typeof(EasyDirectMessageBox), new PropertyMetadata(MessageBoxImage.None));
 
-        public static readonly DependencyProperty ButtonProperty = DependencyProperty.Register("Button", typeof(MessageBoxButton), typeof(GarnoRenMessageBox), new PropertyMetadata(MessageBoxButton.OK));
+        public static readonly DependencyProperty ButtonProperty = DependencyProperty.Register("Button", typeof(MessageBoxButton), typeof(EasyDirectMessageBox), new PropertyMetadata(MessageBoxButton.OK));
 
-        public static readonly DependencyProperty IsUrlPresentProperty = DependencyProperty.Register("IsUrlPresent", typeof(bool), typeof(GarnoRenMessageBox), new PropertyMetadata(false));
+        public static readonly DependencyProperty IsUrlPresentProperty = DependencyProperty.Register("IsUrlPresent", typeof(bool), typeof(EasyDirectMessageBox), new PropertyMetadata(false));
 
-        public static readonly DependencyProperty DownloadLinkDisplayTextProperty = DependencyProperty.Register("DownloadLinkDisplayText", typeof(string), typeof(GarnoRenMessageBox), new PropertyMetadata(null));
+        public static readonly DependencyProperty DownloadLinkDisplayTextProperty = DependencyProperty.Register("DownloadLinkDisplayText", typeof(string), typeof(EasyDirectMessageBox), new PropertyMetadata(null));
 
         private MessageBoxResult defaultResult;
         private MessageBoxResult dialogResult;
 
-        public GarnoRenMessageBox()
+        public EasyDirectMessageBox()
         {
             OkCommand = new RelayCommand(ExecuteOkCommand);
             CancelCommand = new RelayCommand(ExecuteCancelCommand);
@@ -142,7 +142,7 @@ namespace GarnoRen.UI.Controls.GarnoRenMsgBox
         {           
             // A browser-hosted application cannot open this modal window from the static helpers.
             if (BrowserInteropHelper.IsBrowserHosted) { throw new InvalidOperationException("Static methods for MessageBoxes are not available in XBAP. Use the instance ShowMessageBox methods instead."); }
-            var msgBox = new GarnoRenMessageBox();
+            var msgBox = new EasyDirectMessageBox();
             msgBox.InitializeMessageBox(owner, messageText, caption, button, icon, defaultResult, isurlPresent, downloadText);
             // Blocks until the box is closed, so the result read below is already final.
             msgBox.ShowDialog();
