@@ -1,4 +1,4 @@
-namespace GarnoRen.UI.HardwareIDGenerator
+namespace EasyDirect.UI.HardwareIDGenerator
 {
 	using System;
 

@@ -1,7 +1,7 @@
 using System;
-using GarnoRen.UI.Licensing.EventArguments;
+using EasyDirect.UI.Licensing.EventArguments;
 
-namespace GarnoRen.UI.Licensing
+namespace EasyDirect.UI.Licensing
 {
     /// <summary>
     /// DebugLicensingModule inherits from ILicensingModule,  module provides the entry point for all 

@@ -3,11 +3,11 @@ using Microsoft.Win32;
 using System.Globalization;
 using System.Linq;
 
-using GarnoRen.Common.Logging;
-using GarnoRen.UI.HardwareIDGenerator;
-using GarnoRen.UI.Licensing.EventArguments;
+using EasyDirect.Common.Logging;
+using EasyDirect.UI.HardwareIDGenerator;
+using EasyDirect.UI.Licensing.EventArguments;
 
-namespace GarnoRen.UI.Licensing
+namespace EasyDirect.UI.Licensing
 {
     /// <summary>
     /// EShopLicensingModule inherits from ILicensingModule,  module provides the entry point for all 
@@ -136,7 +136,7 @@ namespace GarnoRen.UI.Licensing
             dateInstalled = DateTime.Today;
             try
             {
-                using (RegistryKey key = GarnoRen.Common.RegistryEntry.RegUtil.OpenRegistrySubKey(licenseDetailsInstance.RegistryEntry, true))
+                using (RegistryKey key = EasyDirect.Common.RegistryEntry.RegUtil.OpenRegistrySubKey(licenseDetailsInstance.RegistryEntry, true))
                 {
                     if (key == null)
                     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace GarnoRen.UI.Licensing
+namespace EasyDirect.UI.Licensing
 {
     /// <summary>
     /// Specifies on who is calling the module.

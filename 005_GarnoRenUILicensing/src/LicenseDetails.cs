@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-namespace GarnoRen.UI.Licensing
+namespace EasyDirect.UI.Licensing
 {
     /// <summary>
     /// LicenseDetails is a class holds the license information

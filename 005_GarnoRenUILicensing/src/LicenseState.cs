@@ -1,4 +1,4 @@
-namespace GarnoRen.UI.Licensing
+namespace EasyDirect.UI.Licensing
 {
     /// <summary>
     /// LicenseStates enumerator holds all the license state values

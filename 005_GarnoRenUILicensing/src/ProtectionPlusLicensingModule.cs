@@ -3,14 +3,14 @@ using System.IO;
 using Microsoft.Win32;
 using System.Globalization;
 using System.Linq;
-using GarnoRen.UI.Licensing.EventArguments;
+using EasyDirect.UI.Licensing.EventArguments;
 
-using GarnoRen.UI.HardwareIDGenerator;
+using EasyDirect.UI.HardwareIDGenerator;
 using MT.SWF.Licensing;
 using SKCLNET;
-using GarnoRen.Common.Logging;
+using EasyDirect.Common.Logging;
 
-namespace GarnoRen.UI.Licensing
+namespace EasyDirect.UI.Licensing
 {
     /// <summary>
     /// ProtectionPlusLicensingModule inherits from ILicensingModule,  module provides the entry point for all 
@@ -299,7 +299,7 @@ namespace GarnoRen.UI.Licensing
             dateInstalled = DateTime.Today;
             try
             {
-                using (RegistryKey key = GarnoRen.Common.RegistryEntry.RegUtil.OpenRegistrySubKey(licenseDetailsInstance.RegistryEntry, true))
+                using (RegistryKey key = EasyDirect.Common.RegistryEntry.RegUtil.OpenRegistrySubKey(licenseDetailsInstance.RegistryEntry, true))
                 {
                     if (key == null)
                     {

@@ -118,9 +118,9 @@ namespace EasyDirect.UI.PH
             var isValidLicense = licenseHelper.CheckLicense();
             // Any other licence state, such as a running trial, lets startup continue.
             if (isValidLicense.CurrentLicenseState == LicenseState.Invalid
-                || isValidLicense.CurrentLicenseState == LicenseState.LicenseKeyNotFound
-                || isValidLicense.CurrentLicenseState == LicenseState.TrialExpired
-                || isValidLicense.CurrentLicenseState == LicenseState.UnRegistered)
+                || isValidLicense.CurrentLicenseState == LicenseState.Tampered
+                || isValidLicense.CurrentLicenseState == LicenseState.Expired
+                || isValidLicense.CurrentLicenseState == LicenseState.ClockReversed)
             {
                 Application.Current.Shutdown();
                 return;

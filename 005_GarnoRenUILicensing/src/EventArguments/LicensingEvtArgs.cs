@@ -1,6 +1,6 @@
 using System;
 
-namespace GarnoRen.UI.Licensing.EventArguments
+namespace EasyDirect.UI.Licensing.EventArguments
 {
     /// <summary>  
     /// Event arguments for license state changes.

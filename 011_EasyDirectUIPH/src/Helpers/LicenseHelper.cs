@@ -39,7 +39,7 @@ namespace EasyDirect.UI.PH.Helpers
             // The handler is attached before validation, so a state change raised during
             // ValidateLicenseState reaches it too.
             licenseManagerInstance.LicenseStateChangedEvent += OnLicenseStateChangedEvent;
-            licenseDetails = licenseManagerInstance.ValidateLicenseState(CallingClientIdentity.External);
+            licenseDetails = licenseManagerInstance.ValidateLicenseState(CallingClientIdentity.Application);
             licenseViewModel = new LicenseViewModel(licenseDetails);
             licenseViewModel.RegisterEvent += OnRegisterEvent;
         }
@@ -54,7 +54,7 @@ namespace EasyDirect.UI.PH.Helpers
             // Any state other than Valid opens the licence window, which blocks until the user
             // closes it. The details returned are the ones captured at construction and are not
             // re-read afterwards.
-            if (licenseDetails.CurrentLicenseState != LicenseState.Valid)
+            if (licenseDetails.CurrentLicenseState != LicenseState.Registered)
             {
                 // Check if license information file not exists or license is invalid.
                 // Show License agreement window to register machine.

@@ -19,17 +19,17 @@ namespace EasyDirect.Framework.PH.Helpers
         public event EventHandler<EventArgs> LicenseRegistered;
 
         /// <summary>
-        /// True for expired, trial expired, no licence and invalid; any other state, including
+        /// True for expired, clock turned back, tampered and invalid; any other state, including
         /// Registered, counts as valid.
         /// </summary>
         internal bool IsLicenseNotValid
         {
             get
             {
-                return this.licenseDetails.CurrentLicenseState == LicenseState.LicenseExpired
-                    || this.licenseDetails.CurrentLicenseState == LicenseState.TrialPeriodExpired
-                    || this.licenseDetails.CurrentLicenseState == LicenseState.NoLicense
-                    || this.licenseDetails.CurrentLicenseState == LicenseState.InValidLicense;
+                return this.licenseDetails.CurrentLicenseState == LicenseState.Expired
+                    || this.licenseDetails.CurrentLicenseState == LicenseState.ClockReversed
+                    || this.licenseDetails.CurrentLicenseState == LicenseState.Tampered
+                    || this.licenseDetails.CurrentLicenseState == LicenseState.Invalid;
             }
         }
 
@@ -59,7 +59,7 @@ namespace EasyDirect.Framework.PH.Helpers
             this.licensingManager = new PhLicensingManager();
             // Subscribe before validating so a state change raised during validation is not lost.
             this.licensingManager.LicenseStateChangedEvent += OnLicenseStateChangedEvent;
-            this.licenseDetails = this.licensingManager.ValidateLicenseState(CallingClientIdentity.RealClient);
+            this.licenseDetails = this.licensingManager.ValidateLicenseState(CallingClientIdentity.Service);
         }
 
         private void OnLicenseStateChangedEvent(object sender, LicensingEvtArgs e)
@@ -67,7 +67,7 @@ namespace EasyDirect.Framework.PH.Helpers
             // Later state changes replace the snapshot from the first validation, and the events
             // may fire on whatever thread the manager raises them on.
             this.licenseDetails = e.CurrentLicenseDetails;
-            if (this.licenseDetails.CurrentLicenseState == LicenseState.LicenseExpired)
+            if (this.licenseDetails.CurrentLicenseState == LicenseState.Expired)
             {
                 this.LicenseExpired?.Invoke(sender, EventArgs.Empty);
             }

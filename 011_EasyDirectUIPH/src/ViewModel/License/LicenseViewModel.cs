@@ -103,7 +103,7 @@ namespace EasyDirect.UI.PH.ViewModel.License
         /// </summary>
         private void SetRegistrationMessage()
         {
-            if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.LimitedEvaluationStarted)
+            if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.NotRegistered)
             {
                 // Invariant culture keeps the day count formatting independent of the user's
                 // locale.
@@ -112,21 +112,21 @@ namespace EasyDirect.UI.PH.ViewModel.License
                     Resources.Resource0260,
                     this.CurrentLicenseDetails.NumberOfDaysRemaining);
             }
-            else if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.LimitedEvaluationValid)
+            else if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.Expired)
             {
                 this.LicenseMessage = string.Format(
                     CultureInfo.InvariantCulture,
                     Resources.Resource0261,
                     this.CurrentLicenseDetails.NumberOfDaysRemaining);
             }
-            else if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.LimitedEvaluationAboutToExpire)
+            else if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.ClockReversed)
             {
                 this.LicenseMessage = string.Format(
                     CultureInfo.InvariantCulture,
                     Resources.Resource0262,
                     this.CurrentLicenseDetails.NumberOfDaysRemaining);
             }
-            else if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.LimitedEvaluationExpired || this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.RegisteredExpired)
+            else if (this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.Tampered || this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.Invalid)
             {
                 // Both expired states share one message; it still receives the remaining-days
                 // count.
@@ -151,7 +151,7 @@ namespace EasyDirect.UI.PH.ViewModel.License
         /// </summary>
         private bool CanExecuteRegisterCommand()
         {
-            return this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.LimitedEvaluationStarted || this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.LimitedEvaluationValid;
+            return this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.NotRegistered || this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.Expired;
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace EasyDirect.UI.PH.ViewModel.License
         /// </summary>
         private bool CanExecuteProceedCommand()
         {
-            return this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.LimitedEvaluationStarted;
+            return this.CurrentLicenseDetails.CurrentLicenseState == LicenseState.NotRegistered;
         }
 
     }

@@ -197,12 +197,12 @@ namespace EasyDirect.UI.PHTray
 
             var licenseManager = new PhLicensingManager();
             licenseManager.LicenseStateChangedEvent += OnLicenseStateChangedEvent;
-            this.licenseDetails = licenseManager.ValidateLicenseState(CallingClientIdentity.EasyDirectPhTray);
+            this.licenseDetails = licenseManager.ValidateLicenseState(CallingClientIdentity.Tray);
 
             this.Logger.LogInfo("License Details:" + this.licenseDetails.CurrentLicenseState.ToString());
             switch (this.licenseDetails.CurrentLicenseState)
             {
-                case LicenseState.Trial:
+                case LicenseState.NotRegistered:
                 {
                     // A trial with zero or fewer days left shows a different message but stays
                     // Information, not Error.
@@ -222,15 +222,15 @@ namespace EasyDirect.UI.PHTray
                     this.ShowNotification(Resources.Resource0001, Resources.Resource0261, NotificationTypes.Error);
                     break;
                 }
-                case LicenseState.NoLicense:
+                case LicenseState.ClockReversed:
                 {
                     this.ShowNotification(Resources.Resource0001, Resources.Resource0262, NotificationTypes.Error);
                     break;
                 }
                 // Both invalid states share one message. Any other state, such as a valid licence,
                 // shows no notice.
-                case LicenseState.InvalidLicense:
-                case LicenseState.InvalidMemoryLicense:
+                case LicenseState.Invalid:
+                case LicenseState.Tampered:
                 {
                     this.ShowNotification(Resources.Resource0001, Resources.Resource0263, NotificationTypes.Error);
                     break;
