@@ -20,6 +20,16 @@ namespace EasyDirect.Common.Enums
         /// <summary>
         /// reduction - oxidation potential
         /// </summary>
-        Redox
+        Redox,
+
+        /// <summary>
+        /// One-point pH calibration.
+        /// </summary>
+        PH1p,
+
+        /// <summary>
+        /// Three-point pH calibration.
+        /// </summary>
+        PH3p
     }
 }

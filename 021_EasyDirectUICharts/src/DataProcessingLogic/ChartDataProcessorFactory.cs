@@ -34,14 +34,14 @@ namespace EasyDirect.UI.Charts.DataProcessingLogic
                         case MeasurementModes.PH1p:
                         case MeasurementModes.PH3p:
                             return new PhCalibrationChartDataProcessor(instrumentData, filteredDataIds, selectedDataIds, measurementType, measurementModes, instrumentDetails);
-                        case MeasurementModes.C:
+                        case MeasurementModes.Conductivity:
                             return new ConductivityCalibrationChartDataProcessor(instrumentData, filteredDataIds, selectedDataIds, measurementType, measurementModes, instrumentDetails);
                         case MeasurementModes.Do:
                             return new DoCalibrationChartDataProcessor(instrumentData, filteredDataIds, selectedDataIds, measurementType, measurementModes, instrumentDetails);
-                        // Plain pH and OCV calibrations, and any unlisted mode, are rejected with
+                        // Plain pH and OCV (redox) calibrations, and any unlisted mode, are rejected with
                         // a non-fatal exception the caller can show.
                         case MeasurementModes.Ph:
-                        case MeasurementModes.OCV:
+                        case MeasurementModes.Redox:
                         default:
                             throw new EasyDirectException("Control chart cannot be plotted for this type.");
                     }

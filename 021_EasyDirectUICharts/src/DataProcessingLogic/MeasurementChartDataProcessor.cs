@@ -162,9 +162,9 @@ public class MeasurementChartDataProcessor : IChartDataProcessor
 
             var tooltipData = new List<KeyValuePair<string, string>>
             {
-                new(Resources.Sample, dto.SampleId),
-                new(Resources.Result, dto.Result),
-                new(Resources.DateTime, dto.MeasurementDateTime.ToString(ConfigurationHelper.DateTimePattern, CultureInfo.InvariantCulture))
+                new(Resources.Resource0061, dto.SampleId),
+                new(Resources.Resource0059, dto.Result),
+                new(Resources.Resource0051, dto.MeasurementDateTime.ToString(ConfigurationHelper.DateTimePattern, CultureInfo.InvariantCulture))
             };
 
             item.GridToolTip = tooltipData;
@@ -230,7 +230,7 @@ public class MeasurementChartDataProcessor : IChartDataProcessor
         this.selectedData = data.Where(dto => dataIds.Contains(dto.InstrumentDataId)).OrderByDescending(dto => dto.MeasurementDateTime);
     }
 
-    public string Result1ColumnHeader => Resources.Result;
+    public string Result1ColumnHeader => Resources.Resource0059;
 
     public string Result2ColumnHeader => string.Empty;
 
