@@ -185,7 +185,7 @@ namespace DevExpress.Xpf.Charts
         }
     }
 
-    public class CustomLegendItem : FrameworkContentElement
+    public class CustomLegendItem
     {
         public Brush MarkerBrush { get; set; }
 
