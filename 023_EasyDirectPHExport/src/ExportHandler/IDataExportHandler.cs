@@ -18,6 +18,6 @@ namespace EasyDirect.PH.Export.ExportHandler
         /// <param name="instrumentType">Type of the instrument.</param>
         /// <param name="instrumentDetailsDto">The instrument details DTO.</param>
         /// <param name="sortAscending">if set to <c>true</c> [sort ascending].</param>
-        void Export(Dictionary<(MeasurementModes, MeasurementTypes), List<PhBaseInstrumentDataDto>> dataToBeExported, ExportSettings exportSettings, PhInstrumentType instrumentType, InstrumentDetailsDto instrumentDetailsDto, bool sortAscending);
+        void Export(Dictionary<(MeasurementModes measurementModes, MeasurementTypes measurementTypes), List<PhBaseInstrumentDataDto>> dataToBeExported, ExportSettings exportSettings, PhInstrumentType instrumentType, InstrumentDetailsDto instrumentDetailsDto, bool sortAscending);
     }
 }

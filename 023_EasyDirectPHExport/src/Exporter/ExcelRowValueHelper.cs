@@ -1,11 +1,9 @@
 using DocumentFormat.OpenXml.Drawing;
-using DocumentFormat.OpenXml.Office2019.Drawing.ChartDrawing;
 using EasyDirect.Common.Configuration;
 using EasyDirect.Common.Enums;
 using EasyDirect.PH.Export.Utility;
 using EasyDirect.PH.ServiceContracts.DataContracts;
 using EasyDirect.UI.CyreNia;
-using EasyDirect.UI.CyreNia.LocalizingHandler;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -21,7 +21,7 @@ namespace EasyDirect.PH.Export.Utility
             {MeasurementModes.Redox,"Redox" },
             {MeasurementModes.Conductivity,"Conductivity" },
             {MeasurementModes.Do,"DO" },
-            {MeasurementModes.BODBCV,"BOD_BCV" }
+            {MeasurementModes.Bod,"BOD_BCV" }
         };
 
 
@@ -38,7 +38,7 @@ namespace EasyDirect.PH.Export.Utility
                 { MeasurementModes.Redox, () => LocalizationService.Instance.Resources.Resource0509 },
                 { MeasurementModes.Conductivity, () => LocalizationService.Instance.Resources.Resource0230 },
                 { MeasurementModes.Do, () => LocalizationService.Instance.Resources.Resource0231 },
-                { MeasurementModes.BODBCV, () => LocalizationService.Instance.Resources.Resource0232 }
+                { MeasurementModes.Bod, () => LocalizationService.Instance.Resources.Resource0232 }
             };
     }
 }
