@@ -98,7 +98,7 @@ namespace EasyDirect.Framework.PH.Export
                 ValidationContext context = new ValidationContext(t, null, null);
                 if (!Validator.TryValidateObject(t, context, results))
                 {
-                    throw new FailureException(new ValidationFailure(ValidationFailureType.InputParameter, string.Empty));
+                    throw new FailureException(new ValidationFailure(ValidationFailureType.FilterValidationFailed, string.Empty));
                 }
             }
         }

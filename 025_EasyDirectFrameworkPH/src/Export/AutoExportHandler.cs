@@ -92,7 +92,7 @@ namespace EasyDirect.Framework.PH.Export
                     return;
                 }
 
-                List<InstrumentConfiguration> instrumentConfigurationDatas = instrumentSessionContainer.GetAllInstruments(InstrumentType.InstrumentpH);
+                List<InstrumentConfiguration> instrumentConfigurationDatas = instrumentSessionContainer.GetAllInstruments(InstrumentType.InstrumentpH).ToList();
                 foreach (var instrumentConfigurationData in instrumentConfigurationDatas)
                 {
                     // One task per instrument; the tasks still run one at a time because each
@@ -166,7 +166,7 @@ namespace EasyDirect.Framework.PH.Export
         {
             lock (autoExportLockObj)
             {
-                // Starts as Error so that any exception leaves Error for the finally block to
+                // Starts as Failed so that any exception leaves Failed for the finally block to
                 // save.
                 var autoExportStatus = AutoExportStatus.Failed;
                 bool isAutoExportDone = false;
@@ -228,7 +228,7 @@ namespace EasyDirect.Framework.PH.Export
                 }
                 finally
                 {
-                    // Runs even after a failure so the Error status is recorded for the
+                    // Runs even after a failure so the Failed status is recorded for the
                     // instrument.
                     SaveInstrumentAutoExportStatusAndConfiguration(instrumentConfigurationData, isAutoExportDone,
                         autoExportStatus);
@@ -409,8 +409,8 @@ namespace EasyDirect.Framework.PH.Export
 
                         if (autoExportConfig != null && autoExportConfig.IsAutoExportEnabled && autoExportConfig.AutoExportScheduleMode.Equals(AutoScheduleModes.Immediate))
                         {
-                            // Set to Error before exporting so that a failure inside the export is
-                            // saved as Error.
+                            // Set to Failed before exporting so that a failure inside the export is
+                            // saved as Failed.
                             autoExportStatus = AutoExportStatus.Failed;
                             Dictionary<(MeasurementModes, MeasurementTypes), List<PhBaseInstrumentDataDto>> exportData =
                                 new Dictionary<(MeasurementModes MeasurementMode, MeasurementTypes MeasurementType), List<PhBaseInstrumentDataDto>>
@@ -467,7 +467,7 @@ namespace EasyDirect.Framework.PH.Export
         }
 
         /// <summary>
-        /// Gets the auto export status for the instrument. Creates new instrument's auto export status as idle if 
+        /// Gets the auto export status for the instrument. Creates new instrument's auto export status as yet to run if 
         /// instrument's auto export status record is not existing.
         /// </summary>
         private AutoExportStatusData GetAutoExportStatusOfInstrument(Guid instrumentId, string instrumentName)
@@ -478,7 +478,7 @@ namespace EasyDirect.Framework.PH.Export
                 autoExportStatus = new AutoExportStatusData
                 {
                     InstrumentId = instrumentId,
-                    AutoExportStatus = AutoExportStatus.Idle,
+                    AutoExportStatus = AutoExportStatus.YetToRun,
                     LastExportTime = null,
                     LastStatusUpdatedTime = null,
                     InstrumentName = instrumentName
