@@ -8,7 +8,6 @@ using System.Windows;
 using Microsoft.Extensions.DependencyInjection;
 using DevExpress.Xpf.Core;
 using EasyDirect.Common.Configuration;
-using EasyDirect.Common.Diagnostics;
 using EasyDirect.Common.Logging;
 using EasyDirect.UI.Common.Configuration;
 using EasyDirect.UI.Common.Helper;

@@ -2,7 +2,6 @@ using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.Printing;
 using EasyDirect.Common.Logging;
 using EasyDirect.UI.Controls.EasyDirectMsgBox;
-using EasyDirect.UI.PH.Resources;
 using System.Windows;
 
 namespace EasyDirect.UI.PH.Print

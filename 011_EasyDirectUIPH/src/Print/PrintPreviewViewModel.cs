@@ -26,7 +26,6 @@ namespace EasyDirect.UI.PH.Print
     using EasyDirect.UI.Controls.InputDialog;
     using EasyDirect.UI.PH.Configuration;
     using EasyDirect.UI.PH.Helpers;
-    using EasyDirect.UI.PH.Resources;
     using EasyDirect.UI.PH.ViewModel;
     using EasyDirect.UI.CyreNia;
 

@@ -1,5 +1,4 @@
 using EasyDirect.Common.Enums;
-using EasyDirect.Common.LogicResult;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.PH.ServiceContracts.DataContracts;
 using EasyDirect.UI.PH.ServiceProxy;

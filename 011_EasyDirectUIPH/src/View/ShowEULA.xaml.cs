@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using DevExpress.Xpf.Core;
 using DevExpress.XtraRichEdit;
 using EasyDirect.UI.CyreNia.Localization;
-using EasyDirect.UI.CyreNia.Resource;
 using ConfigurationHelper = EasyDirect.Common.Configuration.ConfigurationHelper;
 
 namespace EasyDirect.UI.PH.View

@@ -15,7 +15,6 @@ using EasyDirect.UI.DialogService;
 using EasyDirect.UI.PH.ViewModel.DXSplashScreen;
 using EasyDirect.UI.PH.View;
 using EasyDirect.UI.PH.View.DXSplashScreen;
-using WpfAboutBox;
 
 using TransientAttribute = EasyDirect.UI.Common.ViewModel.TransientAttribute;
 

@@ -9,14 +9,12 @@ using EasyDirect.CheckUpdate;
 using EasyDirect.CheckUpdate.EventArguments;
 using EasyDirect.CheckUpdate.Enums;
 using EasyDirect.Common.Exceptions;
-using EasyDirect.Common.Helper;
 using EasyDirect.Common.Logging;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.UI.Common.Commands;
 using EasyDirect.UI.Common.Helper;
 using EasyDirect.UI.Common.ViewModel;
 using EasyDirect.UI.DialogService;
-using LogLevel = EasyDirect.Common.Logging.LogLevel;
 using System.Threading.Tasks;
 using System.Globalization;
 

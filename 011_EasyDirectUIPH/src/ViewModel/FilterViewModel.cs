@@ -3,7 +3,6 @@ using System.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using EasyDirect.UI.Common.Commands;
 using EasyDirect.UI.Common.ViewModel;
-using LogLevel = EasyDirect.Common.Logging.LogLevel;
 using EasyDirect.UI.PH.Messages;
 using EasyDirect.UI.Common.Configuration;
 using EasyDirect.UI.Common.Enums;

@@ -14,7 +14,6 @@ using EasyDirect.UI.DialogService;
 using EasyDirect.UI.PH.EventArguments;
 using EasyDirect.UI.PH.Helpers;
 using EasyDirect.UI.PH.ServiceProxy;
-using EasyDirect.UI.PH.Utils;
 using EasyDirect.UI.CyreNia.Localization.Utility;
 using System;
 using System.Collections.ObjectModel;

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
-using DevExpress.Data.Mask;
 using EasyDirect.UI.Common.Commands;
 using EasyDirect.UI.Common.ViewModel;
 

@@ -11,7 +11,6 @@ using EasyDirect.Common.Enums;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.PH.ServiceContracts.DataContracts;
 using EasyDirect.UI.PH.EventArguments;
-using EasyDirect.UI.PH.ExtensionMethods;
 using EasyDirect.UI.PH.ServiceProxy;
 using EasyDirect.UI.PH.Utility;
 #endregion

@@ -10,7 +10,6 @@ using EasyDirect.UI.Common.Commands;
 using EasyDirect.UI.Common.ViewModel;
 using EasyDirect.UI.DialogService;
 using EasyDirect.UI.DialogService.FrameworkDialogs.SaveFile;
-using EasyDirect.UI.PH.Services.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
