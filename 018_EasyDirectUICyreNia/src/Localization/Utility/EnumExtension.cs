@@ -74,7 +74,7 @@ namespace EasyDirect.UI.CyreNia.Localization.Utility
         /// <summary>
         /// Uses the plain Description attribute, with no localization.
         /// </summary>
-        public static string GetDescriptionString(Enum enumValue)
+        public static string GetDescriptionString(this Enum enumValue)
         {
             ContractChecks.Requires<EasyDirectFatalException>(enumValue != null, "enumValue is null");
 
