@@ -120,7 +120,7 @@ namespace EasyDirect.Framework.Core
                 // ToList runs the parallel conversion here, inside the try, so conversion errors
                 // of type EasyDirectException are logged and rethrown by this method and not later
                 // by the caller. With no instruments the result is an empty list.
-                return this.SessionContainer.GetAllInstruments(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration).AsParallel().Select(
+                return this.SessionContainer.GetAllInstruments(EasyDirect.Common.Enums.InstrumentType.InstrumentpH).AsParallel().Select(
                     InstrumentConfigurationConvertor.ConvertToInstrumentConfigurationDto).ToList();
             }
             catch (EasyDirectException ex)
@@ -143,56 +143,56 @@ namespace EasyDirect.Framework.Core
 
             // The capacity check runs before any port detection, so a full container fails without
             // touching the device.
-            if (!this.SessionContainer.CanAddNewInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration))
+            if (!this.SessionContainer.CanAddNewInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH))
             {
-                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.MaximumInstrumentsAdded, string.Empty));
+                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.MaximumInstrumentsReached, string.Empty));
             }
 
             InstrumentConfiguration tempInstConfig = InstrumentConfigurationConvertor.ConvertToInstrumentConfiguration(instrumentConfigurationDto);
             // Framing, prefix and timeouts are forced to fixed values before detection, so
             // whatever the caller sent for these fields is ignored.
-            tempInstConfig.ConnectionSettings.EndOfLine = EasyDirect.Common.Enums.EnumStringFraming.TerminatedByCRLF;
+            tempInstConfig.ConnectionSettings.EndOfLine = EasyDirect.Common.Enums.EnumStringFraming.StringFrameCrLf;
 
             tempInstConfig.ConnectionSettings.CommandPrefix = string.Empty;
             tempInstConfig.ConnectionSettings.ResetDefaultTimeouts();
             // A null result means nothing answered on the given connection settings. The
-            // Verification progress event is raised only after detection succeeds.
+            // InstrumentDetected progress event is raised only after detection succeeds.
             InstrumentConfiguration detectedInstrumentConfiguration = this.DetectionController.DetectInstrument(tempInstConfig.ConnectionSettings);
             if (detectedInstrumentConfiguration == null)
             {
-                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.MonitorComConnectionFailed, string.Empty));
-            } this.RaiseProgressChanged(Framework.Common.Enums.Operations.Add, Framework.Common.Enums.ProgressStates.Verification);
+                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentDetectionFailed, string.Empty));
+            } this.RaiseProgressChanged(Framework.Common.Enums.Operations.AddInstrument, Framework.Common.Enums.ProgressStates.InstrumentDetected);
 
             // The type is set before validation so that validation sees the category this engine
             // always stores under.
-            detectedInstrumentConfiguration.TypeOfInstrument = EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration;
+            detectedInstrumentConfiguration.TypeOfInstrument = EasyDirect.Common.Enums.InstrumentType.InstrumentpH;
             IEnumerable<ValidationResult> result = this.ValidateInstrumentConfiguration(detectedInstrumentConfiguration);
             if (result.Any())
             {
-                throw new FailureException(new ValidationFailure(ValidationFailureType.ValidationFailed, string.Empty));
+                throw new FailureException(new ValidationFailure(ValidationFailureType.InvalidInstrumentConfiguration, string.Empty));
             }
 
             // The duplicate check uses the detected configuration, not the caller's DTO, so it
             // compares what the device reported.
-            if (this.SessionContainer.IsInstrumentAlreadyConfigured(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, detectedInstrumentConfiguration))
+            if (this.SessionContainer.IsInstrumentAlreadyConfigured(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, detectedInstrumentConfiguration))
             {
-                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.DuplicateInstrument, string.Empty));
+                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentAlreadyExits, string.Empty));
             }
 
-            // The factory result is cast to the pH type enum, and None means the reported model is
+            // The factory result is cast to the pH type enum, and UnKnown means the reported model is
             // not one the factory knows.
             EasyDirect.Common.Enums.PhInstrumentType phInstrumentType = (EasyDirect.Common.Enums.PhInstrumentType)this.InstrumentFactory.GetInstrumentType(detectedInstrumentConfiguration.Details.InstrumentType);            
 
-            if (phInstrumentType == EasyDirect.Common.Enums.PhInstrumentType.None)
+            if (phInstrumentType == EasyDirect.Common.Enums.PhInstrumentType.UnKnown)
             {
-                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InvalidInstrumentType, string.Empty));
+                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.UnknownInstrumentDetected, string.Empty));
             }
 
             // The instrumentType argument must match the detected model, so a user cannot add a
             // device under the wrong type.
             if (phInstrumentType != (EasyDirect.Common.Enums.PhInstrumentType)instrumentType)
             {
-                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentTypeMismatch, string.Empty));
+                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentDoesNotMatch, string.Empty));
             }
             
             InstrumentBase newInstrument = this.InstrumentFactory.CreateInstrument(phInstrumentType, detectedInstrumentConfiguration);
@@ -202,7 +202,7 @@ namespace EasyDirect.Framework.Core
             if (!newInstrument.VerifyInstrument())
             {
                 newInstrument.Disconnect();
-                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.VerificationFailed, string.Empty));
+                throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentVerificationFailed, string.Empty));
             }
 
             // The default name is worked out before the new instrument is added to the container,
@@ -213,8 +213,8 @@ namespace EasyDirect.Framework.Core
             
             // The order is add, report Success, start listening, then raise InstrumentAdded.
             // Listeners see the instrument already stored and listening.
-            this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, newInstrument);
-            this.RaiseProgressChanged(Framework.Common.Enums.Operations.Add,  Framework.Common.Enums.ProgressStates.Success);
+            this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, newInstrument);
+            this.RaiseProgressChanged(Framework.Common.Enums.Operations.AddInstrument,  Framework.Common.Enums.ProgressStates.InstrumentAdded);
             newInstrument.StartListening();
             this.RaiseInstrumentAdded(newInstrument.InstrumentConfig);
         }
@@ -232,23 +232,23 @@ namespace EasyDirect.Framework.Core
             // The same fixed framing, prefix and timeouts as in AddInstrument are applied, so an
             // update cannot change them.
             InstrumentConfiguration instrumentConfiguration = InstrumentConfigurationConvertor.ConvertToInstrumentConfiguration(instrumentConfigurationDto);
-            instrumentConfiguration.ConnectionSettings.EndOfLine = EasyDirect.Common.Enums.EnumStringFraming.TerminatedByCRLF;
+            instrumentConfiguration.ConnectionSettings.EndOfLine = EasyDirect.Common.Enums.EnumStringFraming.StringFrameCrLf;
             instrumentConfiguration.ConnectionSettings.CommandPrefix = string.Empty;
             instrumentConfiguration.ConnectionSettings.ResetDefaultTimeouts();
 
             // The old configuration is read before the update, because the comparisons below need
             // the values as they were before.
-            InstrumentConfiguration oldInstrumentConfiguration = this.SessionContainer.GetInstrumentConfiguration(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentConfiguration.InstrumentId);
-            this.SessionContainer.UpdateInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentConfiguration);
+            InstrumentConfiguration oldInstrumentConfiguration = this.SessionContainer.GetInstrumentConfiguration(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentConfiguration.InstrumentId);
+            this.SessionContainer.UpdateInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentConfiguration);
             
             // A change of connection type is handled by deleting the stored instrument and
             // creating a new one from the updated settings, using the type from the old details.
             if (oldInstrumentConfiguration.ConnectionSettings.ConnectionType != instrumentConfiguration.ConnectionSettings.ConnectionType)
             {
-                this.SessionContainer.DeleteInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentConfiguration.InstrumentId);
+                this.SessionContainer.DeleteInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentConfiguration.InstrumentId);
                 Enum instrumentType = this.InstrumentFactory.GetInstrumentType(oldInstrumentConfiguration.Details.InstrumentType);
                 InstrumentBase instrumentBase = this.InstrumentFactory.CreateInstrument(instrumentType, instrumentConfiguration);
-                this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentBase);
+                this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentBase);
             }
 
             // InstrumentFriendlyNameChanged is raised only when the name really changed.
@@ -269,20 +269,20 @@ namespace EasyDirect.Framework.Core
             // Guid.Empty is rejected here, so it never reaches the container as a lookup key.
             ContractChecks.Requires<EasyDirectFatalException>(!instrumentId.Equals(Guid.Empty), "instrumentId is Empty");
 
-            InstrumentConfiguration instrumentConfiguration = this.SessionContainer.GetInstrumentConfiguration(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentId);
+            InstrumentConfiguration instrumentConfiguration = this.SessionContainer.GetInstrumentConfiguration(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentId);
             if (instrumentConfiguration != null)
             {
                 // The DTO is built before deletion so the event can still carry the instrument's
                 // data after it is gone.
                 InstrumentConfigurationDto instrumentConfigDto = InstrumentConfigurationConvertor.ConvertToInstrumentConfigurationDto(instrumentConfiguration);
-                this.SessionContainer.DeleteInstrumentAndData(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentId);
-                this.RaiseProgressChanged(Framework.Common.Enums.Operations.Delete, Framework.Common.Enums.ProgressStates.Deleted);
+                this.SessionContainer.DeleteInstrumentAndData(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentId);
+                this.RaiseProgressChanged(Framework.Common.Enums.Operations.DeleteInstrument, Framework.Common.Enums.ProgressStates.InstrumentDeleted);
                 this.RaiseInstrumentDeleted(instrumentConfigDto);
             }
             else
             {
-                // An unknown id throws InstrumentNotFound and raises no progress or delete event.
-                throw new FailureException(new ValidationFailure(ValidationFailureType.InstrumentNotFound, string.Empty));
+                // An unknown id throws InvalidInstrumentId and raises no progress or delete event.
+                throw new FailureException(new ValidationFailure(ValidationFailureType.InvalidInstrumentId, string.Empty));
             }
         }
 
@@ -294,7 +294,7 @@ namespace EasyDirect.Framework.Core
         {
             ContractChecks.Requires<EasyDirectFatalException>(!instrumentId.Equals(Guid.Empty), "instrumentId is Empty");
 
-            this.SessionContainer.ConnectInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentId);
+            this.SessionContainer.ConnectInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentId);
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace EasyDirect.Framework.Core
         {
             ContractChecks.Requires<EasyDirectFatalException>(!instrumentId.Equals(Guid.Empty), "instrumentId is Empty");
 
-            this.SessionContainer.DisconnectInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentId);
+            this.SessionContainer.DisconnectInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentId);
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace EasyDirect.Framework.Core
             {
                 // Any exception from the sync is logged and then replaced by a DateTimeSyncFailed
                 // failure, so callers see only that failure type and lose the original exception.
-                return this.SessionContainer.SyncDateTimeOfInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, instrumentId);
+                return this.SessionContainer.SyncDateTimeOfInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentId);
             }
             catch (Exception ex)
             {
@@ -346,20 +346,20 @@ namespace EasyDirect.Framework.Core
             // configuration stays pending.
             if (confirmed)
             {
-                if (!this.SessionContainer.CanAddNewInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration))
+                if (!this.SessionContainer.CanAddNewInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH))
                 {
-                    throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.MaximumInstrumentsAdded, string.Empty));
+                    throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.MaximumInstrumentsReached, string.Empty));
                 }
 
                 // The configuration is taken from the detection controller by id. The DTO supplies
                 // only the id and the null checks.
                 InstrumentConfiguration detectedInstrumentConfiguration = this.DetectionController.GetInstrumentConfiguration(instrumentConfigurationDto.InstrumentId);
-                detectedInstrumentConfiguration.TypeOfInstrument = EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration;
+                detectedInstrumentConfiguration.TypeOfInstrument = EasyDirect.Common.Enums.InstrumentType.InstrumentpH;
 
                 IEnumerable<ValidationResult> result = this.ValidateInstrumentConfiguration(detectedInstrumentConfiguration);
                 if (result.Any())
                 {
-                    throw new FailureException(new ValidationFailure(ValidationFailureType.ValidationFailed, string.Empty));
+                    throw new FailureException(new ValidationFailure(ValidationFailureType.InvalidInstrumentConfiguration, string.Empty));
                 }
                 
                 Enum instrumentType = this.InstrumentFactory.GetInstrumentType(detectedInstrumentConfiguration.Details.InstrumentType);
@@ -370,22 +370,22 @@ namespace EasyDirect.Framework.Core
                 if (!newInstrument.VerifyInstrument())
                 {
                     newInstrument.Disconnect();
-                    throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.VerificationFailed, string.Empty));
+                    throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentVerificationFailed, string.Empty));
                 }
 
-                if (this.SessionContainer.IsInstrumentAlreadyConfigured(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, detectedInstrumentConfiguration))
+                if (this.SessionContainer.IsInstrumentAlreadyConfigured(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, detectedInstrumentConfiguration))
                 {
-                    throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.DuplicateInstrument, string.Empty));
+                    throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentAlreadyExits, string.Empty));
                 }
 
                 newInstrument.InstrumentConfig.Details.InstrumentFriendlyName = this.GetDefaultInstrumentFriendlyName(newInstrument.InstrumentConfig.Details.InstrumentData);
                 newInstrument.InstrumentConfig.CreatedDateTime = DateTime.Now;
 
-                this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, newInstrument);
+                this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, newInstrument);
 
-                // Progress is reported with Operations.None, unlike AddInstrument, which reports
-                // Operations.Add.
-                this.RaiseProgressChanged(Framework.Common.Enums.Operations.None, Framework.Common.Enums.ProgressStates.Success);
+                // Progress is reported with Operations.InstrumentConfirmation, unlike AddInstrument, which
+                // reports Operations.AddInstrument.
+                this.RaiseProgressChanged(Framework.Common.Enums.Operations.InstrumentConfirmation, Framework.Common.Enums.ProgressStates.InstrumentAdded);
                 newInstrument.StartListening();
                 this.RaiseInstrumentAdded(newInstrument.InstrumentConfig);
 
@@ -556,12 +556,12 @@ namespace EasyDirect.Framework.Core
         /// <param name="args"></param>
         protected void OnInstrumentDetected(object sender, InstrumentDetectedEventArgs args)
         {
-            if (this.SessionContainer.IsInstrumentAlreadyConfigured(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, args.DetectedInstrumentConfiguration))
+            if (this.SessionContainer.IsInstrumentAlreadyConfigured(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, args.DetectedInstrumentConfiguration))
             {
                 // The return value is not used. The configured instrument is then checked and
                 // connected by the container.
                 this.DetectionController.GetInstrumentConfiguration(args.DetectedInstrumentConfiguration.InstrumentId);
-                this.SessionContainer.CheckInstrumentDetailsAndConnectInstrument(EasyDirect.Common.Enums.InstrumentType.SinglePointCalibration, args.DetectedInstrumentConfiguration);
+                this.SessionContainer.CheckInstrumentDetailsAndConnectInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, args.DetectedInstrumentConfiguration);
             }
             else
             {

@@ -48,31 +48,31 @@ namespace EasyDirect.Framework.Core
             ContractChecks.Requires<EasyDirectFatalException>(mainDatabaseDao != null, "mainDatabaseDao is null");
 
             this.mainDatabaseDao = mainDatabaseDao;
-            // Only these five types have lists. Methods that index this dictionary directly throw
+            // One list per module type. Methods that index this dictionary directly throw
             // KeyNotFoundException for any other InstrumentType.
             this.instrumentDictionary = new Dictionary<InstrumentType, List<InstrumentBase>>
             {
-                { InstrumentType.CBC, new List<InstrumentBase>()},
-                { InstrumentType.ESR, new List<InstrumentBase>()},
-                { InstrumentType.HbA1C, new List<InstrumentBase>()},
-                { InstrumentType.Diabetes, new List<InstrumentBase>()},
-                { InstrumentType.AnalyserSeven, new List<InstrumentBase>()}
+                { InstrumentType.InstrumentpH, new List<InstrumentBase>()},
+                { InstrumentType.InstrumentMoisture, new List<InstrumentBase>()},
+                { InstrumentType.InstrumentBalance, new List<InstrumentBase>()},
+                { InstrumentType.InstrumentPipette, new List<InstrumentBase>()},
+                { InstrumentType.InstrumentQuantos, new List<InstrumentBase>()}
             };
 
-            // Only CBC has an application identifier. GetApplicationId returns Guid.Empty for
+            // Only pH has an application identifier. GetApplicationId returns Guid.Empty for
             // every other type.
             this.applicationIdDictionary = new Dictionary<InstrumentType, System.Guid>
             {
-                {InstrumentType.CBC, new System.Guid(@"{E075CAE9-FCFE-4192-A747-6D9029042892}")}
+                {InstrumentType.InstrumentpH, new System.Guid(@"{E075CAE9-FCFE-4192-A747-6D9029042892}")}
             };
 
 
-            // Only CBC has a limit, of three instruments. CanAddNewInstrument returns false for
+            // Only pH has a limit, of three instruments. CanAddNewInstrument returns false for
             // every type without an entry here, so those types can never be added through that
             // check.
             this.instrumentMaxCountDictionary = new Dictionary<InstrumentType, int>
                                                 {
-                                                    {InstrumentType.CBC  , 3}
+                                                    {InstrumentType.InstrumentpH  , 3}
                                                 };
         }
 
@@ -212,7 +212,7 @@ namespace EasyDirect.Framework.Core
                 return false;
             }
 
-            // For example, with the CBC limit of 3 and three instruments present, 3 >= 3 returns
+            // For example, with the pH limit of 3 and three instruments present, 3 >= 3 returns
             // false.
             if (this.instrumentDictionary[instrumentType].Count >= this.instrumentMaxCountDictionary[instrumentType])
             {

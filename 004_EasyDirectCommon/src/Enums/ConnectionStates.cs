@@ -38,6 +38,31 @@ namespace EasyDirect.Common.Enums
         /// <summary>
         /// Port has received some data
         /// </summary>
-        ReceivedData
+        ReceivedData,
+
+        /// <summary>
+        /// Instrument is connected and verified.
+        /// </summary>
+        Connected,
+
+        /// <summary>
+        /// Instrument is connected and waits for its next printout.
+        /// </summary>
+        Disconnecting,
+
+        /// <summary>
+        /// Instrument answered the detection request.
+        /// </summary>
+        DeviceDetected,
+
+        /// <summary>
+        /// Instrument did not answer the detection request.
+        /// </summary>
+        DeviceConnectionFailed,
+
+        /// <summary>
+        /// Instrument is disabled and left out of the instrument list.
+        /// </summary>
+        Disabled
     }
 }
