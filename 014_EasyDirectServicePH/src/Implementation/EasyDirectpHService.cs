@@ -8,7 +8,6 @@ using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.Framework.PH.BussinessLogic;
 using EasyDirect.Framework.PH.EventArguments;
-using EasyDirect.Framework.PH.InstrumentData;
 using EasyDirect.Framework.PH.UsbHidHelper;
 using EasyDirect.PH.ServiceContracts.DataContracts;
 using EasyDirect.Service.PH.Contracts;

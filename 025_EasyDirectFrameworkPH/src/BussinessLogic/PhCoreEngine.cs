@@ -181,7 +181,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
                 // empty message, so no detail reaches the caller.
                 if (!Validator.TryValidateObject(filter, validationContext, validationResults))
                 {
-                    throw new FailureException(new ValidationFailure(ValidationFailureType.Invalid, string.Empty));
+                    throw new FailureException(new ValidationFailure(ValidationFailureType.FilterValidationFailed, string.Empty));
                 }
             }
 

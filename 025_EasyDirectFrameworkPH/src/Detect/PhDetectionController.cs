@@ -287,7 +287,7 @@ namespace EasyDirect.Framework.PH.Detect
             };            
             // Connect, detect and disconnect run inside one using block, so the instrument is
             // disposed on every path, including when it throws.
-            using (InstrumentBase instrument = instrumentFactory.CreateInstrument(PhInstrumentType.Host, instrumentConfig))
+            using (InstrumentBase instrument = instrumentFactory.CreateInstrument(PhInstrumentType.UnKnown, instrumentConfig))
             {
                 instrument.Connect();
                 var detected = instrument.DetectInstrument();
@@ -336,7 +336,7 @@ namespace EasyDirect.Framework.PH.Detect
                 Details = new InstrumentDetails(),
             };
 
-            using (InstrumentBase instrument = instrumentFactory.CreateInstrument(PhInstrumentType.Host, instrumentConfig))
+            using (InstrumentBase instrument = instrumentFactory.CreateInstrument(PhInstrumentType.UnKnown, instrumentConfig))
             {
                 //To avoid mulitple time out error in X2-S check 3 time to connect with connection and close it 
                 for (int i = 0; i < 3; i++)
@@ -392,7 +392,7 @@ namespace EasyDirect.Framework.PH.Detect
                 ConnectionSettings = connectionSettings,
                 Details = new InstrumentDetails(),
             };
-            using (InstrumentBase instrument = instrumentFactory.CreateInstrument(PhInstrumentType.Host, instrumentConfig))
+            using (InstrumentBase instrument = instrumentFactory.CreateInstrument(PhInstrumentType.UnKnown, instrumentConfig))
             {
                 instrument.Connect();
                 var detected = instrument.DetectInstrument();

@@ -107,7 +107,7 @@ namespace EasyDirect.Framework.PH.Filters
                 return Expression.And(fromDateTimeExpression, toDateTimeExpression);
             }
 
-            throw new FailureException(new ValidationFailure(ValidationFailureType.Unspecified, string.Empty));
+            throw new FailureException(new ValidationFailure(ValidationFailureType.FilterValidationFailed, string.Empty));
         }
 
         private Expression BuildFilterExpression(EnumFilterParameter filterParameter, ParameterExpression argParam)
@@ -125,7 +125,7 @@ namespace EasyDirect.Framework.PH.Filters
                 return Expression.Equal(property, enumValue);
             }
 
-            throw new FailureException(new ValidationFailure(ValidationFailureType.Unspecified, string.Empty));
+            throw new FailureException(new ValidationFailure(ValidationFailureType.FilterValidationFailed, string.Empty));
         }
 
         /// <summary>

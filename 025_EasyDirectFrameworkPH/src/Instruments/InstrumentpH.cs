@@ -174,7 +174,7 @@ namespace EasyDirect.Framework.PH.Instruments
             var deviceData = string.Empty;
             var instrumentType = string.Empty;
             string[] responseParam;
-            if (SendAndWaitForResponse(RequestOperation.Query, RequestType.I2, out responseParam)
+            if (SendAndWaitForResponse(RequestOperation.Read, RequestType.I2, out responseParam)
                 && responseParam != null)
             {
                 if (responseParam.Length >= 5 && responseParam[1].Equals("I2", StringComparison.Ordinal))
@@ -206,7 +206,7 @@ namespace EasyDirect.Framework.PH.Instruments
         {
             var serialNumber = string.Empty;
             string[] responseParam;
-            if (SendAndWaitForResponse(RequestOperation.Query, RequestType.I4, out responseParam)
+            if (SendAndWaitForResponse(RequestOperation.Read, RequestType.I4, out responseParam)
                 && responseParam != null
                 && responseParam.Length >= 4)
             {
@@ -233,7 +233,7 @@ namespace EasyDirect.Framework.PH.Instruments
         {
             var deviceSw = string.Empty;
             string[] responseParam;
-            if (SendAndWaitForResponse(RequestOperation.Query, RequestType.I3, out responseParam)
+            if (SendAndWaitForResponse(RequestOperation.Read, RequestType.I3, out responseParam)
                 && responseParam != null
                 && responseParam.Length >= 4)
             {

@@ -9,12 +9,10 @@ using EasyDirect.Common.SanityChecks;
 using EasyDirect.Framework.Common.EventArguments;
 using EasyDirect.Framework.Common.InstrumentDataLogging;
 using EasyDirect.Framework.Communication.HardwareLink;
-using EasyDirect.Framework.Common.InstrumentDataLogging.EventArguments;
 using EasyDirect.Framework.Core.EventArguments;
 using EasyDirect.Framework.Core.Interfaces;
 using EasyDirect.Framework.PH.Database;
 using EasyDirect.Framework.PH.ProtocolDriver;
-using EasyDirect.Framework.PH.Protocol;
 using EasyDirect.PH.BusinessObjects;
 
 namespace EasyDirect.Framework.PH.Instruments

@@ -72,7 +72,7 @@ namespace EasyDirect.Framework.PH.Instruments
             }
             finally
             {
-                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.IdleConnected;
+                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Ready;
             }
         }
 
@@ -80,15 +80,15 @@ namespace EasyDirect.Framework.PH.Instruments
         {
             // The handler is removed before it is added, so repeated StartListening calls never
             // subscribe it twice.
-            HardwareLink.TerminialResponseReceived -= OnTerminialResponseReceived;
-            HardwareLink.TerminialResponseReceived += OnTerminialResponseReceived;
+            this.TerminialResponseReceived -= OnTerminialResponseReceived;
+            this.TerminialResponseReceived += OnTerminialResponseReceived;
 
             var prinDataProtocolDriver = new PrintDataProtocolDriver(InstrumentConfig.Details);
             prinDataProtocolDriver.ParsingCompleted += OnParsingCompleted;
             // The order is fixed: SICS first for request replies, the print-data driver last for
             // incoming results.
             ProtocolDrivers = new System.Collections.Generic.List<IProtocolDriver> { new SicsProtocolDriver(), prinDataProtocolDriver };
-            InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.IdleConnected;
+            InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Ready;
             communicationLogger.WriteInstrumentInformation(InstrumentConfig.Details);
         }
 

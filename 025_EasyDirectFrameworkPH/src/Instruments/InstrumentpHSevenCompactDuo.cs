@@ -8,11 +8,9 @@ using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.Framework.Common.InstrumentDataLogging;
 using EasyDirect.Framework.Communication.HardwareLink;
-using EasyDirect.Framework.Common.InstrumentDataLogging.EventArguments;
 using EasyDirect.Framework.Core.EventArguments;
 using EasyDirect.Framework.PH.Database;
 using EasyDirect.Framework.PH.ProtocolDriver;
-using EasyDirect.Framework.PH.Protocol;
 using EasyDirect.PH.BusinessObjects;
 
 namespace EasyDirect.Framework.PH.Instruments

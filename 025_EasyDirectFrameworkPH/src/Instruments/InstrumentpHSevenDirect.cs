@@ -10,21 +10,13 @@ using EasyDirect.Common.Configuration;
 using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.Framework.Common.EventArguments;
-using EasyDirect.Framework.Common.Exceptions;
 using EasyDirect.Framework.Common.InstrumentDataLogging;
 using EasyDirect.Framework.Communication.HardwareLink;
-using EasyDirect.Framework.Common.InstrumentDataLogging.EventArguments;
-using EasyDirect.Framework.Common.NotificationArguments;
-using EasyDirect.Framework.Common.NotificationArguments.CommonEventArguments;
-using EasyDirect.Framework.Common.NotificationArguments.StateArguments;
 using EasyDirect.Framework.Core.EventArguments;
 using EasyDirect.Framework.PH.Database;
 using EasyDirect.Framework.PH.Enums;
 using EasyDirect.Framework.PH.ProtocolDriver;
-using EasyDirect.Framework.PH.Protocol;
-using EasyDirect.Framework.Resource;
 using EasyDirect.PH.BusinessObjects;
-using EasyDirect.PH.ServiceContracts.RawData;
 
 namespace EasyDirect.Framework.PH.Instruments
 {
@@ -226,7 +218,7 @@ namespace EasyDirect.Framework.PH.Instruments
             commandArgs.Add(now.Month);
             commandArgs.Add(now.Year);
             // The time is set only after the date command is acknowledged.
-            if (this.SendAndWaitForResponse(Framework.Common.Enums.RequestOperation.ControlOperation, RequestType.DAT, out response, commandArgs, false))
+            if (this.SendAndWaitForResponse(Framework.Common.Enums.RequestOperation.Write, RequestType.DAT, out response, commandArgs, false))
             {
                 if (response != null && response.Length!=0)
                 {
@@ -236,7 +228,7 @@ namespace EasyDirect.Framework.PH.Instruments
                         commandArgs.Add(now.Hour);
                         commandArgs.Add(now.Minute);
                         commandArgs.Add(now.Second);
-                        if (this.SendAndWaitForResponse(Framework.Common.Enums.RequestOperation.ControlOperation, RequestType.TIM, out response, commandArgs, false))
+                        if (this.SendAndWaitForResponse(Framework.Common.Enums.RequestOperation.Write, RequestType.TIM, out response, commandArgs, false))
                         {
                             if (response != null && response.Length != 0)
                             {

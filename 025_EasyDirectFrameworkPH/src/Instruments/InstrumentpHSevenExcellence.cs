@@ -73,7 +73,7 @@ namespace EasyDirect.Framework.PH.Instruments
             }
             finally
             {
-                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.IdleConnected;
+                InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Ready;
             }
         }
 
@@ -81,15 +81,15 @@ namespace EasyDirect.Framework.PH.Instruments
         {
             // Removing the handler first keeps repeated StartListening calls from subscribing it
             // twice.
-            HardwareLink.TerminialResponseReceived -= OnTerminialResponseReceived;
-            HardwareLink.TerminialResponseReceived += OnTerminialResponseReceived;
+            this.TerminialResponseReceived -= OnTerminialResponseReceived;
+            this.TerminialResponseReceived += OnTerminialResponseReceived;
 
             var prinDataProtocolDriver = new XmlProtocolDriver(InstrumentConfig.Details);
             prinDataProtocolDriver.ParsingCompleted += OnParsingCompleted;
             // SICS stays first for SendAndWaitForResponse, and the XML driver goes last, where
             // OnTerminialResponseReceived looks for it.
             ProtocolDrivers = new System.Collections.Generic.List<IProtocolDriver> { new SicsProtocolDriver(), prinDataProtocolDriver };
-            InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.IdleConnected;
+            InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.Ready;
             communicationLogger.WriteInstrumentInformation(InstrumentConfig.Details);
         }
 
