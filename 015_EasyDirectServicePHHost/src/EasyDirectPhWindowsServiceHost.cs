@@ -38,9 +38,6 @@ namespace EasyDirect.Service.PH.Host
             {
                 Logger.LogInfo("Windows service Initialized");
                 InitializeComponent();
-                // This overrides the name set in InitializeComponent, so the service runs under
-                // "EasyDirectPhService".
-                ServiceName = "EasyDirectPhService";
             }
             catch (Exception exception)
             {
@@ -77,14 +74,14 @@ namespace EasyDirect.Service.PH.Host
                 //END PH CODE
                 if (appServiceHost != null)
                 {
-                    Logger.LogError("appServiceHost is null");
+                    Logger.LogError("appServiceHost is not null");
                     // Closes hosts left over from an earlier start so that a restart does not try
                     // to open the same endpoints twice.
                     appServiceHost.Close();
                 }
                 if (appStreamServiceHost != null)
                 {
-                    Logger.LogError("appStreamServiceHost is null");
+                    Logger.LogError("appStreamServiceHost is not null");
                     appStreamServiceHost.Close();
                 }
                 // Passing an instance makes these singleton hosts, so both services share the one

@@ -85,6 +85,14 @@ namespace EasyDirect.Framework.Common.Watchers
         /// </summary>
         public void StartWatcher()
         {
+            // WMI exists only on Windows; elsewhere System.Management throws
+            // NotImplementedException, so the watcher stays stopped as when WMI refuses access.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                isWatcherStarted = false;
+                return;
+            }
+
             // Win32_USBControllerDevice instances live in root\CIMV2.
             ManagementScope scope = new ManagementScope("root\\CIMV2");
             WqlEventQuery query = new WqlEventQuery();

@@ -83,7 +83,7 @@ namespace EasyDirect.Framework.PH.Detect
         {
             foreach (IInterfaceWatcher watcher in instrumentWatchers)
             {
-                watcher.StartWatcher();
+                watcher.StopWatcher();
                 watcher.EventArrived -= OnEventArrived;
             }
         }

@@ -10,7 +10,7 @@ using GarnoRen.Common.Logging;
 /// </summary>
 public static class ServiceHelper
 {
-    private const string ServiceName = "GarnoRen pH";
+    private const string ServiceName = "EasyDirect pH";
 
     public static bool StartService()
     {
