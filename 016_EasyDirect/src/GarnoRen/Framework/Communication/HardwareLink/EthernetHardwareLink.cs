@@ -1,11 +1,11 @@
-using GarnoRen.Common.Enums;
-using GarnoRen.Common.Exceptions;
-using GarnoRen.Common.Logging;
-using GarnoRen.Common.SanityChecks;
-using GarnoRen.Framework.Communication.EventArguments;
-using GarnoRen.Framework.Communication.Framing;
-using GarnoRen.Framework.Communication.Hardware;
-using GarnoRen.PH.BusinessObjects;
+using EasyDirect.Common.Enums;
+using EasyDirect.Common.Exceptions;
+using EasyDirect.Common.Logging;
+using EasyDirect.Common.SanityChecks;
+using EasyDirect.Framework.Communication.EventArguments;
+using EasyDirect.Framework.Communication.Framing;
+using EasyDirect.Framework.Communication.Hardware;
+using EasyDirect.PH.BusinessObjects;
 using System;
 using System.Globalization;
 using System.Net;
@@ -15,7 +15,7 @@ using System.Security;
 using System.Text;
 using System.Threading;
 
-namespace GarnoRen.Framework.Communication.HardwareLink {
+namespace EasyDirect.Framework.Communication.HardwareLink {
 	/// <summary>
 	/// HardwareLink class for Ethernet connections.
 	/// </summary>
@@ -112,8 +112,8 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 		#region Constructors
 
 		public EthernetHardwareLink(EthernetSettings ethernetSettings, ISocket socketClient) {
-			ContractChecks.Requires<GarnoRenFatalException>(ethernetSettings != null, "ethernetSettings is null");
-			ContractChecks.Requires<GarnoRenFatalException>(socketClient != null, "socketClient is null");
+			ContractChecks.Requires<EasyDirectFatalException>(ethernetSettings != null, "ethernetSettings is null");
+			ContractChecks.Requires<EasyDirectFatalException>(socketClient != null, "socketClient is null");
 
 			this.socketClient = socketClient;
 			isConnected = false;
@@ -209,11 +209,11 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 
 		/// <summary>
 		/// Returns false when the timeout passes or the socket ends up unconnected, and throws an
-		/// GarnoRenException for bad settings or socket errors.
+		/// EasyDirectException for bad settings or socket errors.
 		/// </summary>
 		public bool EthConnect(int? timeOut = null) {
 			bool returnValue = true;  // default
-			GarnoRenException ex = null;
+			EasyDirectException ex = null;
 
 			try {
 				// A connected socket is closed first so a second open does not leave the old
@@ -240,7 +240,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 
 				IPAddress ipaddress;
 				if(!IPAddress.TryParse(connectionParameters.IpAddress, out ipaddress)) {
-					throw new GarnoRenException("An invalid IP address was specified.");
+					throw new EasyDirectException("An invalid IP address was specified.");
 				}
 
 				EndPoint endPoint;
@@ -250,7 +250,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 					int portnum = Convert.ToInt32(connectionParameters.Port, CultureInfo.CurrentCulture);
 					endPoint = new IPEndPoint(ipaddress, portnum);
 				} catch(ArgumentOutOfRangeException tex) {
-					throw new GarnoRenException("An invalid Port number was specified.", tex);
+					throw new EasyDirectException("An invalid Port number was specified.", tex);
 				}
 
 				// Connection timeout
@@ -278,14 +278,14 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 					this.SetupRecieveCallback(socketClient);
 				}
 			} catch(SocketException sex) {
-				ex = new GarnoRenException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
+				ex = new EasyDirectException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
 			} catch(SecurityException sex) {
-				ex = new GarnoRenException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\".  A caller higher in the call stack does not have permission for the requested operation.", sex);
+				ex = new EasyDirectException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\".  A caller higher in the call stack does not have permission for the requested operation.", sex);
 			} catch(ObjectDisposedException objectDisposedException) {
-				ex = new GarnoRenException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objectDisposedException);
+				ex = new EasyDirectException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objectDisposedException);
 			} catch(InvalidOperationException invalidOperationException) {
-				ex = new GarnoRenException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket is Listening.", invalidOperationException);
-			} catch(GarnoRenException exEx) {
+				ex = new EasyDirectException("Unable to connect to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket is Listening.", invalidOperationException);
+			} catch(EasyDirectException exEx) {
 				// Rethrown as it is so its message is not wrapped twice.
 				ex = exEx; // dont need to wrap this again
 			}
@@ -301,17 +301,17 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 		/// Binds the client socket to the local IP address.
 		/// </summary>
 		private void BindToLocalIpEndPoint() {
-			GarnoRenException ex = null;
+			EasyDirectException ex = null;
 			// Port 0 lets the system choose the local port; only the source address is fixed.
 			IPEndPoint localEndPoint = new IPEndPoint(IPAddress.Parse(this.LocalIpAddress), 0);
 			try {
 				socketClient.Bind(localEndPoint);
 			} catch(SocketException sex) {
-				ex = new GarnoRenException("Unable to bind to local IP endPoint \"" + this.LocalIpAddress + "\". An error occurred when attempting to access the socket.", sex);
+				ex = new EasyDirectException("Unable to bind to local IP endPoint \"" + this.LocalIpAddress + "\". An error occurred when attempting to access the socket.", sex);
 			} catch(SecurityException sex) {
-				ex = new GarnoRenException("Unable to bind to local IP endPoint \"" + this.LocalIpAddress + "\".  A caller higher in the call stack does not have permission for the requested operation.", sex);
+				ex = new EasyDirectException("Unable to bind to local IP endPoint \"" + this.LocalIpAddress + "\".  A caller higher in the call stack does not have permission for the requested operation.", sex);
 			} catch(ObjectDisposedException objectDisposedException) {
-				ex = new GarnoRenException("Unable to bind to local IP endPoint \"" + this.LocalIpAddress + "\". The Socket has been closed.", objectDisposedException);
+				ex = new EasyDirectException("Unable to bind to local IP endPoint \"" + this.LocalIpAddress + "\". The Socket has been closed.", objectDisposedException);
 			}
 
 			if(ex != null) {
@@ -324,7 +324,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 		/// Disconnects an ethernet connection immediately.
 		/// </summary>
 		public bool EthDisConnect() {
-			GarnoRenException ex = null;
+			EasyDirectException ex = null;
 			try {
 				if(socketClient == null)
 					return false;
@@ -335,9 +335,9 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 				System.Threading.Thread.Sleep(100);
 				while(socketClient.IsConnected) { }
 			} catch(SocketException sex) {
-				ex = new GarnoRenException("Unable to disconnect socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
+				ex = new EasyDirectException("Unable to disconnect socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
 			} catch(ObjectDisposedException objectDisposedException) {
-				ex = new GarnoRenException("Unable to disconnect socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objectDisposedException);
+				ex = new EasyDirectException("Unable to disconnect socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objectDisposedException);
 			}
 
 			if(ex != null) {
@@ -361,8 +361,8 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 		}
 
 		private bool Send(ISocket client, byte[] data) {
-			ContractChecks.Requires<GarnoRenFatalException>(client != null, "client is null");
-			ContractChecks.Requires<GarnoRenFatalException>(data != null, "data is null");
+			ContractChecks.Requires<EasyDirectFatalException>(client != null, "client is null");
+			ContractChecks.Requires<EasyDirectFatalException>(data != null, "data is null");
 			Exception ex = null;
 
 			bool writeStarted = false;
@@ -373,11 +373,11 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 					writeStarted = true;
 				}
 			} catch(SocketException sex) {
-				ex = new GarnoRenException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
+				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
 			} catch(ArgumentOutOfRangeException argEx) {
-				ex = new GarnoRenException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". Offset or size is out of range.", argEx);
+				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". Offset or size is out of range.", argEx);
 			} catch(ObjectDisposedException objDisposeEx) {
-				ex = new GarnoRenException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
+				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
 			}
 
 			if(ex != null) {
@@ -397,13 +397,13 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 				// case.
 				sendDone.Set(); // set ManualResetEvent as signaled
 			} catch(SocketException sex) {
-				ex = new GarnoRenException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
+				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
 			} catch(ObjectDisposedException objDisposeEx) {
-				ex = new GarnoRenException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
+				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
 			} catch(ArgumentException argEx) {
-				ex = new GarnoRenException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". AsyncResult was not returned by a call to the BeginSend method.", argEx);
+				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". AsyncResult was not returned by a call to the BeginSend method.", argEx);
 			} catch(InvalidOperationException invEx) {
-				ex = new GarnoRenException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". EndSend was previously called for the asynchronous send.", invEx);
+				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". EndSend was previously called for the asynchronous send.", invEx);
 			}
 
 			if(ex != null) {
@@ -415,7 +415,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 		}
 
 		public void SetupRecieveCallback(ISocket sock) {
-			GarnoRenException ex = null;
+			EasyDirectException ex = null;
 			try {
 				// Clearing first leaves zeros past the received length, which the string path
 				// later trims.
@@ -423,11 +423,11 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 				AsyncCallback recieveData = new AsyncCallback(this.RecievedDataCallback);
 				sock.BeginReceive(response, 0, response.Length, SocketFlags.None, recieveData, sock);
 			} catch(SocketException sex) {
-				ex = new GarnoRenException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
+				ex = new EasyDirectException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
 			} catch(ObjectDisposedException objDisposeEx) {
-				ex = new GarnoRenException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
+				ex = new EasyDirectException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
 			} catch(ArgumentOutOfRangeException argEx) {
-				ex = new GarnoRenException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". Offset or size is out of range.", argEx);
+				ex = new EasyDirectException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". Offset or size is out of range.", argEx);
 			}
 			if(ex != null) {
 				Logger.LogError(ex);
@@ -436,7 +436,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 		}
 
 		public void RecievedDataCallback(IAsyncResult ar) {
-			GarnoRenException ex = null;
+			EasyDirectException ex = null;
 
 			ISocket socket = (ISocket)ar.AsyncState;
 			// A closed socket ends the receive loop quietly, with no rearm and no event.
@@ -457,7 +457,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 				// zeros and must not rely on the array length.
 				this.response.CopyTo(this.sendData, 0);
 
-				if(this.connectionParameters.DataMode == DataMode.Raw) {
+				if(this.connectionParameters.DataMode == DataMode.Binary) {
 					if(this.TerminialResponseByteReceived != null) {
 						this.TerminialResponseByteReceived(this,
 							new TerminialResponseByteReceivedEventArgs(this.sendData, DateTime.Now));
@@ -470,14 +470,14 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 				//  Set things up again
 				this.SetupRecieveCallback(socket);
 			} catch(ArgumentException argEx) {
-				ex = new GarnoRenException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". AsyncResult was not returned by a call to the BeginReceive.", argEx);
+				ex = new EasyDirectException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". AsyncResult was not returned by a call to the BeginReceive.", argEx);
 			} catch(SocketException sex) {
-				ex = new GarnoRenException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
+				ex = new EasyDirectException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
 			} catch(ObjectDisposedException objDisposeEx) {
-				ex = new GarnoRenException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
+				ex = new EasyDirectException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". The Socket has been closed.", objDisposeEx);
 			} catch(InvalidOperationException invEx) {
-				ex = new GarnoRenException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". EndReceive was previously called for the asynchronous read.", invEx);
-			} catch(GarnoRenException exEx) {
+				ex = new EasyDirectException("Unable to receive data from socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". EndReceive was previously called for the asynchronous read.", invEx);
+			} catch(EasyDirectException exEx) {
 				ex = exEx; // dont need to wrap this again
 			}
 			if(ex != null) {
@@ -527,8 +527,8 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 
 		private string DoCheckForStringFramingAndReturnString() {
 			string compareStr;
-			// Hex mode decodes as UTF-8; every other mode decodes as Windows code page 1252.
-			if(this.ConnectionParameters.DataMode == DataMode.Hex) {
+			// Xml mode decodes as UTF-8; every other mode decodes as Windows code page 1252.
+			if(this.ConnectionParameters.DataMode == DataMode.Xml) {
 				compareStr = Encoding.UTF8.GetString(
 					this.recievedData, 0, this.receviedDataLen);
 			} else {
@@ -550,11 +550,11 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 		public bool CheckConnection() {
 			Exception exc;
 			if(!IPAddress.TryParse(connectionParameters.IpAddress, out IPAddress ipAbsolutePath)) {
-				exc = new GarnoRenException(string.Format(CultureInfo.InvariantCulture, "Invalid IP Address ({0}).", connectionParameters.IpAddress));
+				exc = new EasyDirectException(string.Format(CultureInfo.InvariantCulture, "Invalid IP Address ({0}).", connectionParameters.IpAddress));
 				throw exc;
 			} else {
 				if(!ScanIpAddress(ipAbsolutePath)) {
-					exc = new GarnoRenException(string.Format(CultureInfo.InvariantCulture, "Unable to reach host IP Address ({0}).", connectionParameters.IpAddress));
+					exc = new EasyDirectException(string.Format(CultureInfo.InvariantCulture, "Unable to reach host IP Address ({0}).", connectionParameters.IpAddress));
 					throw exc;
 				}
 			}

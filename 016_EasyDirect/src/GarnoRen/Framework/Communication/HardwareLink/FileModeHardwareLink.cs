@@ -1,10 +1,10 @@
-using GarnoRen.Common.Enums;
-using GarnoRen.Framework.Communication.EventArguments;
-using GarnoRen.Framework.Communication.Framing;
-using GarnoRen.PH.BusinessObjects;
+using EasyDirect.Common.Enums;
+using EasyDirect.Framework.Communication.EventArguments;
+using EasyDirect.Framework.Communication.Framing;
+using EasyDirect.PH.BusinessObjects;
 using System;
 
-namespace GarnoRen.Framework.Communication.HardwareLink {
+namespace EasyDirect.Framework.Communication.HardwareLink {
 	/// <summary>
 	/// HardwareLink for file mode connections
 	/// </summary>

@@ -1,7 +1,7 @@
-using GarnoRen.Common.Exceptions;
-using GarnoRen.Framework.Communication.Hardware;
-using GarnoRen.PH.BusinessObjects;
-namespace GarnoRen.Framework.Communication.HardwareLink {
+using EasyDirect.Common.Exceptions;
+using EasyDirect.Framework.Communication.Hardware;
+using EasyDirect.PH.BusinessObjects;
+namespace EasyDirect.Framework.Communication.HardwareLink {
 	public class HardwareLinkFactory : IHardwareLinkFactory {
 		/// <summary>
 		/// Picks the link by the runtime type of the settings, creating a new device object for
@@ -34,7 +34,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink {
 				hardwareLink = new FileModeHardwareLink(connectionSettings as FileModeConnectionSettings);
 
 			} else {
-				throw new GarnoRenException("Unsupported implementation of ConnectionSettings.");
+				throw new EasyDirectException("Unsupported implementation of ConnectionSettings.");
 			}
 			return hardwareLink;
 		}

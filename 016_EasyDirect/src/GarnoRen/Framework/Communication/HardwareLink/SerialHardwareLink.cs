@@ -3,17 +3,16 @@ using System.IO.Ports;
 using System.Text;
 using System.Threading;
 
-using GarnoRen.Common.Enums;
-using GarnoRen.Common.Exceptions;
-using GarnoRen.Common.SanityChecks;
-using GarnoRen.Common.Utilities;
-using GarnoRen.Common.Logging;
-using GarnoRen.Framework.Communication.EventArguments;
-using GarnoRen.Framework.Communication.Framing;
-using GarnoRen.Framework.Communication.Hardware;
-using GarnoRen.PH.BusinessObjects;
+using EasyDirect.Common.Enums;
+using EasyDirect.Common.Exceptions;
+using EasyDirect.Common.SanityChecks;
+using EasyDirect.Common.Logging;
+using EasyDirect.Framework.Communication.EventArguments;
+using EasyDirect.Framework.Communication.Framing;
+using EasyDirect.Framework.Communication.Hardware;
+using EasyDirect.PH.BusinessObjects;
 
-namespace GarnoRen.Framework.Communication.HardwareLink
+namespace EasyDirect.Framework.Communication.HardwareLink
 {
     /// <summary>
     /// A serial hardware link that sends and receives serial data to a scanner
@@ -39,13 +38,13 @@ namespace GarnoRen.Framework.Communication.HardwareLink
         /// <param name="serialPortClient">The serial port client.</param>
         public SerialHardwareLink(SerialPortSettings portSettings, ISerialPort serialPortClient)
         {
-            ContractChecks.Requires<GarnoRenFatalException>(portSettings != null, "portSettings is null");
-            ContractChecks.Requires<GarnoRenFatalException>(serialPortClient != null, "serialPortClient is null");
+            ContractChecks.Requires<EasyDirectFatalException>(portSettings != null, "portSettings is null");
+            ContractChecks.Requires<EasyDirectFatalException>(serialPortClient != null, "serialPortClient is null");
 
-            this.ConnectionType = HardwareInterfaceTypes.None;
+            this.ConnectionType = HardwareInterfaceTypes.SerialCom;
             this.serialPort = serialPortClient;
             this.connectionParameters = portSettings;
-            if (this.connectionParameters.DataMode == DataMode.Utf8)
+            if (this.connectionParameters.DataMode == DataMode.Xml)
             {
                 // Because constBufflen is static, switching it to 1 MB for a UTF-8 link also
                 // enlarges the buffer of every link built after this one, including non-UTF-8
@@ -202,7 +201,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
         /// </summary>
         /// <remarks>
         /// 1.  The open will throws below exceptions but this method will capture them and log the error and
-        ///     throw GarnoRenException.
+        ///     throw EasyDirectException.
         ///     
         ///     UnauthorizedAccessException
         ///     ArgumentOutOfRangeException
@@ -251,25 +250,25 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (UnauthorizedAccessException ex)
             {
-                exception = new GarnoRenException("Unable to open port \"" + this.connectionParameters.ComPort + "\". Access is denied to the port.", ex);
+                exception = new EasyDirectException("Unable to open port \"" + this.connectionParameters.ComPort + "\". Access is denied to the port.", ex);
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                exception = new GarnoRenException("Unable to open port \"" + this.connectionParameters.ComPort + "\". One or more of the properties for this instance are invalid.", ex);
+                exception = new EasyDirectException("Unable to open port \"" + this.connectionParameters.ComPort + "\". One or more of the properties for this instance are invalid.", ex);
             }
             catch (ArgumentException ex)
             {
-                exception = new GarnoRenException("Unable to open port \"" + this.connectionParameters.ComPort + "\". The port name does not begin with \"COM\". - or -The file type of the port is not supported.", ex);
+                exception = new EasyDirectException("Unable to open port \"" + this.connectionParameters.ComPort + "\". The port name does not begin with \"COM\". - or -The file type of the port is not supported.", ex);
             }
             catch (System.IO.IOException ex)
             {
-                exception = new GarnoRenException("Unable to open port \"" + this.connectionParameters.ComPort + "\". The port is in an invalid state.", ex);
+                exception = new EasyDirectException("Unable to open port \"" + this.connectionParameters.ComPort + "\". The port is in an invalid state.", ex);
             }
             catch (InvalidOperationException ex)
             {
-                exception = new GarnoRenException("Unable to open port \"" + this.connectionParameters.ComPort + "\". The specified port is already open.", ex);
+                exception = new EasyDirectException("Unable to open port \"" + this.connectionParameters.ComPort + "\". The specified port is already open.", ex);
             }
-            catch (GarnoRenException ex)
+            catch (EasyDirectException ex)
             {
                 exception = ex;
             }
@@ -299,7 +298,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (InvalidOperationException ex)
                 {
-                    GarnoRenException e = new GarnoRenException("Unable to close port \"" + this.serialPort.PortName + "\". The port is in an invalid state.", ex);
+                    EasyDirectException e = new EasyDirectException("Unable to close port \"" + this.serialPort.PortName + "\". The port is in an invalid state.", ex);
                     Logger.LogError(e);
                     throw e;
                 }
@@ -325,15 +324,15 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (InvalidOperationException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to port \"" + this.serialPort.PortName + "\". The specified port is not open.", ex);
+                    exception = new EasyDirectException("Unable to write data to port \"" + this.serialPort.PortName + "\". The specified port is not open.", ex);
                 }
                 catch (ArgumentOutOfRangeException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to port \"" + this.serialPort.PortName + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
+                    exception = new EasyDirectException("Unable to write data to port \"" + this.serialPort.PortName + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
                 }
                 catch (ArgumentException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to port \"" + this.serialPort.PortName + "\". Offset plus count is greater than the length of the buffer.", ex);
+                    exception = new EasyDirectException("Unable to write data to port \"" + this.serialPort.PortName + "\". Offset plus count is greater than the length of the buffer.", ex);
                 }
                 catch (TimeoutException ex)
                 {
@@ -378,8 +377,8 @@ namespace GarnoRen.Framework.Communication.HardwareLink
 
         private bool SendBytes(ISerialPort serialPortClient, byte[] data)
         {
-            ContractChecks.Requires<GarnoRenFatalException>(serialPortClient != null, "serialPortClient is null");
-            ContractChecks.Requires<GarnoRenFatalException>(data != null, "data is null");
+            ContractChecks.Requires<EasyDirectFatalException>(serialPortClient != null, "serialPortClient is null");
+            ContractChecks.Requires<EasyDirectFatalException>(data != null, "data is null");
 
             Exception exception = null;
             var retStatus = false;
@@ -395,7 +394,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (System.IO.IOException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to port \"" +
+                    exception = new EasyDirectException("Unable to write data to port \"" +
                                                         this.serialPort.PortName + ":" +
                                                         this.connectionParameters.BaudRate.ToString() +
                                                         "\". Attempted an asynchronous write past the end of the stream, or a disk error occurs.",
@@ -403,7 +402,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (ArgumentException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to port \"" +
+                    exception = new EasyDirectException("Unable to write data to port \"" +
                                                         this.serialPort.PortName + ":" +
                                                         this.connectionParameters.BaudRate.ToString() +
                                                         "\". One or more of the arguments is invalid.",
@@ -411,7 +410,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (ObjectDisposedException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to port \"" +
+                    exception = new EasyDirectException("Unable to write data to port \"" +
                                                         this.serialPort.PortName + ":" +
                                                         this.connectionParameters.BaudRate.ToString() +
                                                         "\". Methods were called after the stream was closed.",
@@ -419,7 +418,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (NotSupportedException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to port \"" +
+                    exception = new EasyDirectException("Unable to write data to port \"" +
                                                         this.serialPort.PortName + ":" +
                                                         this.connectionParameters.BaudRate.ToString() +
                                                         "\". The current Stream implementation does not support the write operation.",
@@ -451,7 +450,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (ArgumentNullException ex)
             {
-                exception = new GarnoRenException("Unable to write data to serial port \"" +
+                exception = new EasyDirectException("Unable to write data to serial port \"" +
                                                     this.connectionParameters.ComPort + ":" +
                                                     this.connectionParameters.BaudRate.ToString() +
                                                     "\". AsyncResult is null.",
@@ -459,7 +458,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (ArgumentException ex)
             {
-                exception = new GarnoRenException("Unable to write data to serial port \"" +
+                exception = new EasyDirectException("Unable to write data to serial port \"" +
                                                     this.connectionParameters.ComPort + ":" +
                                                     this.connectionParameters.BaudRate.ToString() +
                                                     "\". AsyncResult did not originate from a System.IO.Stream.BeginWrite(System.Byte[],System.Int32,System.Int32,System.AsyncCallback,System.Object) method on the current stream.",
@@ -467,7 +466,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (System.IO.IOException ex)
             {
-                exception = new GarnoRenException("Unable to write data to serial port \"" +
+                exception = new EasyDirectException("Unable to write data to serial port \"" +
                                                     this.connectionParameters.ComPort + ":" +
                                                     this.connectionParameters.BaudRate.ToString() +
                                                     "\". The stream is closed or an internal error has occurred.",
@@ -519,7 +518,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 var get = new byte[bytesToRead];
 
                 var receivedLen = this.serialPort.Read(get, 0, bytesToRead);
-                if (this.connectionParameters.DataMode == DataMode.Byte)
+                if (this.connectionParameters.DataMode == DataMode.Binary)
                 {
                     if (this.TerminialResponseByteReceived != null)
                     {
@@ -537,19 +536,19 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (InvalidOperationException ex)
             {
-                exception = new GarnoRenException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". The specified port is not open.", ex);
+                exception = new EasyDirectException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". The specified port is not open.", ex);
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                exception = new GarnoRenException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
+                exception = new EasyDirectException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
             }
             catch (ArgumentException ex)
             {
-                exception = new GarnoRenException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". Offset plus count is greater than the length of the buffer.", ex);
+                exception = new EasyDirectException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". Offset plus count is greater than the length of the buffer.", ex);
             }
             catch (TimeoutException ex)
             {
-                exception = new GarnoRenException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". No bytes were available to read.", ex);
+                exception = new EasyDirectException("Unable to read data from port \"" + this.connectionParameters.ComPort + "\". No bytes were available to read.", ex);
             }
 
             if (exception != null)
@@ -609,7 +608,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
         {
             // Non-UTF-8 modes decode as code page 1252, one byte per character. Multi-byte UTF-8
             // text decoded that way would come out garbled.
-            var str = this.ConnectionParameters.DataMode == DataMode.Utf8
+            var str = this.ConnectionParameters.DataMode == DataMode.Xml
                           ? Encoding.UTF8.GetString(this.receivedData, 0, this.receivedDataLen)
                           : Encoding.GetEncoding(1252).GetString(this.receivedData, 0, this.receivedDataLen);
             return this.ProtocolFraming.DoParsing(str);

@@ -2,17 +2,16 @@ using System;
 using System.Linq;
 using System.Threading;
 
-using GarnoRen.Common.Enums;
-using GarnoRen.Common.Exceptions;
-using GarnoRen.Common.Logging;
-using GarnoRen.Common.SanityChecks;
-using GarnoRen.Common.Utilities;
-using GarnoRen.Framework.Communication.EventArguments;
-using GarnoRen.Framework.Communication.Framing;
-using GarnoRen.Framework.Communication.Hardware;
-using GarnoRen.PH.BusinessObjects;
+using EasyDirect.Common.Enums;
+using EasyDirect.Common.Exceptions;
+using EasyDirect.Common.Logging;
+using EasyDirect.Common.SanityChecks;
+using EasyDirect.Framework.Communication.EventArguments;
+using EasyDirect.Framework.Communication.Framing;
+using EasyDirect.Framework.Communication.Hardware;
+using EasyDirect.PH.BusinessObjects;
 
-namespace GarnoRen.Framework.Communication.HardwareLink
+namespace EasyDirect.Framework.Communication.HardwareLink
 {
     /// <summary>
     /// A USB hardware link that sends and receives data to a scanner
@@ -38,13 +37,13 @@ namespace GarnoRen.Framework.Communication.HardwareLink
         /// <param name="usbclient">The USB client.</param>
         public UsbHardwareLink(UsbSettings usbSettings, IUsb usbclient)
         {
-            ContractChecks.Requires<GarnoRenFatalException>(usbSettings != null, "usbSettings is null");
-            ContractChecks.Requires<GarnoRenFatalException>(usbclient != null, "usbclient is null");
+            ContractChecks.Requires<EasyDirectFatalException>(usbSettings != null, "usbSettings is null");
+            ContractChecks.Requires<EasyDirectFatalException>(usbclient != null, "usbclient is null");
 
-            this.ConnectionType = HardwareInterfaceTypes.None;
+            this.ConnectionType = HardwareInterfaceTypes.Usb;
             this.usbClient = usbclient;
             this.connectionParameters = usbSettings;
-            if (this.connectionParameters.DataMode == DataMode.Utf8)
+            if (this.connectionParameters.DataMode == DataMode.Xml)
             {
                 // Because constBufflen is static, a UTF-8 link raises the size to 1 MB for every
                 // UsbHardwareLink created afterwards as well.
@@ -154,7 +153,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
         }
 
-        public event EventHandler<GarnoRen.Framework.Communication.EventArguments.TerminialResponseStringReceivedEventArgs> TerminialResponseStringReceived;
+        public event EventHandler<EasyDirect.Framework.Communication.EventArguments.TerminialResponseStringReceivedEventArgs> TerminialResponseStringReceived;
         public event EventHandler<TerminialResponseByteReceivedEventArgs> TerminialResponseByteReceived;
 
         /// <summary>
@@ -163,7 +162,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
         /// </summary>
         /// <remarks>
         /// 1.  The open will throws below exceptions but this method will capture them and log the error and
-        ///     throw GarnoRenException.
+        ///     throw EasyDirectException.
         ///     
         ///     UnauthorizedAccessException
         ///     ArgumentOutOfRangeException
@@ -201,25 +200,25 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (UnauthorizedAccessException ex)
             {
-                exception = new GarnoRenException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". Access is denied to the port.", ex);
+                exception = new EasyDirectException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". Access is denied to the port.", ex);
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                exception = new GarnoRenException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". One or more of the properties for this instance are invalid.", ex);
+                exception = new EasyDirectException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". One or more of the properties for this instance are invalid.", ex);
             }
             catch (ArgumentException ex)
             {
-                exception = new GarnoRenException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". The port name does not begin with \"COM\". - or -The file type of the port is not supported.", ex);
+                exception = new EasyDirectException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". The port name does not begin with \"COM\". - or -The file type of the port is not supported.", ex);
             }
             catch (System.IO.IOException ex)
             {
-                exception = new GarnoRenException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". The port is in an invalid state.", ex);
+                exception = new EasyDirectException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". The port is in an invalid state.", ex);
             }
             catch (InvalidOperationException ex)
             {
-                exception = new GarnoRenException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". The specified port is already open.", ex);
+                exception = new EasyDirectException("Unable to open device \"" + this.connectionParameters.VendorId.ToString() + "\". The specified port is already open.", ex);
             }
-            catch (GarnoRenException ex)
+            catch (EasyDirectException ex)
             {
                 exception = ex;
             }
@@ -248,7 +247,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (InvalidOperationException ex)
                 {
-                    GarnoRenException e = new GarnoRenException("Unable to close device \"" + this.connectionParameters.VendorId.ToString() + "\". The port is in an invalid state.", ex);
+                    EasyDirectException e = new EasyDirectException("Unable to close device \"" + this.connectionParameters.VendorId.ToString() + "\". The port is in an invalid state.", ex);
                     Logger.LogError(e);
                     throw e;
                 }
@@ -270,15 +269,15 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (InvalidOperationException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to device \"" + this.connectionParameters.VendorId.ToString() + "\". The specified port is not open.", ex);
+                    exception = new EasyDirectException("Unable to write data to device \"" + this.connectionParameters.VendorId.ToString() + "\". The specified port is not open.", ex);
                 }
                 catch (ArgumentOutOfRangeException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to device \"" + this.connectionParameters.VendorId.ToString() + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
+                    exception = new EasyDirectException("Unable to write data to device \"" + this.connectionParameters.VendorId.ToString() + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
                 }
                 catch (ArgumentException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to device \"" + this.connectionParameters.VendorId.ToString() + "\". Offset plus count is greater than the length of the buffer.", ex);
+                    exception = new EasyDirectException("Unable to write data to device \"" + this.connectionParameters.VendorId.ToString() + "\". Offset plus count is greater than the length of the buffer.", ex);
                 }
                 catch (TimeoutException ex)
                 {
@@ -319,8 +318,8 @@ namespace GarnoRen.Framework.Communication.HardwareLink
 
         private bool SendBytes(IUsb usbclient, byte[] data)
         {
-            ContractChecks.Requires<GarnoRenFatalException>(usbclient != null, "usbclient is null");
-            ContractChecks.Requires<GarnoRenFatalException>(data != null, "data is null");
+            ContractChecks.Requires<EasyDirectFatalException>(usbclient != null, "usbclient is null");
+            ContractChecks.Requires<EasyDirectFatalException>(data != null, "data is null");
 
             Exception exception = null;
             var retStatus = false;
@@ -335,7 +334,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (System.IO.IOException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to device \"" +
+                    exception = new EasyDirectException("Unable to write data to device \"" +
                                                         this.connectionParameters.VendorId.ToString() + ":" +
                                                         this.connectionParameters.ProductId.ToString() +
                                                         "\". Attempted an asynchronous write past the end of the stream, or a disk error occurs.",
@@ -343,7 +342,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (ArgumentException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to device \"" +
+                    exception = new EasyDirectException("Unable to write data to device \"" +
                                                         this.connectionParameters.VendorId.ToString() + ":" +
                                                         this.connectionParameters.ProductId.ToString() +
                                                         "\". One or more of the arguments is invalid.",
@@ -351,7 +350,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (ObjectDisposedException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to device \"" +
+                    exception = new EasyDirectException("Unable to write data to device \"" +
                                                         this.connectionParameters.VendorId.ToString() + ":" +
                                                         this.connectionParameters.ProductId.ToString() +
                                                         "\". Methods were called after the stream was closed.",
@@ -359,7 +358,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
                 }
                 catch (NotSupportedException ex)
                 {
-                    exception = new GarnoRenException("Unable to write data to device \"" +
+                    exception = new EasyDirectException("Unable to write data to device \"" +
                                                         this.connectionParameters.VendorId.ToString() + ":" +
                                                         this.connectionParameters.ProductId.ToString() +
                                                         "\". The current Stream implementation does not support the write operation.",
@@ -391,7 +390,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (ArgumentNullException ex)
             {
-                exception = new GarnoRenException("Unable to write data to device \"" +
+                exception = new EasyDirectException("Unable to write data to device \"" +
                                                     this.connectionParameters.VendorId.ToString() + ":" +
                                                     this.connectionParameters.ProductId.ToString() +
                                                     "\". AsyncResult is null.",
@@ -399,7 +398,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (ArgumentException ex)
             {
-                exception = new GarnoRenException("Unable to write data to device \"" +
+                exception = new EasyDirectException("Unable to write data to device \"" +
                                                     this.connectionParameters.VendorId.ToString() + ":" +
                                                     this.connectionParameters.ProductId.ToString() +
                                                     "\". AsyncResult did not originate from a System.IO.Stream.BeginWrite(System.Byte[],System.Int32,System.Int32,System.AsyncCallback,System.Object) method on the current stream.",
@@ -407,7 +406,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (System.IO.IOException ex)
             {
-                exception = new GarnoRenException("Unable to write data to device \"" +
+                exception = new EasyDirectException("Unable to write data to device \"" +
                                                     this.connectionParameters.VendorId.ToString() + ":" +
                                                     this.connectionParameters.ProductId.ToString() +
                                                     "\". The stream is closed or an internal error has occurred.",
@@ -445,7 +444,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
 
             try
             {
-                if (this.connectionParameters.DataMode == DataMode.Byte)
+                if (this.connectionParameters.DataMode == DataMode.Binary)
                 {
                     if (this.TerminialResponseByteReceived != null)
                     {
@@ -463,19 +462,19 @@ namespace GarnoRen.Framework.Communication.HardwareLink
             }
             catch (InvalidOperationException ex)
             {
-                exception = new GarnoRenException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". The specified port is not open.", ex);
+                exception = new EasyDirectException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". The specified port is not open.", ex);
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                exception = new GarnoRenException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
+                exception = new EasyDirectException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". The offset or count parameters are outside a valid region of the buffer being passed. Either offset or count is less than zero.", ex);
             }
             catch (ArgumentException ex)
             {
-                exception = new GarnoRenException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". Offset plus count is greater than the length of the buffer.", ex);
+                exception = new EasyDirectException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". Offset plus count is greater than the length of the buffer.", ex);
             }
             catch (TimeoutException ex)
             {
-                exception = new GarnoRenException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". No bytes were available to read.", ex);
+                exception = new EasyDirectException("Unable to read data from device \"" + this.connectionParameters.VendorId.ToString() + "\". No bytes were available to read.", ex);
             }
 
             if (exception != null)
@@ -513,7 +512,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
 
                         if (this.TerminialResponseStringReceived != null)
                         {
-                            this.TerminialResponseStringReceived(this, new GarnoRen.Framework.Communication.EventArguments.TerminialResponseStringReceivedEventArgs(str, DateTime.Now));
+                            this.TerminialResponseStringReceived(this, new EasyDirect.Framework.Communication.EventArguments.TerminialResponseStringReceivedEventArgs(str, DateTime.Now));
                         }
                         this.receivedDataLen = 0; // indicate that we are done with the receivedDataLen buffer
                     }
@@ -551,7 +550,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
 
                             if (this.TerminialResponseStringReceived != null)
                             {
-                                this.TerminialResponseStringReceived(this, new GarnoRen.Framework.Communication.EventArguments.TerminialResponseStringReceivedEventArgs(str, DateTime.Now));
+                                this.TerminialResponseStringReceived(this, new EasyDirect.Framework.Communication.EventArguments.TerminialResponseStringReceivedEventArgs(str, DateTime.Now));
                             }
                             this.receivedDataLen = 0; // indicate that we are done with the receivedDataLen buffer
                         }
@@ -565,7 +564,7 @@ namespace GarnoRen.Framework.Communication.HardwareLink
         /// </summary>
         private string DoCheckForStringFramingAndReturnString()
         {
-            var str = this.ConnectionParameters.DataMode == DataMode.Utf8
+            var str = this.ConnectionParameters.DataMode == DataMode.Xml
                           ? System.Text.Encoding.UTF8.GetString(this.receivedData, 0, this.receivedDataLen)
                           : System.Text.Encoding.GetEncoding(1252).GetString(this.receivedData, 0, this.receivedDataLen);
             // Leading and trailing 0x11 and NUL characters are removed before framing. Ones in the
