@@ -45,11 +45,11 @@ namespace EasyDirect.Framework.PH.Instruments
             // which stores no data.
             switch ((PhInstrumentType)instrumentType)
             {
-                // SevenExcellence and SevenDirect force the connection into PrintData mode before
+                // SevenExcellence and SevenDirect force the connection into Xml mode before
                 // the instrument is built, so the new instrument starts with that mode already
                 // set.
                 case PhInstrumentType.SevenExcellence:
-                    instrumentConfiguration.ConnectionSettings.DataMode = DataMode.PrintData;
+                    instrumentConfiguration.ConnectionSettings.DataMode = DataMode.Xml;
                     return new InstrumentpHSevenExcellence(instrumentConfiguration, hardwareLinkFactory, instrumentDataDao);
                 case PhInstrumentType.FiveEasy:
                     return new InstrumentpHFiveEasyPlus(instrumentConfiguration, hardwareLinkFactory, instrumentDataDao);
@@ -63,7 +63,7 @@ namespace EasyDirect.Framework.PH.Instruments
                     return new InstrumentpHPro2Go(instrumentConfiguration, hardwareLinkFactory, instrumentDataDao);
 
                 case PhInstrumentType.SevenDirect:
-                    instrumentConfiguration.ConnectionSettings.DataMode = DataMode.PrintData;
+                    instrumentConfiguration.ConnectionSettings.DataMode = DataMode.Xml;
                     return new InstrumentpHSevenDirect(instrumentConfiguration, hardwareLinkFactory, instrumentDataDao);
 
                 default:
