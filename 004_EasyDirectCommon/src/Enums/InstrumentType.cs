@@ -28,6 +28,11 @@ namespace EasyDirect.Common.Enums
         /// <summary>
         /// Quantos module
         /// </summary>
-        InstrumentQuantos
+        InstrumentQuantos,
+
+        /// <summary>
+        /// UV/VIS module; left out of the full instrument list.
+        /// </summary>
+        UV
     }
 }

@@ -19,8 +19,8 @@ namespace EasyDirect.Framework.Database
         {
 			// The migration initializer set next replaces this one, so the migration initializer
 			// is the one in effect.
-			Database.SetInitializer(new CreateDatabaseIfNotExists<MainDatabaseContext>());
-            Database.SetInitializer(new MigrateDatabaseToLatestVersion<MainDatabaseContext, MigrationConfiguration>(true));
+			System.Data.Entity.Database.SetInitializer(new CreateDatabaseIfNotExists<MainDatabaseContext>());
+            System.Data.Entity.Database.SetInitializer(new MigrateDatabaseToLatestVersion<MainDatabaseContext, MigrationConfiguration>(true));
         }
     }
 }

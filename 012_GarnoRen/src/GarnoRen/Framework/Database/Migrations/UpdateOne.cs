@@ -1,4 +1,4 @@
-namespace GarnoRen.Framework.Database.Migrations {
+namespace EasyDirect.Framework.Database.Migrations {
     using System;
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
