@@ -78,7 +78,9 @@ namespace SqliteReplacement
             SQLiteConnectionStringBuilder sqliteSettings = new SQLiteConnectionStringBuilder
             {
                 DataSource = Path.Combine(dataFolder, databaseName + ".sqlite"),
-                BinaryGUID = true,
+                // GUIDs are stored as text, as SQL Server compares them with the strings that the
+                // project's own SQL passes (ExecuteSqlCommand with Guid.ToString()).
+                BinaryGUID = false,
                 DefaultTimeout = 15,
                 BusyTimeout = 15000
             };

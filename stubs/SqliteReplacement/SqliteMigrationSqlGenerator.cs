@@ -291,8 +291,8 @@ namespace SqliteReplacement
         }
 
         /// <summary>
-        /// Writes a value as a SQLite literal, in the form System.Data.SQLite stores it (binary
-        /// GUIDs, ISO 8601 dates).
+        /// Writes a value as a SQLite literal, in the form System.Data.SQLite stores it (GUIDs as
+        /// text, ISO 8601 dates).
         /// </summary>
         private static string Literal(object value)
         {
@@ -307,7 +307,7 @@ namespace SqliteReplacement
                 case byte[] bytes:
                     return Blob(bytes);
                 case Guid guid:
-                    return Blob(guid.ToByteArray());
+                    return "'" + guid.ToString() + "'";
                 case DateTime dateTime:
                     return "'" + dateTime.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture) + "'";
                 case DateTimeOffset dateTimeOffset:

@@ -47,7 +47,8 @@ namespace SqliteReplacement
 
         /// <summary>
         /// Answers the services Entity Framework asks the provider for: the provider factory
-        /// resolver, the invariant name of the SQLite factory and the migration SQL generator.
+        /// resolver, the factory of the invariant name and its way back, and the migration SQL
+        /// generator.
         /// </summary>
         /// <param name="type">The type of the service.</param>
         /// <param name="key">The key of the service.</param>
@@ -57,6 +58,11 @@ namespace SqliteReplacement
             if (type == typeof(IDbProviderFactoryResolver))
             {
                 return FactoryResolver;
+            }
+
+            if (type == typeof(DbProviderFactory) && ProviderInvariantName.Equals(key as string))
+            {
+                return SQLiteFactory.Instance;
             }
 
             if (type == typeof(IProviderInvariantName) && key is SQLiteFactory)
@@ -72,19 +78,28 @@ namespace SqliteReplacement
             return base.GetService(type, key);
         }
 
-        /// <inheritdoc />
+        /// <summary>
+        /// Commands are made by the SQLite provider.
+        /// </summary>
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
         {
             return SqliteServices.CreateCommandDefinition(providerManifest, commandTree);
         }
 
-        /// <inheritdoc />
+        /// <summary>
+        /// The SQLite provider's token is the connection's settings; the database file is left out,
+        /// so the models stored by migrations do not depend on where the file lies.
+        /// </summary>
         protected override string GetDbProviderManifestToken(DbConnection connection)
         {
-            return SqliteServices.GetProviderManifestToken(connection);
+            SQLiteConnectionStringBuilder settings = new SQLiteConnectionStringBuilder(SqliteServices.GetProviderManifestToken(connection));
+            settings.Remove("data source");
+            return settings.ConnectionString;
         }
 
-        /// <inheritdoc />
+        /// <summary>
+        /// The provider manifest is the SQLite provider's.
+        /// </summary>
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
         {
             return SqliteServices.GetProviderManifest(manifestToken);

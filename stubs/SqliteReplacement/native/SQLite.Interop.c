@@ -262,3 +262,9 @@ EXPORT void *SI4bf5a93645714882(void *p, sqlite3_uint64 n) { return sqlite3_real
 EXPORT sqlite3_uint64 SI8a3a9f59ab5f24ee(void *p) { return sqlite3_msize(p); }
 EXPORT int SI24f5c83eaddd65e8(void *p) { return (int)sqlite3_msize(p); } /* sqlite3_malloc_size_interop */
 EXPORT void SIfc350ae509dc2b53(void *p) { sqlite3_free(p); }
+
+/* hooks the managed connection sets and unsets */
+EXPORT void *SI824276b89178ecbe(sqlite3 *db, void (*cb)(void *, const char *), void *arg) { return sqlite3_trace(db, cb, arg); }
+EXPORT int SI2c7820fd77bf7594(sqlite3 *db, int (*cb)(void *, int, const char *, const char *, const char *, const char *), void *arg) { return sqlite3_set_authorizer(db, cb, arg); }
+EXPORT void SI0a8f1a0337a9feb7(sqlite3 *db, int n, int (*cb)(void *), void *arg) { sqlite3_progress_handler(db, n, cb, arg); }
+EXPORT int SI3f8b1cdb4dc92eff(sqlite3 *db, unsigned mask, int (*cb)(unsigned, void *, void *, void *), void *arg) { return sqlite3_trace_v2(db, mask, cb, arg); }
