@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.PH.BusinessObjects;
-using EasyDirect.Framework.Common.DataMapping;
 
 namespace EasyDirect.Framework.PH.Parsers.CommonNodes
 {

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using EasyDirect.Common.SanityChecks;
-using EasyDirect.Framework.Common.DataMapping;
 
 namespace EasyDirect.Framework.PH.Parsers.CommonNodes
 {

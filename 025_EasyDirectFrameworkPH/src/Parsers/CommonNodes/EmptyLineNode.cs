@@ -1,6 +1,5 @@
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.PH.BusinessObjects;
-using EasyDirect.Framework.Common.DataMapping;
 
 namespace EasyDirect.Framework.PH.Parsers.CommonNodes
 {

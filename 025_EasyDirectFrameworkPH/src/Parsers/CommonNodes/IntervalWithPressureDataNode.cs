@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.PH.BusinessObjects;
-using EasyDirect.Framework.Common.DataMapping;
 
 namespace EasyDirect.Framework.PH.Parsers.CommonNodes
 {

@@ -1,7 +1,6 @@
 using System;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.PH.BusinessObjects;
-using EasyDirect.Framework.Common.DataMapping;
 
 namespace EasyDirect.Framework.PH.Parsers.CommonNodes
 {

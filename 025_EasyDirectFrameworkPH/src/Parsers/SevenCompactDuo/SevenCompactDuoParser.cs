@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EasyDirect.Common.Dependency;
 using EasyDirect.Common.Enums;
 using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.Logging;
@@ -11,8 +10,6 @@ using EasyDirect.Framework.Core.Interfaces;
 using EasyDirect.Framework.PH.Parsers.CommonNodes;
 using EasyDirect.Framework.PH.Parsers.SevenCompactDuo.ConductivityParser;
 using EasyDirect.Framework.PH.Parsers.SevenCompactDuo.PHParser;
-using EasyDirect.Framework.PH.Parsers.SevenCompactDuo.ResistivityParser;
-using EasyDirect.Framework.PH.Providers;
 using EasyDirect.PH.BusinessObjects;
 
 // ReSharper disable once CheckNamespace

@@ -5,15 +5,11 @@ using EasyDirect.Common;
 using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.Logging;
 using EasyDirect.Common.SanityChecks;
-using EasyDirect.Common.Utilities;
 using EasyDirect.Common.Enums;
 using EasyDirect.Framework.Core.EventArguments;
 using EasyDirect.Framework.Core.Interfaces;
-using EasyDirect.Framework.Common.DataMapping;
 using EasyDirect.Framework.PH.Parsers.CommonNodes;
 using EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser;
-using EasyDirect.Framework.Common.Constants;
-using EasyDirect.Framework.PH.Constants;
 using EasyDirect.PH.BusinessObjects;
 
 namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
