@@ -206,9 +206,9 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
             // type wins over a mV unit.
             resultDeciderNode.SetNextNode(() =>
             {
-                if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity)
+                if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity)
                 {
-                    this.measurementMode = MeasurementModes.Resistivity;
+                    this.measurementMode = MeasurementModes.Conductivity;
                     return resistivityNode;
                 }
 
@@ -251,7 +251,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
                     return temperatureNode;
                 }
 
-                this.measurementMode = MeasurementModes.Resistivity;
+                this.measurementMode = MeasurementModes.Conductivity;
                 return conductivityMeasurementDeciderNode;
             });
 
@@ -341,7 +341,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
                 if (!string.IsNullOrEmpty(this.parsedData.CalibrationData.Standard))
                 {
-                    this.measurementMode = MeasurementModes.Resistivity;
+                    this.measurementMode = MeasurementModes.Conductivity;
                     return conductivityConstantNode;
                 }
 
@@ -559,7 +559,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
                         // Resistivity measurements collect their rows in a separate list from the
                         // other modes.
                         var intervalDataList =
-                            this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity
+                            this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity
                                 ? this.parsedData.ConductivityIntervalDatas
                                 : this.parsedData.IntervalDatas;
                         if (intervalDataList.Any())
@@ -575,7 +575,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
                             this.interval = firstDateTime != null && secondDateTime != null
                                 ? Math.Round((secondDateTime.Value - firstDateTime.Value).TotalSeconds)
                                 : 0;
-                            var intervalDataCount = this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity
+                            var intervalDataCount = this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity
                                 ? this.parsedData.ConductivityIntervalDatas.Count
                                 : this.parsedData.IntervalDatas.Count;
                             // Rows are spread back in time from the measurement so the last one
@@ -597,7 +597,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
                         // A fresh list replaces the parsed one, so the next record starts empty
                         // while intervalDataList still refers to the rows handed out here.
-                        if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity)
+                        if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity)
                         {
                             this.parsedData.ConductivityIntervalDatas = new List<MeasurementInstrumentData>();
                         }

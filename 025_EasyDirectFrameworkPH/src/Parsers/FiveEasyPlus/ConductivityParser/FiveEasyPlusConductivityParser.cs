@@ -43,7 +43,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
         /// Reset to Relative by Initialize and never changed here, so every saved record carries
         /// Relative.
         /// </summary>
-        private MeasurementModes measurementMode = MeasurementModes.Relative;
+        private MeasurementModes measurementMode = MeasurementModes.Conductivity;
         private MeasurementTypes measurementType;
         private BaseNode measurementTreeRootNode;
         private BaseNode calibrationTreeRootNode;
@@ -123,7 +123,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
             {
                 // During a datalog the header must not clear the interval readings already
                 // collected; they are saved together with the final measurement.
-                if (measurementType is not MeasurementTypes.Datalog)
+                if (measurementType is not MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
                 }
@@ -136,10 +136,10 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
             // lines keep appending while the type stays Datalog.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
-                if (measurementType is not MeasurementTypes.Datalog)
+                if (measurementType is not MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
-                    measurementType = MeasurementTypes.Datalog;
+                    measurementType = MeasurementTypes.IntervalMeasurement;
                 }
                 nextNode = intervalDataTreeRootNode;
                 isprocessingStarted = true;
@@ -339,7 +339,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
         public void Initialize()
         {
             parsedData.Initialize();
-            measurementMode = MeasurementModes.Relative;
+            measurementMode = MeasurementModes.Conductivity;
             measurementType = MeasurementTypes.Measurement;
             nextNode = new EmptyNode();
             isprocessingStarted = false;

@@ -38,7 +38,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser
 
         #region Private members
         private MeasurementTypes measurementType;
-        private MeasurementModes measurementMode = MeasurementModes.Normal;
+        private MeasurementModes measurementMode = MeasurementModes.Ph;
         private BaseNode measurementTreeRootNode;
         private BaseNode calibrationTreeRootNode;
         private BaseNode intervalDataTreeRootNode;
@@ -303,7 +303,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser
         public void Initialize()
         {
             parsedData.Initialize();
-            measurementMode = MeasurementModes.Normal;            
+            measurementMode = MeasurementModes.Ph;            
             measurementType = MeasurementTypes.Measurement;
             nextNode = new EmptyNode();
             isprocessingStarted = false;

@@ -19,7 +19,7 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
 
 		private readonly ParsedData parsedData;
 
-		private EasyDirect.Common.Enums.MeasurementModes measurementMode = MeasurementModes.GLP;
+		private EasyDirect.Common.Enums.MeasurementModes measurementMode = MeasurementModes.Ph;
 		private EasyDirect.Common.Enums.MeasurementTypes measurementType;
 
 		private BaseNode measurementTreeRootNode;
@@ -292,7 +292,7 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
 			{
 				// A GLP header that follows interval readings keeps them, so they are saved
 				// together with this measurement.
-				if (this.measurementType != MeasurementTypes.Ion)
+				if (this.measurementType != MeasurementTypes.IntervalMeasurement)
 				{
 					this.Initialize();
 				}
@@ -315,10 +315,10 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
 			// adding readings until a GLP header ends the run.
 			if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
 			{
-				if (this.measurementType != MeasurementTypes.Ion)
+				if (this.measurementType != MeasurementTypes.IntervalMeasurement)
 				{
 					this.Initialize();
-					this.measurementType = MeasurementTypes.Ion;
+					this.measurementType = MeasurementTypes.IntervalMeasurement;
 				}
 
 				this.nextNode = this.intervalDataTreeRootNode;
@@ -461,7 +461,7 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
 		public void Initialize()
 		{
 			this.parsedData.Initialize();
-			this.measurementMode = MeasurementModes.GLP;
+			this.measurementMode = MeasurementModes.Ph;
 			this.measurementType = MeasurementTypes.Measurement;
 			this.nextNode = new EmptyNode();
 			this.isProcessingStarted = false;

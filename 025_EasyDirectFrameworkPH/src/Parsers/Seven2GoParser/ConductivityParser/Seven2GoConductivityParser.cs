@@ -9,6 +9,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.ConductivityParser
     using EasyDirect.Framework.Core.EventArguments;
     using EasyDirect.Framework.Core.Interfaces;
     using EasyDirect.Framework.PH.Parsers.CommonNodes;
+    using EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser;
     using EasyDirect.PH.BusinessObjects;
 
     /// <summary>
@@ -29,7 +30,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.ConductivityParser
         /// </summary>
         private const string IntervalDataRegex = "^(?<DATA>)(?<VAL>[+-]?\\d+[\\.,]\\d+(?i:E)[+-]\\d+|[+-]?\\d+[\\.,]\\d+|[+-]?\\d+|[-]+)(?<UNIT>[a-zA-ZΩ /.·µæê`'%]{2,})[,]?[\\s]*(?<TEMP>[+-]?\\d+[\\.,]\\d+|[+-]?\\d+)\\s*(?<TEMP_UNIT>[ø°]\\s?[cCfF])\\s+(?<ATC_MTC>MTC|ATC)";
         private readonly ParsedData parsedData;
-        private MeasurementModes measurementMode = MeasurementModes.Continuous;
+        private MeasurementModes measurementMode = MeasurementModes.Conductivity;
         private MeasurementTypes measurementType;
         private BaseNode measurementTreeRootNode;
         private BaseNode calibrationTreeRootNode;
@@ -471,7 +472,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.ConductivityParser
         public void Initialize()
         {
             this.parsedData.Initialize();
-            this.measurementMode = MeasurementModes.Continuous;
+            this.measurementMode = MeasurementModes.Conductivity;
             this.measurementType = MeasurementTypes.Measurement;
 
             // Reseting the root node

@@ -38,7 +38,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.DissolvedOxygenParser
 
         private readonly ParsedData parsedData;
         private MeasurementTypes measurementType;
-        private MeasurementModes measurementMode = MeasurementModes.Ph;
+        private MeasurementModes measurementMode = MeasurementModes.Do;
         private BaseNode measurementTreeRootNode;
         private BaseNode calibrationTreeRootNode;
         private BaseNode intervalDataTreeRootNode;
@@ -217,13 +217,13 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.DissolvedOxygenParser
             // interval readings came before it, because those readings belong to this measurement.
             if (stringResponse.Equals("GLP", StringComparison.Ordinal))
             {
-                if (measurementType != MeasurementTypes.NormalReading)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
                 }
 
                 nextNode = measurementTreeRootNode;
-                measurementType = MeasurementTypes.StartGlpMeasurement;
+                measurementType = MeasurementTypes.Measurement;
                 isProcessingStarted = true;
             }
             else if (!(nextNode is DateNode)
@@ -239,10 +239,10 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.DissolvedOxygenParser
             // pile up in the same parsed data until the type changes.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
-                if (measurementType != MeasurementTypes.NormalReading)
+                if (measurementType != MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
-                    measurementType = MeasurementTypes.NormalReading;
+                    measurementType = MeasurementTypes.IntervalMeasurement;
                 }
 
                 nextNode = intervalDataTreeRootNode;
@@ -321,7 +321,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.DissolvedOxygenParser
                         setInstrumentData.Add(parsedData.CalibrationData);
                         localParseCompleted(this, new EasyDirectFrameworkCoreEventArguments.ParsingCompletedEventArgs(setInstrumentData));
                     }
-                    else if (measurementType == MeasurementTypes.StartGlpMeasurement)
+                    else if (measurementType == MeasurementTypes.Measurement)
                     {
                         parsedData.MeasurementData.PcDateTime = DateTime.Now;
                         parsedData.MeasurementData.InstrumentDataId = Guid.NewGuid();
@@ -377,8 +377,8 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.DissolvedOxygenParser
         public void Initialize()
         {
             parsedData.Initialize();
-            measurementMode = MeasurementModes.Ph;
-            measurementType = MeasurementTypes.StartGlpMeasurement;
+            measurementMode = MeasurementModes.Do;
+            measurementType = MeasurementTypes.Measurement;
             nextNode = new EasyDirect.Framework.PH.Parsers.CommonNodes.EmptyNode();
             isProcessingStarted = false;
         }

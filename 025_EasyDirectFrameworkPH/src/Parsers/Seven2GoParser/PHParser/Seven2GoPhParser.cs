@@ -33,7 +33,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
 
         private readonly ParsedData parsedData;
 
-        private MeasurementModes measurementMode = MeasurementModes.ModbusArrays;
+        private MeasurementModes measurementMode = MeasurementModes.Ph;
 
         private MeasurementTypes measurementType = MeasurementTypes.Measurement;
 
@@ -153,7 +153,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
                 {
                     // An ion type switches every record in the batch to ModbusBytes. This setting
                     // lasts until Initialize resets it.
-                    this.measurementMode = MeasurementModes.ModbusBytes;
+                    this.measurementMode = MeasurementModes.PhIon;
                     return resultNode;
                 }
 
@@ -260,7 +260,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
             {
                 if (!string.IsNullOrEmpty(this.parsedData.CalibrationData.IonType))
                 {
-                    this.measurementMode = MeasurementModes.ModbusBytes;
+                    this.measurementMode = MeasurementModes.PhIon;
                     return calibrationUnitNode;
                 }
 
@@ -584,7 +584,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
         public void Initialize()
         {
             this.parsedData.Initialize();
-            this.measurementMode = MeasurementModes.ModbusArrays;
+            this.measurementMode = MeasurementModes.Ph;
             this.measurementType = MeasurementTypes.Measurement;
             this.nextNode = new EmptyNode();
             this.isProcessingStarted = false;

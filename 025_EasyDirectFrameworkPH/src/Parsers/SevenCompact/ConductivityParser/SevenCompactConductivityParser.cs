@@ -41,7 +41,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
         /// Nothing in this class sets any mode other than Actual. SaveData copies it onto every
         /// record it emits.
         /// </summary>
-        private MeasurementModes measurementMode = MeasurementModes.Actual;
+        private MeasurementModes measurementMode = MeasurementModes.Conductivity;
 
         private MeasurementTypes measurementType;
 
@@ -471,7 +471,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
         public void Initialize()
         {
             this.parsedData.Initialize();
-            this.measurementMode = MeasurementModes.Actual;
+            this.measurementMode = MeasurementModes.Conductivity;
             this.measurementType = MeasurementTypes.Measurement;
             // An EmptyNode means no tree is active until DecideRootNode picks a root.
             this.nextNode = new EmptyNode();

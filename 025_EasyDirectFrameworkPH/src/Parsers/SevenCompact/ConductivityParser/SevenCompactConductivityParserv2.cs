@@ -29,7 +29,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
         private const string IntervalDataRegex = @"^(?<DATA>)(?<VAL>[+-]?\d+[\.,]\d+(?i:E)[+-]\d+|[+-]?\d+[\.,]\d+|[+-]?\d+|[-]+)(?<UNIT>[a-zA-ZΩ /.·µæê`'%]{2,})[,]?[\s]*(?<TEMP>[+-]?\d+[\.,]\d+|[+-]?\d+)\s*(?<TEMP_UNIT>[ø°]\s?[cCfF])\s+(?<ATC_MTC>MTC|ATC)";
 
         private readonly ParsedData parsedData;
-        private MeasurementModes measurementMode = MeasurementModes.Manual;
+        private MeasurementModes measurementMode = MeasurementModes.Conductivity;
         private MeasurementTypes measurementType;
 
         private BaseNode measurementTreeRootNode;
@@ -364,7 +364,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
         public void Initialize()
         {
             parsedData.Initialize();
-            measurementMode = MeasurementModes.Manual;
+            measurementMode = MeasurementModes.Conductivity;
             measurementType = MeasurementTypes.Measurement;
             nextNode = new EmptyNode();
             processingStarted = false;

@@ -34,7 +34,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
         /// the end node is reached.
         /// </summary>
         private readonly ParsedData parsedData;
-        private MeasurementModes measurementMode = MeasurementModes.normal;
+        private MeasurementModes measurementMode = MeasurementModes.Ph;
         private MeasurementTypes measurementType;
         private BaseNode measurementTreeRootNode;
         private BaseNode calibrationTreeRootNode;
@@ -451,7 +451,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
         public void Initialize()
         {
             parsedData.Initialize();
-            measurementMode = MeasurementModes.normal;
+            measurementMode = MeasurementModes.Ph;
             measurementType = MeasurementTypes.Measurement;
             nextNode = new EmptyNode();
             prrocessingStarted = false;
