@@ -309,8 +309,8 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
             var endconductivityNode = new EndNode();
 
             // Unless the calibration unit is exactly "Enter Cell Constant", the endpoint and
-            // temperature lines follow; in that case they are skipped. Throws if CalibrationUnit
-            // is null.
+            // temperature lines follow; in that case they are skipped. Initialize never leaves
+            // CalibrationUnit null.
             conductivityConstantNode.SetNextNode(() =>
             {
                 if (!this.parsedData.CalibrationUnit.Equals("Enter Cell Constant", StringComparison.Ordinal))

@@ -217,7 +217,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
             var endNode = new EndNode();
             calibrationStandardNode.SetNextNode(() =>
             {
-                // Throws if CalibrationUnit is null, so the standard node must always set it.
+                // CalibrationUnit is empty unless the standard node set it; Initialize never leaves it null.
                 if (parsedData.CalibrationUnit.Equals("Enter Cell Constant", StringComparison.Ordinal))
                 {
                     return enterCellConstantNode;
