@@ -39,7 +39,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
         private readonly ParsedData parsedData;
         /// <summary>
-        /// Reset to Ph by Initialize; the decider lambdas switch it to Ion or Resistivity while a
+        /// Reset to Ph by Initialize; the decider lambdas switch it to PhIon or Conductivity while a
         /// record is walked, and SaveData stamps the final value onto every item it emits.
         /// </summary>
         private MeasurementModes measurementMode = MeasurementModes.Ph;
@@ -556,7 +556,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
                     {
                         this.parsedData.MeasurementData.PcDateTime = DateTime.Now;
                         this.parsedData.MeasurementData.InstrumentDataId = Guid.NewGuid();
-                        // Resistivity measurements collect their rows in a separate list from the
+                        // Conductivity measurements collect their rows in a separate list from the
                         // other modes.
                         var intervalDataList =
                             this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity

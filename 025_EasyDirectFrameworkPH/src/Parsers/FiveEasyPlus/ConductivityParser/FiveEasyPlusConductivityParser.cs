@@ -40,8 +40,8 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
 
         readonly ParsedData parsedData;
         /// <summary>
-        /// Reset to Relative by Initialize and never changed here, so every saved record carries
-        /// Relative.
+        /// Reset to Conductivity by Initialize and never changed here, so every saved record carries
+        /// Conductivity.
         /// </summary>
         private MeasurementModes measurementMode = MeasurementModes.Conductivity;
         private MeasurementTypes measurementType;
@@ -133,7 +133,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
                 return;
             }
             // The first interval line after any other mode clears earlier state; later interval
-            // lines keep appending while the type stays Datalog.
+            // lines keep appending while the type stays IntervalMeasurement.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
                 if (measurementType is not MeasurementTypes.IntervalMeasurement)

@@ -455,7 +455,7 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
 		}
 
 		/// <summary>
-		/// Clears collected data and returns to the idle state: GLP mode, Measurement type and no
+		/// Clears collected data and returns to the idle state: Ph mode, Measurement type and no
 		/// report in progress.
 		/// </summary>
 		public void Initialize()

@@ -151,7 +151,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
             {
                 if (!string.IsNullOrEmpty(this.parsedData.MeasurementData.IonType))
                 {
-                    // An ion type switches every record in the batch to ModbusBytes. This setting
+                    // An ion type switches every record in the batch to PhIon. This setting
                     // lasts until Initialize resets it.
                     this.measurementMode = MeasurementModes.PhIon;
                     return resultNode;
@@ -254,7 +254,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
 
             instrumentSerialNumberNode.SetNextNode(() => calibrationIonDeciderNode);
 
-            // As in the measurement tree, an ion type switches the batch to ModbusBytes and leads
+            // As in the measurement tree, an ion type switches the batch to PhIon and leads
             // into the ion branch through the unit node.
             calibrationIonDeciderNode.SetNextNode(() =>
             {
@@ -578,7 +578,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
         }
 
         /// <summary>
-        /// Clears the gathered data and returns to measurement type with ModbusArrays. No chain
+        /// Clears the gathered data and returns to measurement type with Ph. No chain
         /// stays active until the next root line.
         /// </summary>
         public void Initialize()

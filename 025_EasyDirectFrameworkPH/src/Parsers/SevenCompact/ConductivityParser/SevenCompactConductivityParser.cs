@@ -38,7 +38,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.ConductivityParser
         private readonly ParsedData parsedData;
 
         /// <summary>
-        /// Nothing in this class sets any mode other than Actual. SaveData copies it onto every
+        /// Nothing in this class sets any mode other than Conductivity. SaveData copies it onto every
         /// record it emits.
         /// </summary>
         private MeasurementModes measurementMode = MeasurementModes.Conductivity;

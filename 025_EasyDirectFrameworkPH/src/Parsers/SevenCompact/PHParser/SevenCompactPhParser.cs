@@ -445,7 +445,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
         #region Initialize
 
         /// <summary>
-        /// This clears all partial data, returns to normal mode and measurement type, and ignores
+        /// This clears all partial data, returns to Ph mode and measurement type, and ignores
         /// lines until a new record starts. Interval timing is kept.
         /// </summary>
         public void Initialize()
