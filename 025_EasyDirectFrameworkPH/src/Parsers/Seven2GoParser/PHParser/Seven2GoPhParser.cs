@@ -33,7 +33,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
 
         private readonly ParsedData parsedData;
 
-        private MeasurementModes measurementMode = MeasurementModes.ModbusArrays;
+        private MeasurementModes measurementMode = MeasurementModes.Ph;
 
         private MeasurementTypes measurementType = MeasurementTypes.Measurement;
 
@@ -151,9 +151,9 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
             {
                 if (!string.IsNullOrEmpty(this.parsedData.MeasurementData.IonType))
                 {
-                    // An ion type switches every record in the batch to ModbusBytes. This setting
+                    // An ion type switches every record in the batch to PhIon. This setting
                     // lasts until Initialize resets it.
-                    this.measurementMode = MeasurementModes.ModbusBytes;
+                    this.measurementMode = MeasurementModes.PhIon;
                     return resultNode;
                 }
 
@@ -254,13 +254,13 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
 
             instrumentSerialNumberNode.SetNextNode(() => calibrationIonDeciderNode);
 
-            // As in the measurement tree, an ion type switches the batch to ModbusBytes and leads
+            // As in the measurement tree, an ion type switches the batch to PhIon and leads
             // into the ion branch through the unit node.
             calibrationIonDeciderNode.SetNextNode(() =>
             {
                 if (!string.IsNullOrEmpty(this.parsedData.CalibrationData.IonType))
                 {
-                    this.measurementMode = MeasurementModes.ModbusBytes;
+                    this.measurementMode = MeasurementModes.PhIon;
                     return calibrationUnitNode;
                 }
 
@@ -578,13 +578,13 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
         }
 
         /// <summary>
-        /// Clears the gathered data and returns to measurement type with ModbusArrays. No chain
+        /// Clears the gathered data and returns to measurement type with Ph. No chain
         /// stays active until the next root line.
         /// </summary>
         public void Initialize()
         {
             this.parsedData.Initialize();
-            this.measurementMode = MeasurementModes.ModbusArrays;
+            this.measurementMode = MeasurementModes.Ph;
             this.measurementType = MeasurementTypes.Measurement;
             this.nextNode = new EmptyNode();
             this.isProcessingStarted = false;
