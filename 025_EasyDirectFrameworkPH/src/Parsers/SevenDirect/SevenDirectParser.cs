@@ -108,7 +108,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
                     {
                         // Set before the record parser runs so the converter sees the correct
                         // type.
-                        this.parsedData.MeasurementType = Common.Enums.MeasurementTypes.Measurement;
+                        this.parsedData.MeasurementType = EasyDirect.Common.Enums.MeasurementTypes.Measurement;
                         this.measurementParser.Parse(telegram, this.parsedData);
                         // A terminated measurement produces no business objects and no event.
                         if (!this.parsedData.IsTerminated)
@@ -127,7 +127,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
                     {
                         // Set before the record parser runs so the converter sees the correct
                         // type.
-                        this.parsedData.MeasurementType = Common.Enums.MeasurementTypes.Calibration;
+                        this.parsedData.MeasurementType = EasyDirect.Common.Enums.MeasurementTypes.Calibration;
                         this.calibrationParser.Parse(telegram, this.parsedData);
                         if (!this.parsedData.IsTerminated)
                         {
@@ -143,7 +143,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
                     {
                         // Set before the record parser runs so the converter sees the correct
                         // type.
-                        this.parsedData.MeasurementType = Common.Enums.MeasurementTypes.Verification;
+                        this.parsedData.MeasurementType = EasyDirect.Common.Enums.MeasurementTypes.Verification;
                         this.verificationParser.Parse(telegram, this.parsedData);
                         if (!this.parsedData.IsTerminated)
                         {

@@ -181,7 +181,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
                 parsedData.MultiMethodCalibrationData.IonType = parsedData.MultiMethodMeasurementData.IonType = EnumValueHelper.GetIonType(GetValue(param));
                 if (!string.IsNullOrEmpty(parsedData.MultiMethodMeasurementData.IonType))
                 {
-                    parsedData.CurrentMeasurementMode = MeasurementModes.IMode;
+                    parsedData.CurrentMeasurementMode = MeasurementModes.PhIon;
                 }
             });
 
@@ -204,7 +204,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
 
                 // The TDS factor is kept only in conductivity mode with the TDS sub-mode. So
                 // M_CONDMODE must come before this parameter in the record.
-                if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.CMode) &&
+                if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Conductivity) &&
                     parsedData.ConductivityMode.Equals(ECondMode.eCondModeid_CondMode_TDS))
                 {
                     parsedData.MultiMethodMeasurementData.TdsFactor = GetValue(param);
@@ -306,7 +306,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
 
             parameterParserMapping.Add("M_SALCORRECTIONFACTOR", (param param, MultiMethodParsedData parsedData) =>
             {
-                if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Sal) && !parsedData.IsBodResult && !parsedData.IsBcvResult)
+                if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Do) && !parsedData.IsBodResult && !parsedData.IsBcvResult)
                 {
                     // The unit text is appended to the raw value, so "35" becomes "35 ppt (‰)". It
                     // is kept only in salinity mode and not for BOD or BCV results.
@@ -381,7 +381,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
             // The reference temperature is only touched in conductivity mode. It is blanked when
             // correction is off or salinity mode is active. Both flags come from earlier
             // parameters, so the correction parameter must precede this one.
-            if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.CMode))
+            if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Conductivity))
             {
                 if (!parsedData.IsTemperatureCorrectionOff && !parsedData.IsSalinityMode)
                 {
@@ -400,7 +400,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
         {
             // Same rule as ParseRefTempParam: conductivity mode only, and blanked when correction
             // is off or salinity mode is active.
-            if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.CMode))
+            if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Conductivity))
             {
                 if (!parsedData.IsTemperatureCorrectionOff && !parsedData.IsSalinityMode)
                 {
@@ -512,7 +512,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
 
         private void ParseBarometricCaptureParam(param param, MultiMethodParsedData parsedData)
         {
-            if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Sal) || parsedData.IsBcvResult || parsedData.IsBodResult)
+            if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Do) || parsedData.IsBcvResult || parsedData.IsBodResult)
             {
                 // A suffix of 0 or no digit, 1, or the current type number is accepted. Only
                 // salinity mode, BCV results and BOD results take barometric compensation.
@@ -562,7 +562,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
             // mode. IsMeasurementData comes from M_METHODTYPEID, so that parameter must come
             // first. In every other case the text is blanked.
             if (parsedData.IsMeasurementData &&
-                parsedData.CurrentMeasurementMode == MeasurementModes.CMode &&
+                parsedData.CurrentMeasurementMode == MeasurementModes.Conductivity &&
                  !parsedData.IsSalinityMode)
             {
                 var tempCorrection = EnumValueHelper.GetTemperatureCorrection(GetValue(param));
@@ -586,7 +586,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
             // Kept only for measurement data in conductivity mode outside salinity mode. Otherwise
             // the correction text is blanked.
             if (parsedData.IsMeasurementData &&
-                parsedData.CurrentMeasurementMode == MeasurementModes.CMode
+                parsedData.CurrentMeasurementMode == MeasurementModes.Conductivity
                 && !parsedData.IsSalinityMode)
             {
                 var tempCorrection = EnumValueHelper.GetTemperatureCorrection(GetValue(param));

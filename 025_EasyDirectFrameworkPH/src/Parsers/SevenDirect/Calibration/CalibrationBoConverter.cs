@@ -95,12 +95,12 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
         /// </summary>
         private void FillModeSpecificData(SevenDirectParsedData parsedData, CalibrationInstrumentData calibrationData)
         {
-            if (calibrationData.MeasurementMode == Common.Enums.MeasurementModes.PH || calibrationData.MeasurementMode == Common.Enums.MeasurementModes.Ion)
+            if (calibrationData.MeasurementMode == EasyDirect.Common.Enums.MeasurementModes.Ph || calibrationData.MeasurementMode == EasyDirect.Common.Enums.MeasurementModes.PhIon)
             {
                 calibrationData.CalibrationMode = EnumStringValueMapper.GetCalibrationMode(parsedData.CalibrationData.settings.calibration_mode);
             }
 
-            if (calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.Ion))
+            if (calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.PhIon))
             {
                 calibrationData.IonCharge = EnumStringValueMapper.GetIonChargeFromType(parsedData.CalibrationData.settings.ion_type, parsedData.CalibrationData.settings.ion_charge);
                 calibrationData.IonType = EnumStringValueMapper.GetIonType(parsedData.CalibrationData.settings.ion_type);
@@ -119,7 +119,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
 
             if (calibrationMode.Equals(ECalibrationMode.eCalibrationMode_Segment) && calibrationMeasureData.segement_result != null)
             {
-                if (calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) || calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.Ion))
+                if (calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) || calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.PhIon))
                 {
                     FillPhSegmentedResults(calibrationMeasureData, calibrationData, childDataList);
                 }
@@ -128,7 +128,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                     FillCondSegmentedResults(calibrationMeasureData, calibrationData, childDataList);
                 }
             }
-            else if (calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) || calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.Ion))
+            else if (calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) || calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.PhIon))
             {
                 calibrationData.SlopePercentage = calibrationMeasureData.linear_result.slope_percent?.Value;
                 calibrationData.SlopePercentageUnit = "%";
@@ -136,7 +136,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                 calibrationData.Offset = calibrationMeasureData.linear_result.offset?.Value;
                 calibrationData.OffsetUnit = EnumStringValueMapper.GetUnitString(ECommonUnit.eCommonUnit_mV);
                 // Ion reaches this branch too, so any mode other than pH gets "mV/pX".
-                calibrationData.SlopeUnit = calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) ? "mV/pH" : "mV/pX";
+                calibrationData.SlopeUnit = calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) ? "mV/pH" : "mV/pX";
             }
             else
             {
@@ -163,7 +163,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                     childDataList[i + 1].Slope = calibrationMeasureData.segement_result[i].slope?.Value;
                     childDataList[i + 1].Offset = calibrationMeasureData.segement_result[i].offset?.Value;
                     childDataList[i + 1].OffsetUnit = EnumStringValueMapper.GetUnitString(ECommonUnit.eCommonUnit_mV);
-                    childDataList[i + 1].SlopeUnit = calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) ? "mV/pH" : "mV/pX";
+                    childDataList[i + 1].SlopeUnit = calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) ? "mV/pH" : "mV/pX";
 
                     // The parent gets every segment's value joined as "a; b; ", and the trailing
                     // separator is trimmed after the loop. Example: slopes 98.1 and 97.5 give
@@ -184,7 +184,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                 childDataList[0].Slope = calibrationMeasureData.segement_result[0].slope?.Value;
                 childDataList[0].Offset = calibrationMeasureData.segement_result[0].offset?.Value;
                 childDataList[0].OffsetUnit = EnumStringValueMapper.GetUnitString(ECommonUnit.eCommonUnit_mV);
-                childDataList[0].SlopeUnit = calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) ? "mV/pH" : "mV/pX";
+                childDataList[0].SlopeUnit = calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) ? "mV/pH" : "mV/pX";
 
                 calibrationData.SlopePercentage = childDataList[0].SlopePercentage;
                 calibrationData.Slope = childDataList[0].Slope;
@@ -193,7 +193,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
 
             // The units are set in every case, even when no segment values were copied.
             calibrationData.SlopePercentageUnit = "%";
-            calibrationData.SlopeUnit = calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) ? "mV/pH" : "mV/pX";
+            calibrationData.SlopeUnit = calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) ? "mV/pH" : "mV/pX";
             calibrationData.OffsetUnit = EnumStringValueMapper.GetUnitString(ECommonUnit.eCommonUnit_mV);
         }
 
@@ -239,7 +239,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                 childData.EndpointFormat = EnumStringValueMapper.GetEndPointFormat(measureData.endpoint_type);
                 childData.InstrumentDataId = Guid.NewGuid();
 
-                if (calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) || calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.Ion))
+                if (calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) || calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.PhIon))
                 {
                     childData.BufferStandardValue = measureData.buffer_value_at_reference_temperature?.Value;
                     childData.BufferStandardLotNumber = measureData.buffer_standard_lot_number;
@@ -266,7 +266,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                 childDataList.Add(childData);
             }
 
-            if (calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.PH) || calibrationData.MeasurementMode.Equals(Common.Enums.MeasurementModes.Ion))
+            if (calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.Ph) || calibrationData.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.PhIon))
             {
                 calibrationData.BufferStandardValue = calibrationData.BufferStandardValue.TrimEnd(new char[] { ';', ' ' });
                 // The parent takes its units from the last point, so this assumes all points use

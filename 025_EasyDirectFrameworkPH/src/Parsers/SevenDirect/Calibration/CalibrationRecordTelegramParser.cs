@@ -67,7 +67,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                 case EMeasurementType.eMeasurementType_PH:
                     return MeasurementModes.Ph;
                 case EMeasurementType.eMeasurementType_Redox:
-                    return MeasurementModes.REE;
+                    return MeasurementModes.Redox;
                 case EMeasurementType.eMeasurementType_Conductivity:
                     return MeasurementModes.Conductivity;
                 case EMeasurementType.eMeasurementType_Ion:

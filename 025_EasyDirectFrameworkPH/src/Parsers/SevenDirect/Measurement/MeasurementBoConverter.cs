@@ -143,7 +143,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Measurement
             {
                 // Ion measurements add their ion settings and then fall through to the shared
                 // pH/redox handling through goto, since C# forbids implicit fall-through.
-                case MeasurementModes.ISE_Ion:
+                case MeasurementModes.PhIon:
                     measurementData.IonCharge = EnumStringValueMapper.GetIonChargeFromType(
                         parsedData.MeasurementData.settings.ion_type, parsedData.MeasurementData.settings.ion_charge);
                     measurementData.IonType = EnumStringValueMapper.GetIonType(parsedData.MeasurementData.settings.ion_type);

@@ -74,7 +74,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Measurement
                 case EMeasurementType.eMeasurementType_PH:
                     return MeasurementModes.Ph;
                 case EMeasurementType.eMeasurementType_Redox:
-                    return MeasurementModes.MV;
+                    return MeasurementModes.Redox;
                 case EMeasurementType.eMeasurementType_Conductivity:
                     return MeasurementModes.Conductivity;
                 case EMeasurementType.eMeasurementType_Ion:

@@ -75,7 +75,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
                 var expectedResult = string.Empty;
                 // In Ion mode the expected value comes from the reference sample setting. Every
                 // other mode uses the buffer value at the actual temperature in the standard unit.
-                if (data.MeasurementMode.Equals(Common.Enums.MeasurementModes.Ion))
+                if (data.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.PhIon))
                 {
                     expectedResult = ValueRangeChecker.CheckRangeAndReturnValueToDisplay(
                         parsedData.VerificationData.settings.reference_sample_value?.Value,
@@ -90,9 +90,9 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
                         parsedData.VerificationData.resource.firmware_version);
                 }
 
-                // Ion charge, ion type and molar mass are only filled in for ORP_ION mode and stay
+                // Ion charge, ion type and molar mass are only filled in for ion mode and stay
                 // at their defaults otherwise.
-                if (data.MeasurementMode.Equals(Common.Enums.MeasurementModes.ORP_ION))
+                if (data.MeasurementMode.Equals(EasyDirect.Common.Enums.MeasurementModes.PhIon))
                 {
                     data.IonCharge = EnumStringValueMapper.GetIonChargeFromType(
                         parsedData.VerificationData.settings.ion_type,

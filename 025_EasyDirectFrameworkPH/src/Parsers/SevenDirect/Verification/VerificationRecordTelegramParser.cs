@@ -87,7 +87,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
 
                 case EMeasurementType.eMeasurementType_Conductivity:
 
-                    return MeasurementModes.EC;
+                    return MeasurementModes.Conductivity;
 
                 case EMeasurementType.eMeasurementType_Ion:
 

@@ -99,11 +99,11 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
                                            // previous measurement mode in place.
                                            if (parsedData.MultiMethodMeasurementData.ModuleType == "pH/mV")
                                            {
-                                               parsedData.CurrentMeasurementMode = MeasurementModes.Potentiometry;
+                                               parsedData.CurrentMeasurementMode = MeasurementModes.Ph;
                                            }
                                            else if (parsedData.MultiMethodMeasurementData.ModuleType == "pH/Ion")
                                            {
-                                               parsedData.CurrentMeasurementMode = MeasurementModes.Potentiometry;
+                                               parsedData.CurrentMeasurementMode = MeasurementModes.Ph;
                                            }
                                            else if (parsedData.MultiMethodMeasurementData.ModuleType == "Conductivity")
                                            {
@@ -125,7 +125,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
                                        {
                                            // The mode is set before parsing so that the pH parser
                                            // sees potentiometry as the current mode.
-                                           parsedData.CurrentMeasurementMode = MeasurementModes.Potentiometry;
+                                           parsedData.CurrentMeasurementMode = MeasurementModes.Ph;
                                            ResultPh resultPhRecord = result as ResultPh;
                                            ResultPhParser resultPhRecordParser = new ResultPhParser();
                                            resultPhRecordParser.Parse(resultPhRecord, parsedData);
@@ -220,7 +220,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
                                        (result, groupid, parsedData) =>
                                        {
                                            parsedData.IsMeasurementData = false;
-                                           parsedData.CurrentMeasurementMode = MeasurementModes.Potentiometry;                                           
+                                           parsedData.CurrentMeasurementMode = MeasurementModes.Ph;                                           
                                            ResultMFCalibrationISE resultMFCalibrationISE = result as ResultMFCalibrationISE;
                                            ResultMfCalibrationIseParser resultMfCalibrationIseParser = new ResultMfCalibrationIseParser();
                                            resultMfCalibrationIseParser.Parse(resultMFCalibrationISE, parsedData);                                        
@@ -231,7 +231,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
                                        (result, groupid, parsedData) =>
                                        {
                                            parsedData.IsMeasurementData = false;
-                                           parsedData.CurrentMeasurementMode = MeasurementModes.Potentiometry;                                           
+                                           parsedData.CurrentMeasurementMode = MeasurementModes.Ph;                                           
                                            ResultMFCalibrationPHISFET resultMFCalibrationPHISFET = result as ResultMFCalibrationPHISFET;
                                            ResultMfCalibrationPhisfetParser resultMfCalibrationPhisfetParser = new ResultMfCalibrationPhisfetParser();
                                            resultMfCalibrationPhisfetParser.Parse(resultMFCalibrationPHISFET, parsedData);                                             

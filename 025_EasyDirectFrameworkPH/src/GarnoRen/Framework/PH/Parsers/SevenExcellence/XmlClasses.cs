@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 
-namespace GarnoRen.Framework.PH.Parsers.SevenExcellence
+namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
 {
 	[GeneratedCode("xsd", "2.0.50727.3038")]
 	[Serializable]
