@@ -9,7 +9,6 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
     using EasyDirect.Common.Exceptions;
     using EasyDirect.Common.Logging;
     using EasyDirect.Common.SanityChecks;
-    using EasyDirect.Common.Utilities;
     using EasyDirect.Export.Framework.PH.Parsers.SevenDirect.ClassFromXsd;
     using EasyDirect.Framework.Core.EventArguments;
     using EasyDirect.Framework.Core.Interfaces;

@@ -1,4 +1,3 @@
-using EasyDirect.PH.ServiceContracts.Data;
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using EasyDirect.Export.Framework.PH.Parsers.SevenDirect.ClassFromXsd;
-using EasyDirect.UI.CyreNia;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Measurement
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using EasyDirect.Common.Enums;
 using EasyDirect.Export.Framework.PH.Parsers.SevenDirect.ClassFromXsd;
-using EasyDirect.UI.CyreNia;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
 {

@@ -1,6 +1,3 @@
-using EasyDirect.Framework.TypeCollections;
-using EasyDirect.ParameterInterface;
-using EasyDirect.RaceAPI1;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.BCVResults
 {

@@ -1,4 +1,3 @@
-using EasyDirect.Export.Framework.PH.Parsers.SevenExcellence.BCVResults;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.BCVResults
 {

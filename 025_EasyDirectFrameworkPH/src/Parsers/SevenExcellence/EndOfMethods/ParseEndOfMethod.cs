@@ -1,7 +1,6 @@
 using System;
 using EasyDirect.Common.Enums;
 using EasyDirect.PH.BusinessObjects;
-using SelvoNor.XmlSchema;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.EndOfMethods
 {

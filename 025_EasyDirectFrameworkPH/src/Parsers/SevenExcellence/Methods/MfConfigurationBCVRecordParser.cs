@@ -1,5 +1,4 @@
 using System;
-using SelvoNor.XmlSchema;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
 {

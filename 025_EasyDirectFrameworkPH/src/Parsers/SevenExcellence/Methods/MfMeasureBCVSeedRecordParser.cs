@@ -1,4 +1,3 @@
-using SelvoNor.XmlSchema;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
 {

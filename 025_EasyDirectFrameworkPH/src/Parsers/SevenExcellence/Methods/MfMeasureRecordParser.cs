@@ -1,8 +1,4 @@
-using EasyDirect.Framework.TypeCollections;
-using EasyDirect.ParameterInterface;
-using EasyDirect.RaceAPI1;
 using EasyDirect.Framework.Common;
-using EasyDirect.PH.ServiceContracts.ParameterDTO;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
 {

@@ -1,9 +1,5 @@
 using System;
-using EasyDirect.Framework.TypeCollections;
-using EasyDirect.ParameterInterface;
-using EasyDirect.RaceAPI1;
 using EasyDirect.Framework.Common;
-using EasyDirect.PH.ServiceContracts.ParameterDTO;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
 {

@@ -1,4 +1,3 @@
-using EasyDirect.PH.ServiceContracts.Data;
 using EasyDirect.Common.Exceptions;
 using EasyDirect.PH.BusinessObjects;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using EasyDirect.PH.BusinessObjects;
-using EasyDirect.PH.ServiceContracts.Data;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
 {

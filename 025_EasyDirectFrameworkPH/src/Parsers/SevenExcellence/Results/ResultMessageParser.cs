@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelvoNor.XmlSchema;
 using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.Enums;
 using EasyDirect.Framework.PH.Parsers.SevenExcellence.BCVResults;

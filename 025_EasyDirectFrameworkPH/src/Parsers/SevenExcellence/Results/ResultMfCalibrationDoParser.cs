@@ -4,10 +4,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
 
     using System.Collections.Generic;
     using System.Linq;
-    using EasyDirect.Common.Helpers.Logging;
     using EasyDirect.PH.BusinessObjects;
-    using EasyDirect.PH.DeviceCommunication.DeviceLogicProcess.Parsers;
-    using EasyDirect.PH.DeviceCommunication.Utilities;
 
     #endregion
 
@@ -21,7 +18,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
         {
             // The offset unit depends on the sensor type: mg/L for the eDO_1xx type and nA for all
             // others.
-            if (resultMfCalibratioCnd.doSensorType == DOSensorType.eDO_1xx)
+            if (resultMfCalibratioCnd.doSensorType == (int)EDOSensorType.eDO_1xx)
             {
                 parsedData.OffSetUnit = "mg/L";
             }

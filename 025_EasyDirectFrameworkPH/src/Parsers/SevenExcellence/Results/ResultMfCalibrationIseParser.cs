@@ -4,10 +4,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
 
     using System.Collections.Generic;
     using System.Linq;
-    using EasyDirect.Common.Helpers.Logging;
     using EasyDirect.PH.BusinessObjects;
-    using EasyDirect.PH.DeviceCommunication.DeviceLogicProcess.Parsers;
-    using EasyDirect.PH.DeviceCommunication.Utilities;
 
     #endregion
 

@@ -5,9 +5,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
     using System;
     using System.Collections.Generic;
     using EasyDirect.Common.Exceptions;
-    using EasyDirect.Common.Helpers.Logging;
     using EasyDirect.PH.BusinessObjects;
-    using EasyDirect.PH.DeviceCommunication.DeviceLogicProcess.Parsers;
 
     #endregion
 
