@@ -9,7 +9,6 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
     using EasyDirect.Common.Exceptions;
     using EasyDirect.Common.Logging;
     using EasyDirect.Common.SanityChecks;
-    using EasyDirect.Common.Utilities;
     using EasyDirect.Export.Framework.PH.Parsers.SevenDirect.ClassFromXsd;
     using EasyDirect.Framework.Core.EventArguments;
     using EasyDirect.Framework.Core.Interfaces;
@@ -108,7 +107,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
                     {
                         // Set before the record parser runs so the converter sees the correct
                         // type.
-                        this.parsedData.MeasurementType = Common.Enums.MeasurementTypes.Measurement;
+                        this.parsedData.MeasurementType = EasyDirect.Common.Enums.MeasurementTypes.Measurement;
                         this.measurementParser.Parse(telegram, this.parsedData);
                         // A terminated measurement produces no business objects and no event.
                         if (!this.parsedData.IsTerminated)
@@ -127,7 +126,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
                     {
                         // Set before the record parser runs so the converter sees the correct
                         // type.
-                        this.parsedData.MeasurementType = Common.Enums.MeasurementTypes.Calibration;
+                        this.parsedData.MeasurementType = EasyDirect.Common.Enums.MeasurementTypes.Calibration;
                         this.calibrationParser.Parse(telegram, this.parsedData);
                         if (!this.parsedData.IsTerminated)
                         {
@@ -143,7 +142,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect
                     {
                         // Set before the record parser runs so the converter sees the correct
                         // type.
-                        this.parsedData.MeasurementType = Common.Enums.MeasurementTypes.Verification;
+                        this.parsedData.MeasurementType = EasyDirect.Common.Enums.MeasurementTypes.Verification;
                         this.verificationParser.Parse(telegram, this.parsedData);
                         if (!this.parsedData.IsTerminated)
                         {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using EasyDirect.Common.Enums;
 using EasyDirect.Export.Framework.PH.Parsers.SevenDirect.ClassFromXsd;
-using EasyDirect.UI.CyreNia;
 
 namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
 {
@@ -87,7 +86,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Verification
 
                 case EMeasurementType.eMeasurementType_Conductivity:
 
-                    return MeasurementModes.EC;
+                    return MeasurementModes.Conductivity;
 
                 case EMeasurementType.eMeasurementType_Ion:
 
