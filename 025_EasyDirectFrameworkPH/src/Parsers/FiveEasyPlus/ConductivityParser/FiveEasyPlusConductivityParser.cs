@@ -5,15 +5,11 @@ using EasyDirect.Common;
 using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.Logging;
 using EasyDirect.Common.SanityChecks;
-using EasyDirect.Common.Utilities;
 using EasyDirect.Common.Enums;
 using EasyDirect.Framework.Core.EventArguments;
 using EasyDirect.Framework.Core.Interfaces;
-using EasyDirect.Framework.Common.DataMapping;
 using EasyDirect.Framework.PH.Parsers.CommonNodes;
 using EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser;
-using EasyDirect.Framework.Common.Constants;
-using EasyDirect.Framework.PH.Constants;
 using EasyDirect.PH.BusinessObjects;
 
 namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
@@ -44,10 +40,10 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
 
         readonly ParsedData parsedData;
         /// <summary>
-        /// Reset to Relative by Initialize and never changed here, so every saved record carries
-        /// Relative.
+        /// Reset to Conductivity by Initialize and never changed here, so every saved record carries
+        /// Conductivity.
         /// </summary>
-        private MeasurementModes measurementMode = MeasurementModes.Relative;
+        private MeasurementModes measurementMode = MeasurementModes.Conductivity;
         private MeasurementTypes measurementType;
         private BaseNode measurementTreeRootNode;
         private BaseNode calibrationTreeRootNode;
@@ -127,7 +123,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
             {
                 // During a datalog the header must not clear the interval readings already
                 // collected; they are saved together with the final measurement.
-                if (measurementType is not MeasurementTypes.Datalog)
+                if (measurementType is not MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
                 }
@@ -137,13 +133,13 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
                 return;
             }
             // The first interval line after any other mode clears earlier state; later interval
-            // lines keep appending while the type stays Datalog.
+            // lines keep appending while the type stays IntervalMeasurement.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
-                if (measurementType is not MeasurementTypes.Datalog)
+                if (measurementType is not MeasurementTypes.IntervalMeasurement)
                 {
                     Initialize();
-                    measurementType = MeasurementTypes.Datalog;
+                    measurementType = MeasurementTypes.IntervalMeasurement;
                 }
                 nextNode = intervalDataTreeRootNode;
                 isprocessingStarted = true;
@@ -221,7 +217,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
             var endNode = new EndNode();
             calibrationStandardNode.SetNextNode(() =>
             {
-                // Throws if CalibrationUnit is null, so the standard node must always set it.
+                // CalibrationUnit is empty unless the standard node set it; Initialize never leaves it null.
                 if (parsedData.CalibrationUnit.Equals("Enter Cell Constant", StringComparison.Ordinal))
                 {
                     return enterCellConstantNode;
@@ -343,7 +339,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.ConductivityParser
         public void Initialize()
         {
             parsedData.Initialize();
-            measurementMode = MeasurementModes.Relative;
+            measurementMode = MeasurementModes.Conductivity;
             measurementType = MeasurementTypes.Measurement;
             nextNode = new EmptyNode();
             isprocessingStarted = false;

@@ -34,7 +34,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
         /// the end node is reached.
         /// </summary>
         private readonly ParsedData parsedData;
-        private MeasurementModes measurementMode = MeasurementModes.normal;
+        private MeasurementModes measurementMode = MeasurementModes.Ph;
         private MeasurementTypes measurementType;
         private BaseNode measurementTreeRootNode;
         private BaseNode calibrationTreeRootNode;
@@ -445,13 +445,13 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
         #region Initialize
 
         /// <summary>
-        /// This clears all partial data, returns to normal mode and measurement type, and ignores
+        /// This clears all partial data, returns to Ph mode and measurement type, and ignores
         /// lines until a new record starts. Interval timing is kept.
         /// </summary>
         public void Initialize()
         {
             parsedData.Initialize();
-            measurementMode = MeasurementModes.normal;
+            measurementMode = MeasurementModes.Ph;
             measurementType = MeasurementTypes.Measurement;
             nextNode = new EmptyNode();
             prrocessingStarted = false;
