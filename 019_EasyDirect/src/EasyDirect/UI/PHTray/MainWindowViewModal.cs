@@ -23,7 +23,7 @@ using EasyDirect.UI.DialogService;
 using EasyDirect.UI.Licensing;
 using EasyDirect.UI.Licensing.EventArguments;
 using EasyDirect.UI.PHLicensing;
-using EasyDirect.UI.PHTray.EasyDirectpHServiceReference;
+using EasyDirect.UI.PH.EasyDirectpHServiceReference;
 using EasyDirect.UI.PHTray.Exceptions;
 
 #endregion
@@ -608,7 +608,7 @@ namespace EasyDirect.UI.PHTray
                 }
                 catch (FaultException e)
                 {
-                    // Fault types other than Fatal and General leave the message empty, and an
+                    // Fault types other than Fatal and Failure leave the message empty, and an
                     // empty message box is still shown. The field is shared, so two faults at the
                     // same time can overwrite each other's text.
                     this.stringErrorMsg = string.Empty;
@@ -617,7 +617,7 @@ namespace EasyDirect.UI.PHTray
                     {
                         this.stringErrorMsg = exceptionDetails.Message;
                     }
-                    else if (exceptionDetails.ExceptionType == EnumExceptionType.GeneralFault)
+                    else if (exceptionDetails.ExceptionType == EnumExceptionType.FailureFault)
                     {
                         this.stringErrorMsg = exceptionDetails.Message;
                     }
@@ -673,7 +673,7 @@ namespace EasyDirect.UI.PHTray
                 this.ShowNotification(Resources.Resource0001, notifyMessage, NotificationTypes.Information);
             }
 
-            if (instrumentConfigurationDto.Details.CurrentConnectionState == EasyDirect.Common.Enums.ConnectionStates.Disconnected)
+            if (instrumentConfigurationDto.Details.CurrentConnectionState == EasyDirect.Common.Enums.ConnectionStates.DisConnected)
             {
                 this.CheckLocalizationCulture();
                 notifyMessage = string.Format(CultureInfo.InvariantCulture, Resources.Resource0044, instrumentConfigurationDto.Details.InstrumentFriendlyName);

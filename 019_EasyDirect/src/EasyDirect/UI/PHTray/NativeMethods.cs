@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace EasyDirect.UI.PHTray
+namespace EasyDirect.UI.PHTray.Helpers
 {
     /// <summary>
     /// Holds the Win32 declarations used to bring an existing window to the front.

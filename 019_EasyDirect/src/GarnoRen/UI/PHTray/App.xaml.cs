@@ -1,4 +1,4 @@
-namespace GarnoRen.UI.PHTray;
+namespace EasyDirect.UI.PHTray;
 
 using System;
 using System.ComponentModel;
@@ -11,11 +11,12 @@ using System.Windows;
 
 using DevExpress.Xpf.Core;
 
-using GarnoRen.Common.Logging;
-using GarnoRen.UI.Common.Configuration;
-using GarnoRen.UI.Common.Helper;
-using GarnoRen.UI.Controls.GarnoRenMsgBox;
-using GarnoRen.UI.CyreNia.Localization;
+using EasyDirect.Common.Logging;
+using EasyDirect.UI.Common.Configuration;
+using EasyDirect.UI.Common.Helper;
+using EasyDirect.UI.Controls.EasyDirectMsgBox;
+using EasyDirect.UI.CyreNia.Localization;
+using EasyDirect.UI.PH.Helpers;
 
 /// <summary>
 /// Interaction logic for App.xaml.
@@ -67,14 +68,14 @@ public partial class App
 
         // Culture is applied before any localized text is read so button captions match the chosen
         // language.
-        var cultureInfo = new CultureInfo(GarnoRenpHUsersConfiguration.Instance.OptionsConfiguration.SelectedLanguage);
+        var cultureInfo = new CultureInfo(EasyDirectpHUsersConfiguration.Instance.OptionsConfiguration.SelectedLanguage);
         LocalizationService.Instance.CurrentCulture = cultureInfo;
 
         // Buttons messages
-        GarnoRenMessageBox.OkButtonText = LocalizationService.Instance.Resources.Resource0010;
-        GarnoRenMessageBox.YesButtonText = LocalizationService.Instance.Resources.Resource0013;
-        GarnoRenMessageBox.NoButtonText = LocalizationService.Instance.Resources.Resource0012;
-        GarnoRenMessageBox.CancelButtonText = LocalizationService.Instance.Resources.Resource0011;
+        EasyDirectMessageBox.OkButtonText = LocalizationService.Instance.Resources.Resource0010;
+        EasyDirectMessageBox.YesButtonText = LocalizationService.Instance.Resources.Resource0013;
+        EasyDirectMessageBox.NoButtonText = LocalizationService.Instance.Resources.Resource0012;
+        EasyDirectMessageBox.CancelButtonText = LocalizationService.Instance.Resources.Resource0011;
 
         // Keeps the message box captions in step with later culture changes, such as those made
         // from the tray menu.
@@ -84,15 +85,16 @@ public partial class App
         // language.
         if (!ServiceHelper.StartService())
         {
-            GarnoRenMessageBox.Show(LocalizationService.Instance.Resources.Resource0046,
+            EasyDirectMessageBox.Show(LocalizationService.Instance.Resources.Resource0046,
                 LocalizationService.Instance.Resources.Resource0001,
                 MessageBoxButton.OK,
-                MessageBoxImage.Error);
+                MessageBoxImage.Error,
+                MessageBoxResult.OK);
             Current.Shutdown();
             return;
         }
 
-        Logger.LogInfo("GarnoRen pH tray started");
+        Logger.LogInfo("EasyDirect pH tray started");
         // Base startup, which opens MainWindow through StartupUri, runs only after the mutex and
         // service checks pass.
         base.OnStartup(e);
@@ -104,10 +106,10 @@ public partial class App
         if (string.Compare(args.PropertyName, nameof(LocalizationService.CurrentCulture), StringComparison.Ordinal) == 0)
         {
             // Buttons messages
-            GarnoRenMessageBox.OkButtonText = LocalizationService.Instance.Resources.Resource0010;
-            GarnoRenMessageBox.YesButtonText = LocalizationService.Instance.Resources.Resource0013;
-            GarnoRenMessageBox.NoButtonText = LocalizationService.Instance.Resources.Resource0012;
-            GarnoRenMessageBox.CancelButtonText = LocalizationService.Instance.Resources.Resource0011;
+            EasyDirectMessageBox.OkButtonText = LocalizationService.Instance.Resources.Resource0010;
+            EasyDirectMessageBox.YesButtonText = LocalizationService.Instance.Resources.Resource0013;
+            EasyDirectMessageBox.NoButtonText = LocalizationService.Instance.Resources.Resource0012;
+            EasyDirectMessageBox.CancelButtonText = LocalizationService.Instance.Resources.Resource0011;
         }
     }
 }

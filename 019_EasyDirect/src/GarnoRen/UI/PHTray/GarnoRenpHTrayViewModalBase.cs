@@ -1,22 +1,22 @@
-namespace GarnoRen.UI.PHTray;
+namespace EasyDirect.UI.PHTray;
 
 using System.IO;
 using System.Reflection;
 
-using GarnoRen.UI.Common.ViewModel;
-using GarnoRen.UI.CyreNia;
-using GarnoRen.UI.CyreNia.Localization;
+using EasyDirect.UI.Common.ViewModel;
+using EasyDirect.UI.CyreNia;
+using EasyDirect.UI.CyreNia.Localization;
 
 /// <summary>
 /// Base view model for the tray; moves the working directory to the assembly folder so relative
 /// paths resolve there, then shares the localization singleton.
 /// </summary>
-public class GarnoRenpHTrayViewModalBase
-    : GarnoRenViewModelBase
+public class EasyDirectpHTrayViewModalBase
+    : EasyDirectViewModelBase
 {
     private readonly LocalizationService localizationService;
 
-    public GarnoRenpHTrayViewModalBase()
+    public EasyDirectpHTrayViewModalBase()
     {
         var directory = Path.GetDirectoryName(Assembly.GetAssembly(typeof(MainWindow))
                                                       .Location);

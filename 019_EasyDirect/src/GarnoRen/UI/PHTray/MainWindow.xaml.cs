@@ -1,4 +1,4 @@
-namespace GarnoRen.UI.PHTray;
+namespace EasyDirect.UI.PHTray;
 
 using System;
 using System.Diagnostics;
@@ -13,10 +13,11 @@ using System.Xml;
 
 using CommunityToolkit.Mvvm.DependencyInjection;
 
-using GarnoRen.Common.Configuration;
-using GarnoRen.Common.Logging;
-using GarnoRen.UI.DialogService;
-using GarnoRen.UI.CyreNia.Localization;
+using EasyDirect.Common.Configuration;
+using EasyDirect.Common.Logging;
+using EasyDirect.UI.Common.Helper;
+using EasyDirect.UI.DialogService;
+using EasyDirect.UI.CyreNia.Localization;
 
 using Microsoft.Extensions.DependencyInjection;
 #pragma warning disable
@@ -48,6 +49,8 @@ public partial class MainWindow
         {
             var services = new ServiceCollection();
             services.AddSingleton<ILoggerFacade, Log4NetLoggerFacade>();
+            // The view model shuts the app down through it when the service channel closes.
+            services.AddSingleton<IDispatcherHelper, DispatcherHelper>();
             // Registers the logger in the shared container before the view model is built, in case
             // it resolves services through Ioc.Default.
             Ioc.Default.ConfigureServices(services.BuildServiceProvider());
@@ -57,7 +60,7 @@ public partial class MainWindow
             DataContext = window;
 
             InitializeComponent();
-            var iconurl = System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/GarnoRen.UI.PHTray;component/App.ico"));
+            var iconurl = System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/EasyDirect.UI.PHTray;component/App.ico"));
             Stream? iconStream = null;
             if (iconurl != null)
             {
@@ -92,7 +95,7 @@ public partial class MainWindow
                     using (var reader = XmlReader.Create(textReader, new XmlReaderSettings() { XmlResolver = null }))
                     {
                         configDocument.Load(reader);
-                        var node = configDocument.SelectSingleNode("//GarnoRenpHUsersConfiguration/OptionsConfiguration/SelectedLanguage");
+                        var node = configDocument.SelectSingleNode("//EasyDirectpHUsersConfiguration/OptionsConfiguration/SelectedLanguage");
                         var language = node != null ? node.InnerText : string.Empty;
                         // A missing node or empty value leaves the current culture as it is.
                         if (!string.IsNullOrEmpty(language))
@@ -118,14 +121,14 @@ public partial class MainWindow
         {
             // Reuses the first running instance found by process name; otherwise starts the
             // executable from this assembly's folder.
-            var process = Process.GetProcessesByName("GarnoRen.UI.PH").FirstOrDefault();
+            var process = Process.GetProcessesByName("EasyDirect.UI.PH").FirstOrDefault();
 
             if (process == null)
             {
                 var path = Path.GetDirectoryName(Assembly
                                                     .GetExecutingAssembly()
                                                     .Location);
-                var filePath = path + "\\GarnoRen.UI.PH.exe";
+                var filePath = path + "\\EasyDirect.UI.PH.exe";
                 Logger.LogInfo($"Tray is trying to launch: \"{filePath}\":");
                 if (path != null)
                 {

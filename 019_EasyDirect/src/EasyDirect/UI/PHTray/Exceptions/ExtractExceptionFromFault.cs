@@ -54,43 +54,43 @@ namespace EasyDirect.UI.PHTray.Exceptions
                             // a case add nothing.
                             switch (failure.FailureType)
                             {
-                                case ConnectivityFailureType.RS232ActiveAndUsbPresent:
+                                case ConnectivityFailureType.ClientToAppServerConnectionBroken:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0031;
                                     break;
 
-                                case ConnectivityFailureType.RS232ActiveAndUsbNotPresent:
+                                case ConnectivityFailureType.AppServerToDatabaseConnectionBroken:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0032;
                                     break;
 
-                                case ConnectivityFailureType.EthernetActiveAndUsbNotPresent:
+                                case ConnectivityFailureType.ActiveDirectoryDomainNameNotFoundBecauseNoAccess:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0033;
                                     break;
 
-                                case ConnectivityFailureType.EthernetActiveAndUsbPresent:
+                                case ConnectivityFailureType.ClientToAppServerTimeoutException:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0034;
                                     break;
 
-                                case ConnectivityFailureType.EthernetActiveAndRS232Present:
+                                case ConnectivityFailureType.InstrumentDetectionFailed:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0035;
                                     break;
 
-                                case ConnectivityFailureType.EthernetActiveAndRS232NotPresent:
+                                case ConnectivityFailureType.InstrumentAlreadyExits:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0036;
                                     break;
 
-                                case ConnectivityFailureType.UsbActiveAndRS232Present:
+                                case ConnectivityFailureType.InstrumentVerificationFailed:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0037;
                                     break;
 
-                                case ConnectivityFailureType.UsbActiveAndRS232NotPresent:
+                                case ConnectivityFailureType.InstrumentDoesNotMatch:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0246;
                                     break;
 
-                                case ConnectivityFailureType.UsbActiveAndEthernetPresent:
+                                case ConnectivityFailureType.MaximumInstrumentsReached:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0038;
                                     break;
 
-                                case ConnectivityFailureType.UsbActiveAndEthernetNotPresent:
+                                case ConnectivityFailureType.DatabaseCreationFailed:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0039;
                                     break;
                             }
@@ -101,15 +101,15 @@ namespace EasyDirect.UI.PHTray.Exceptions
                         {
                             switch (failure.FailureType)
                             {
-                                case ValidationFailureType.DuplicateNameFail:
+                                case ValidationFailureType.InvalidInstrumentConfiguration:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0040;
                                     break;
 
-                                case ValidationFailureType.DuplicateIpAddress:
+                                case ValidationFailureType.InvalidInstrumentId:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0041;
                                     break;
 
-                                case ValidationFailureType.InvalidCharacters:
+                                case ValidationFailureType.FilterValidationFailed:
                                     exceptionFailureString += LocalizationService.Instance.Resources.Resource0247;
                                     break;
                             }
