@@ -20,6 +20,7 @@ namespace EasyDirect.Framework.Communication.Hardware
         private readonly SerialPort serialPort = new SerialPort();
         private Thread readThread;
         private volatile bool reading;
+        private byte parityReplace = (byte)'?';
 
         /// <summary>
         /// Raised on the watching thread when data is waiting; the arguments are null.
@@ -42,12 +43,26 @@ namespace EasyDirect.Framework.Communication.Hardware
         public string PortName => serialPort.PortName;
 
         /// <summary>
-        /// Byte that replaces a received byte with a parity error.
+        /// Byte that replaces a received byte with a parity error. Mono does not implement the
+        /// replacement, there the value is only kept.
         /// </summary>
         public byte ParityReplace
         {
-            get { return serialPort.ParityReplace; }
-            set { serialPort.ParityReplace = value; }
+            get
+            {
+                return parityReplace;
+            }
+            set
+            {
+                parityReplace = value;
+                try
+                {
+                    serialPort.ParityReplace = value;
+                }
+                catch (NotImplementedException)
+                {
+                }
+            }
         }
 
         /// <summary>
