@@ -49,11 +49,7 @@ namespace DevExpress.Xpf.Docking.Base
 {
     public enum DockHint
     {
-        DockPanels,
-        AutoHideLeft,
-        AutoHideRight,
-        AutoHideTop,
-        AutoHideBottom
+        DockPanels
     }
 
     public class ShowingDockHintsEventArgs : EventArgs
@@ -69,8 +65,7 @@ namespace DevExpress.Xpf.Editors
     public enum MaskType
     {
         None,
-        RegEx,
-        Numeric
+        RegEx
     }
 
     public class EditValueChangedEventArgs : RoutedEventArgs
@@ -162,8 +157,6 @@ namespace DevExpress.Xpf.Charts
 {
     public class ChartControl : Control
     {
-        public object DataSource { get; set; }
-
         /// <summary>Writes the control as drawn (the stand-in draws nothing) as a PNG file.</summary>
         public void ExportToImage(string filePath)
         {
@@ -194,10 +187,6 @@ namespace DevExpress.Xpf.Charts
 
     public class SeriesPoint
     {
-        public object Argument { get; set; }
-
-        public double Value { get; set; }
-
         public object Tag { get; set; }
     }
 
@@ -211,8 +200,6 @@ namespace DevExpress.Drawing.Printing
 {
     public enum DXPaperKind
     {
-        Custom,
-        Letter,
         A4
     }
 }
@@ -290,8 +277,6 @@ namespace DevExpress.XtraRichEdit
 {
     public enum DocumentFormat
     {
-        Undefined,
-        PlainText,
         Rtf
     }
 }

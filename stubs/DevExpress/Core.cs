@@ -29,13 +29,10 @@ namespace DevExpress.Xpf.Core
 
     public class TabControlSelectionChangedEventArgs : EventArgs
     {
-        public TabControlSelectionChangedEventArgs(object oldSelectedItem, object newSelectedItem)
+        public TabControlSelectionChangedEventArgs(object newSelectedItem)
         {
-            this.OldSelectedItem = oldSelectedItem;
             this.NewSelectedItem = newSelectedItem;
         }
-
-        public object OldSelectedItem { get; }
 
         public object NewSelectedItem { get; }
     }
@@ -53,9 +50,7 @@ namespace DevExpress.Xpf.Core
 
     public enum ButtonParts
     {
-        PART_Close,
-        PART_Minimize,
-        PART_Restore
+        PART_Close
     }
 }
 

@@ -72,17 +72,12 @@ namespace DevExpress.Data.Filtering
 {
     public enum FunctionOperatorType
     {
-        Contains,
-        StartsWith,
-        EndsWith
+        Contains
     }
 
     public enum FilterCondition
     {
-        Default,
-        Contains,
-        StartsWith,
-        Equal
+        Contains
     }
 
     /// <summary>A filter expression; joined with | into a GroupOperator of alternatives.</summary>

@@ -99,7 +99,7 @@ namespace DevExpress.Xpf.Grid
         private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = (DataControlBase)d;
-            control.ItemsSourceChanged?.Invoke(control, new ItemsSourceChangedEventArgs(e.OldValue, e.NewValue));
+            control.ItemsSourceChanged?.Invoke(control, new ItemsSourceChangedEventArgs(e.NewValue));
         }
     }
 
@@ -161,13 +161,10 @@ namespace DevExpress.Xpf.Grid
 
     public class ItemsSourceChangedEventArgs : EventArgs
     {
-        public ItemsSourceChangedEventArgs(object oldItemsSource, object newItemsSource)
+        public ItemsSourceChangedEventArgs(object newItemsSource)
         {
-            this.OldItemsSource = oldItemsSource;
             this.NewItemsSource = newItemsSource;
         }
-
-        public object OldItemsSource { get; }
 
         public object NewItemsSource { get; }
     }
@@ -215,8 +212,5 @@ namespace DevExpress.Xpf.Grid.TreeList
 {
     public class TreeListSelectionChangedEventArgs : EventArgs
     {
-        public IList AddedItems { get; set; } = new List<object>();
-
-        public IList RemovedItems { get; set; } = new List<object>();
     }
 }
