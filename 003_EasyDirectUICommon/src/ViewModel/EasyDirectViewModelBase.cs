@@ -100,6 +100,19 @@ namespace EasyDirect.UI.Common.ViewModel
         }
 
         /// <summary>
+        ///     Called when [property changed], for a property named as () =&gt; Property.
+        /// </summary>
+        /// <typeparam name="TProperty">The type of the property.</typeparam>
+        /// <param name="exp">The expression.</param>
+        public void OnPropertyChanged<TProperty>(Expression<Func<TProperty>> exp)
+        {
+            ContractChecks.Requires<EasyDirectFatalException>(exp != null, "exp is null");
+
+            var memberExpr = exp.Body as MemberExpression;
+            OnPropertyChanged(memberExpr != null ? memberExpr.Member.Name : string.Empty);
+        }
+
+        /// <summary>
         /// Gets or sets a value indicating whether this instance is busy.
         /// </summary>
         /// <value>
