@@ -63,6 +63,16 @@ namespace EasyDirect.Common.Enums
         /// <summary>
         /// Instrument is disabled and left out of the instrument list.
         /// </summary>
-        Disabled
+        Disabled,
+
+        /// <summary>
+        /// Connection of the instrument was reset.
+        /// </summary>
+        Reset,
+
+        /// <summary>
+        /// Instrument cannot be reached.
+        /// </summary>
+        Unreachable
     }
 }

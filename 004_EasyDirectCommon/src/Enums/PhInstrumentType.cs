@@ -48,6 +48,16 @@ namespace EasyDirect.Common.Enums
         /// <summary>
         /// SevenDirect Series instrument model
         /// </summary>
-        SevenDirect
+        SevenDirect,
+
+        /// <summary>
+        /// Seven1000 instrument model (serial port only)
+        /// </summary>
+        Seven1000,
+
+        /// <summary>
+        /// Cobas P300 instrument model (sends its data in three-byte mode)
+        /// </summary>
+        CobasP300
     }
 }

@@ -72,37 +72,37 @@ namespace EasyDirect.UI.PH.Exceptions
                 // Failure types with no case here add nothing to the message.
                 switch (connectivity.FailureType)
                 {
-                    case ConnectivityFailureType.PortInUse:
+                    case ConnectivityFailureType.ClientToAppServerConnectionBroken:
                         msg = msg + LocalizationService.Instance.Resources.Resource0031;
                         break;
-                    case ConnectivityFailureType.AccessDenied:
+                    case ConnectivityFailureType.AppServerToDatabaseConnectionBroken:
                         msg = msg + LocalizationService.Instance.Resources.Resource0032;
                         break;
-                    case ConnectivityFailureType.InvalidPortName:
+                    case ConnectivityFailureType.ActiveDirectoryDomainNameNotFoundBecauseNoAccess:
                         msg = msg + LocalizationService.Instance.Resources.Resource0033;
                         break;
-                    case ConnectivityFailureType.InvalidIpAddress:
+                    case ConnectivityFailureType.ClientToAppServerTimeoutException:
                         msg = msg + LocalizationService.Instance.Resources.Resource0034;
                         break;
-                    case ConnectivityFailureType.PortNotAvailable:
+                    case ConnectivityFailureType.InstrumentDetectionFailed:
                         msg = msg + LocalizationService.Instance.Resources.Resource0035;
                         break;
-                    case ConnectivityFailureType.DeviceDisconnected:
+                    case ConnectivityFailureType.InstrumentAlreadyExits:
                         msg = msg + LocalizationService.Instance.Resources.Resource0036;
                         break;
-                    case ConnectivityFailureType.NoResponse:
+                    case ConnectivityFailureType.InstrumentVerificationFailed:
                         msg = msg + LocalizationService.Instance.Resources.Resource0037;
                         break;
-                    case ConnectivityFailureType.ConnectionFailed:
+                    case ConnectivityFailureType.InstrumentDoesNotMatch:
                         msg = msg + LocalizationService.Instance.Resources.Resource0246;
                         break;
-                    case ConnectivityFailureType.NoLicense:
+                    case ConnectivityFailureType.MaximumInstrumentsReached:
                         msg = msg + LocalizationService.Instance.Resources.Resource0038;
                         break;
-                    case ConnectivityFailureType.NotSupportedDevice:
+                    case ConnectivityFailureType.DatabaseCreationFailed:
                         msg = msg + LocalizationService.Instance.Resources.Resource0039;
                         break;
-                    case ConnectivityFailureType.DeviceNotConnected:
+                    case ConnectivityFailureType.UnknownInstrumentDetected:
                         msg = msg + LocalizationService.Instance.Resources.Resource0276;
                         break;
                 }
@@ -111,13 +111,13 @@ namespace EasyDirect.UI.PH.Exceptions
             {
                 switch (validation.FailureType)
                 {
-                    case ValidationFailureType.SampleIdInvalid:
+                    case ValidationFailureType.InvalidInstrumentConfiguration:
                         msg = msg + LocalizationService.Instance.Resources.Resource0040;
                         break;
-                    case ValidationFailureType.UserIdInvalid:
+                    case ValidationFailureType.InvalidInstrumentId:
                         msg = msg + LocalizationService.Instance.Resources.Resource0041;
                         break;
-                    case ValidationFailureType.BufferFull:
+                    case ValidationFailureType.FilterValidationFailed:
                         msg = msg + LocalizationService.Instance.Resources.Resource0247;
                         break;
                 }
@@ -126,10 +126,10 @@ namespace EasyDirect.UI.PH.Exceptions
             {
                 switch (update.FailureType)
                 {
-                    case UpdateFailureType.DeviceNotInMeasureMode:
+                    case UpdateFailureType.UnableToConnectWithServer:
                         msg = msg + LocalizationService.Instance.Resources.Resource0332;
                         break;
-                    case UpdateFailureType.InstrumentBusy:
+                    case UpdateFailureType.FileCorrupted:
                         msg = msg + LocalizationService.Instance.Resources.Resource0333;
                         break;
                 }
@@ -138,7 +138,7 @@ namespace EasyDirect.UI.PH.Exceptions
             {
                 switch (sync.FailureType)
                 {
-                    case SyncFailureType.DateTimeCouldNotSync:
+                    case SyncFailureType.DateTimeSyncFailed:
                         msg = msg + LocalizationService.Instance.Resources.Resource0453;
                         break;
                 }

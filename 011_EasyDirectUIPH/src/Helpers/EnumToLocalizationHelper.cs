@@ -29,13 +29,13 @@ namespace EasyDirect.UI.PH.Helpers
         public static List<FormatEnumHelper> GetPhInstrumentTypes()
         {
             return new List<FormatEnumHelper>() {
-                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0356, Value = PhInstrumentType.PhSt22 },
-                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0190, Value = PhInstrumentType.Modbus },
-                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0191, Value = PhInstrumentType.Portus },
-                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0217, Value = PhInstrumentType.Portus20 },
-                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0218, Value = PhInstrumentType.PowerPort2V2 },
-                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0272, Value = PhInstrumentType.PhWm },
-                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0346, Value = PhInstrumentType.Scribe2G }
+                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0356, Value = PhInstrumentType.SevenDirect },
+                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0190, Value = PhInstrumentType.FiveEasy },
+                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0191, Value = PhInstrumentType.Seven2GoPro },
+                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0217, Value = PhInstrumentType.SevenExcellence },
+                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0218, Value = PhInstrumentType.SevenCompact },
+                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0272, Value = PhInstrumentType.SevenCompactDuo },
+                 new FormatEnumHelper(){ Text = LocalizationServiceInstance.Resources.Resource0346, Value = PhInstrumentType.Pro2Go }
             };
         }
 
@@ -63,8 +63,8 @@ namespace EasyDirect.UI.PH.Helpers
         {
             return new List<FormatEnumHelper>() {
             new FormatEnumHelper() { Text = LocalizationServiceInstance.Resources.Resource0174, Value = HandShakeMode.None },
-             new FormatEnumHelper() { Text = LocalizationServiceInstance.Resources.Resource0179, Value = HandShakeMode.XON_XOFF},
-             new FormatEnumHelper() { Text = LocalizationServiceInstance.Resources.Resource0180, Value = HandShakeMode.Hardware }
+             new FormatEnumHelper() { Text = LocalizationServiceInstance.Resources.Resource0179, Value = HandShakeMode.XonXoff},
+             new FormatEnumHelper() { Text = LocalizationServiceInstance.Resources.Resource0180, Value = HandShakeMode.RtsCts }
     };
         }
 
@@ -76,7 +76,7 @@ namespace EasyDirect.UI.PH.Helpers
         {
             return new List<FormatEnumHelper> { new
                     FormatEnumHelper{ Text = LocalizationServiceInstance.Resources.Resource0233,Value = ExportType.Csv},
-                         new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0234,Value = ExportType.Xml } };
+                         new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0234,Value = ExportType.Excel } };
         }
         /// <summary>
         /// Gets the Delimiter types
@@ -85,7 +85,7 @@ namespace EasyDirect.UI.PH.Helpers
         public static List<FormatEnumHelper> GetDelimiter()
         {
             return new List<FormatEnumHelper> { new
-                    FormatEnumHelper{ Text = LocalizationServiceInstance.Resources.Resource0514,Value = DelimiterTypes.Semicolon},
+                    FormatEnumHelper{ Text = LocalizationServiceInstance.Resources.Resource0514,Value = DelimiterTypes.SemiColon},
                          new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0515,Value = DelimiterTypes.Tab },
                          new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0516,Value = DelimiterTypes.Comma } };
         }
@@ -96,7 +96,7 @@ namespace EasyDirect.UI.PH.Helpers
         /// <returns>List of chart types</returns>
         public static List<FormatEnumHelper> GetChartTypes()
         {
-            return new List<FormatEnumHelper>() { new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0402, Value= ChartTypes.Bar },new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0403, Value= ChartTypes.Line } };
+            return new List<FormatEnumHelper>() { new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0402, Value= ChartTypes.BarChart },new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0403, Value= ChartTypes.LineChart } };
         }
 
         /// <summary>

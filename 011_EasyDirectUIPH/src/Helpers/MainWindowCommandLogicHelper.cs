@@ -218,7 +218,7 @@ namespace EasyDirect.UI.PH.Helpers
             {
                 message = etd.Message;
             }
-            else if (etd.ExceptionType == ExceptionDetails.EnumExceptionType.BusinessFault)
+            else if (etd.ExceptionType == ExceptionDetails.EnumExceptionType.FailureFault)
             {
                 message = etd.Message;
             }

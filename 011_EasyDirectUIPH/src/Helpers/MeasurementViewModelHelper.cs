@@ -110,7 +110,7 @@ namespace EasyDirect.UI.PH.Helpers
             ExceptionDetails exDetails = ExtractExceptionFromFault.ExtractException(fex);
             if (exDetails.ExceptionType == ExceptionDetails.EnumExceptionType.FatalFault)
                 ltErrorMessage = exDetails.Message;
-            else if (exDetails.ExceptionType == ExceptionDetails.EnumExceptionType.EasyDirect)
+            else if (exDetails.ExceptionType == ExceptionDetails.EnumExceptionType.FailureFault)
                 ltErrorMessage = exDetails.Message;
             return ltErrorMessage;
         }
@@ -127,7 +127,7 @@ namespace EasyDirect.UI.PH.Helpers
             // reaches the chart checks with no data.
             PrepareMeasurementChartData(selectedMeasurementTab, ref measurementsData, ref filteredDataIds, ref measurementMode, ref selectedDataIds,
                 out Dictionary<Guid, InstrumentDetailsDto> instrumentDetailsMap);
-            OpenControlChartWindow(measurementsData, filteredDataIds, selectedDataIds, MeasurementTypes.Normal, measurementMode, instrumentDetailsMap);
+            OpenControlChartWindow(measurementsData, filteredDataIds, selectedDataIds, MeasurementTypes.Measurement, measurementMode, instrumentDetailsMap);
         }
 
 
@@ -170,7 +170,7 @@ namespace EasyDirect.UI.PH.Helpers
                 out Dictionary<Guid, InstrumentDetailsDto> instrumentDetailsMap);
             // Statistics use the same prepared data as the control chart; only the plot checks
             // differ.
-            OpenStatisticsChartWindow(measurementsData, filteredDataIds, selectedDataIds, MeasurementTypes.Normal, measurementMode, instrumentDetailsMap);
+            OpenStatisticsChartWindow(measurementsData, filteredDataIds, selectedDataIds, MeasurementTypes.Measurement, measurementMode, instrumentDetailsMap);
 
         }
 

@@ -407,7 +407,7 @@ namespace EasyDirect.UI.PH.ServiceProxy
         {
             var filterList = new List<BaseFilterParameter>();
             FilterConfiguration filter = EasyDirectpHUsersConfiguration.Instance.FilterConfiguration;
-            if (filter.FilterType == FilterTypes.DateRange)
+            if (filter.FilterType == FilterTypes.BetweenDateTime)
             {
                 filterList.Add(new BetweenDateTimeFilterParameter()
                 {
@@ -416,7 +416,7 @@ namespace EasyDirect.UI.PH.ServiceProxy
                     ToDateTime = filter.ToDate
                 });
             }
-            else if (filter.FilterType == FilterTypes.Last)
+            else if (filter.FilterType == FilterTypes.LastNumberOfDays)
             {
                 filterList.Add(new BetweenDateTimeFilterParameter()
                 {
@@ -431,7 +431,7 @@ namespace EasyDirect.UI.PH.ServiceProxy
                 {
                     FieldName = ReflectionHelper.GetMemberName<PhBaseInstrumentDataDto>(x => x.MeasurementDateTime),
                     FromDateTime = DateTime.Today,
-                    ToDateTime = DateTime.Today
+                    ToDateTime = DateTime.Now
                 }); ;
             }
             return filterList.ToArray();

@@ -11,22 +11,28 @@ namespace EasyDirect.UI.PH.Utility
     public class ConnectionStateConverter : IValueConverter
     {
         /// <summary>
-        /// Only Connected shows green; NoConnection shows gray and every other state shows red.
+        /// The connected states show green; unknown, detecting and disabled show gray; every other state shows red.
         /// </summary>
         private readonly Dictionary<ConnectionStates, string> connectionStateMapping = new Dictionary<ConnectionStates, string>
         {
             { ConnectionStates.Connected, @"pack://application:,,,/Images/GreenLED.png" },
             { ConnectionStates.DisConnected, @"pack://application:,,,/Images/RedLED.png" },
-            { ConnectionStates.Invalid, @"pack://application:,,,/Images/RedLED.png" },
+            { ConnectionStates.DeviceConnectionFailed, @"pack://application:,,,/Images/RedLED.png" },
             { ConnectionStates.Reset, @"pack://application:,,,/Images/RedLED.png" },
             { ConnectionStates.Unreachable, @"pack://application:,,,/Images/RedLED.png" },
-            { ConnectionStates.NoConnection, @"pack://application:,,,/Images/GrayLED.png" }
+            { ConnectionStates.UnKnown, @"pack://application:,,,/Images/GrayLED.png" },
+            { ConnectionStates.Ready, @"pack://application:,,,/Images/GreenLED.png" },
+            { ConnectionStates.ReceivedData, @"pack://application:,,,/Images/GreenLED.png" },
+            { ConnectionStates.Disconnecting, @"pack://application:,,,/Images/GreenLED.png" },
+            { ConnectionStates.Detecting, @"pack://application:,,,/Images/GrayLED.png" },
+            { ConnectionStates.DeviceDetected, @"pack://application:,,,/Images/GrayLED.png" },
+            { ConnectionStates.Disabled, @"pack://application:,,,/Images/GrayLED.png" }
         };
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // A null value shows the gray NoConnection image.
-            string stateString = connectionStateMapping[ConnectionStates.NoConnection];
+            // A null value shows the gray UnKnown image.
+            string stateString = connectionStateMapping[ConnectionStates.UnKnown];
             if (value != null)
             {
                 // A non-null value must be a ConnectionStates; any other type makes the cast

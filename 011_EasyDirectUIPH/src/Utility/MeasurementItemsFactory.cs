@@ -90,8 +90,8 @@ namespace EasyDirect.UI.PH.Utility
             // The first argument of every tab is the integer value of the enum that belongs to its
             // measurement mode, so the tab identifier comes from ISETabs, PH_Tabs,
             // ConductivityTabs, OxygenTabs or BatchTabs rather than from one shared list.
-            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.ISE, PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
-            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.ISE, PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.PhIon, PhInstrumentType.FiveEasy, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.PhIon, PhInstrumentType.FiveEasy, wcfConsumer, instrumentConfigDTO));
         }
 
         private static void GetAllInstrumentViewTabs(InstrumentConfigurationDto instrumentConfigDTO, IWCFConsumer wcfConsumer, string strInstrumentData, ObservableCollection<BaseTabViewModal> measurementOrcalibrationTabs)
@@ -102,20 +102,20 @@ namespace EasyDirect.UI.PH.Utility
             {
                 // Every mode is shown through the multi-method view models here, one measurement
                 // and calibration pair per mode, tagged with PhInstrumentType.ALL.
-                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)PH_Tabs.MultiMethodMeasurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)PH_Tabs.MultiMethodCalibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)PH_Tabs.MultiMethodMeasurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)PH_Tabs.MultiMethodCalibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
 
-                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)ConductivityTabs.MultiMethodMeasurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)ConductivityTabs.MultiMethodCalibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)ConductivityTabs.MultiMethodMeasurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)ConductivityTabs.MultiMethodCalibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
 
-                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)OxygenTabs.MultiMethodMeasurement, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)OxygenTabs.MultiMethodCalibration, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)OxygenTabs.MultiMethodMeasurement, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)OxygenTabs.MultiMethodCalibration, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
 
                 // Batch mode only ever gets a measurement tab, never a calibration tab.
-                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)BatchTabs.MultiMethodMeasurement, MeasurementModes.Batch, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)BatchTabs.MultiMethodMeasurement, MeasurementModes.Batch, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
 
                 // One verification tab is added for all modes, and it is created in pH mode.
-                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.MultiMethodVerification, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.All, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new VerificationTabViewModel((int)PH_Tabs.MultiMethodVerification, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.ALL, wcfConsumer, instrumentConfigDTO));
             }
         }
 
@@ -170,8 +170,8 @@ namespace EasyDirect.UI.PH.Utility
         /// </summary>
         private static void GetPro2GoTabs(InstrumentConfigurationDto instrumentConfigDTO, IWCFConsumer wcfConsumer, ObservableCollection<BaseTabViewModal> measurementOrcalibrationTabs)
         {
-            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenPro2Go, wcfConsumer, instrumentConfigDTO));
-            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.SevenPro2Go, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.Pro2Go, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.Pro2Go, wcfConsumer, instrumentConfigDTO));
         }
 
         /// <summary>
@@ -181,8 +181,8 @@ namespace EasyDirect.UI.PH.Utility
         /// </summary>
         private static void GetSevenExcellenceTabs(InstrumentConfigurationDto instrumentConfigDTO, IWCFConsumer wcfConsumer, ObservableCollection<BaseTabViewModal> measurementOrcalibrationTabs)
         {
-            measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.ISE, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
-            measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.ISE, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.PhIon, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
+            measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.PhIon, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
 
             measurementOrcalibrationTabs.Add(new MultiMethodMeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
             measurementOrcalibrationTabs.Add(new MultiMethodCalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenExcellence, wcfConsumer, instrumentConfigDTO));
@@ -219,8 +219,8 @@ namespace EasyDirect.UI.PH.Utility
             else if (strInstrumentData.Contains("SEVENCOMPACT PH/ION S220"))
             {
                 // The pH/ion variant uses ISE mode and its identifiers instead of the pH ones.
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.ISE, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.ISE, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.PhIon, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.PhIon, EasyDirect.Common.Enums.PhInstrumentType.SevenCompact, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("SEVENCOMPACT CONDUCTIVITY"))
             {
@@ -235,13 +235,13 @@ namespace EasyDirect.UI.PH.Utility
             // first. Unmatched data adds nothing.
             if (strInstrumentData.Contains("FIVEEASY PLUS PH"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)PH_Tabs.Measurement, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.FiveEasy, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)PH_Tabs.Calibration, MeasurementModes.Ph, EasyDirect.Common.Enums.PhInstrumentType.FiveEasy, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("FIVEEASY PLUS CONDUCTIVITY"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.EasyFive, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.FiveEasy, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.FiveEasy, wcfConsumer, instrumentConfigDTO));
             }
         }
 
@@ -254,18 +254,18 @@ namespace EasyDirect.UI.PH.Utility
             if (strInstrumentData.Contains("SEVEN2GO PRO PH"))
             {
                 // The "PH" variant is opened in ISE mode with ISETabs identifiers, not in pH mode.
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.ISE, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.ISE, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ISETabs.Measurement, MeasurementModes.PhIon, EasyDirect.Common.Enums.PhInstrumentType.Seven2GoPro, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ISETabs.Calibration, MeasurementModes.PhIon, EasyDirect.Common.Enums.PhInstrumentType.Seven2GoPro, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("SEVEN2GO PRO CONDUCTIVITY"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)ConductivityTabs.Measurement, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.Seven2GoPro, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)ConductivityTabs.Calibration, MeasurementModes.Conductivity, EasyDirect.Common.Enums.PhInstrumentType.Seven2GoPro, wcfConsumer, instrumentConfigDTO));
             }
             else if (strInstrumentData.Contains("SEVEN2GO PRO DISSOLVED OXYGEN"))
             {
-                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)OxygenTabs.Measurement, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
-                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)OxygenTabs.Calibration, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.SevenGoProISE, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new MeasurementTabViewModel((int)OxygenTabs.Measurement, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.Seven2GoPro, wcfConsumer, instrumentConfigDTO));
+                measurementOrcalibrationTabs.Add(new CalibrationTabViewModel((int)OxygenTabs.Calibration, MeasurementModes.Do, EasyDirect.Common.Enums.PhInstrumentType.Seven2GoPro, wcfConsumer, instrumentConfigDTO));
             }
         }
     }

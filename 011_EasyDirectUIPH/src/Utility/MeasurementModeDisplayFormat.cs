@@ -12,17 +12,17 @@ namespace EasyDirect.UI.PH.Utility
     public class MeasurementModeDisplayFormat : IValueConverter
     {
         /// <summary>
-        /// Values are ids of localized resource strings; Selective uses a different range from the
+        /// Values are ids of localized resource strings; Redox uses a different range from the
         /// others.
         /// </summary>
         private readonly Dictionary<MeasurementModes, int> measurementModesLocalizationIds = new Dictionary<MeasurementModes, int>
         {
-            { MeasurementModes.Manual, 228 },
-            { MeasurementModes.Automatic, 229 },
-            { MeasurementModes.Selective, 509 },
-            { MeasurementModes.Batch, 230 },
-            { MeasurementModes.Continuous, 231 },
-            { MeasurementModes.Custom, 232 }
+            { MeasurementModes.Ph, 228 },
+            { MeasurementModes.PhIon, 229 },
+            { MeasurementModes.Redox, 509 },
+            { MeasurementModes.Conductivity, 230 },
+            { MeasurementModes.Do, 231 },
+            { MeasurementModes.Bod, 232 }
         };
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

@@ -27,7 +27,7 @@ namespace EasyDirect.UI.PH.Utility
 
         /// <summary>
         /// Every type gets 8 data bits, 1 stop bit and index 0 for parity and handshake; only the
-        /// baud rate differs, 1200 for FiveEasy and both Seven2GoDuo types, 9600 otherwise.
+        /// baud rate differs, 1200 for FiveEasy, SevenCompact and SevenCompactDuo, 9600 otherwise.
         /// </summary>
         public static ComSettings GetDefaultComSettings(PhInstrumentType enumInstrumentType)
         {
@@ -41,21 +41,21 @@ namespace EasyDirect.UI.PH.Utility
                     comSettings.ParityBitIndex = 0;
                     comSettings.HandShakeModeIndex = 0;
                     break;
-                case PhInstrumentType.Seven2GoDuo:
+                case PhInstrumentType.SevenCompact:
                     comSettings.BaudRate = 1200;
                     comSettings.DataBit = 8;
                     comSettings.StopBit = 1;
                     comSettings.ParityBitIndex = 0;
                     comSettings.HandShakeModeIndex = 0;
                     break;
-                case PhInstrumentType.Seven2GoDuoCmf:
+                case PhInstrumentType.SevenCompactDuo:
                     comSettings.BaudRate = 1200;
                     comSettings.DataBit = 8;
                     comSettings.StopBit = 1;
                     comSettings.ParityBitIndex = 0;
                     comSettings.HandShakeModeIndex = 0;
                     break;
-                case PhInstrumentType.PhTouch:
+                case PhInstrumentType.Seven2GoPro:
                     comSettings.BaudRate = 9600;
                     comSettings.DataBit = 8;
                     comSettings.StopBit = 1;
@@ -75,14 +75,14 @@ namespace EasyDirect.UI.PH.Utility
 
         /// <summary>
         /// USB devices are matched by the start of InstrumentName, ignoring case, so the USB name a
-        /// model reports can differ from its enum name. PhTouch and Pro2Go list only USB devices,
+        /// model reports can differ from its enum name. Seven2GoPro and Pro2Go list only USB devices,
         /// so with boolIncludeUsb false they get an empty list. usbDeviceList is only read when
         /// boolIncludeUsb is true.
         /// </summary>
         public static IEnumerable<DeviceInfo> GetAvailablePorts(PhInstrumentType enumInstrument, bool boolIncludeUsb, IEnumerable<DeviceInfo> usbDeviceList)
         {
             List<DeviceInfo> availablePorts = new List<DeviceInfo>();
-            if (enumInstrument == PhInstrumentType.PhTouch)
+            if (enumInstrument == PhInstrumentType.Seven2GoPro)
             {
                 if (boolIncludeUsb)
                 {
@@ -114,14 +114,14 @@ namespace EasyDirect.UI.PH.Utility
             {
                 availablePorts.AddRange(GetAvailableComPorts());
             }
-            else if (enumInstrument == PhInstrumentType.Seven2GoDuo)
+            else if (enumInstrument == PhInstrumentType.SevenCompact)
             {
                 availablePorts.AddRange(GetAvailableComPorts());
                 if (boolIncludeUsb)
                 {
-                    // The "sevencompactduo" exclusion keeps the two Seven2GoDuo kinds apart: both
+                    // The "sevencompactduo" exclusion keeps the two SevenCompact kinds apart: both
                     // names start with "sevencompact", and the duo devices belong to
-                    // Seven2GoDuoCmf.
+                    // SevenCompactDuo.
                     List<DeviceInfo> seven2GoDuoDevices = usbDeviceList.Where(info =>
                         info.InstrumentName.StartsWith("sevencompact", StringComparison.OrdinalIgnoreCase) &&
                         !info.InstrumentName.StartsWith("sevencompactduo", StringComparison.OrdinalIgnoreCase)).ToList();
@@ -129,7 +129,7 @@ namespace EasyDirect.UI.PH.Utility
                     seven2GoDuoDevices.ForEach(info => availablePorts.Add(info));
                 }
             }
-            else if (enumInstrument == PhInstrumentType.Seven2GoDuoCmf)
+            else if (enumInstrument == PhInstrumentType.SevenCompactDuo)
             {
                 availablePorts.AddRange(GetAvailableComPorts());
                 if (boolIncludeUsb)

@@ -105,8 +105,8 @@ namespace EasyDirect.UI.PH.View
             MethodInfo methodInfo, DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            // Any mode other than PhMV or COND, including ION and DO, leaves the template null.
-            if (measurementMode == MeasurementModes.PhMV)
+            // Any mode other than Ph or Conductivity, including ION and DO, leaves the template null.
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactDuoPhCalibrationsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -120,7 +120,7 @@ namespace EasyDirect.UI.PH.View
             MethodInfo methodInfo, DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactPhCalibrationsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.PhIon)
@@ -137,7 +137,7 @@ namespace EasyDirect.UI.PH.View
             DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"FiveEasyPlusPhCalibrationsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -171,7 +171,7 @@ namespace EasyDirect.UI.PH.View
         {
             DataTemplate dataTemplate = null;
             // Pro2Go offers only pH calibration; every other mode returns null.
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"Pro2GoPhCalibrationsTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -203,7 +203,7 @@ namespace EasyDirect.UI.PH.View
             MethodInfo methodInfo, DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactDuoPhMeasurementsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -217,7 +217,7 @@ namespace EasyDirect.UI.PH.View
             MethodInfo methodInfo, DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenCompactPhMeasurementsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.PhIon)
@@ -234,7 +234,7 @@ namespace EasyDirect.UI.PH.View
             DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"FiveEasyPlusPhMeasurementsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -266,7 +266,7 @@ namespace EasyDirect.UI.PH.View
             DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"Pro2GoPhMeasurementsTabView"}) as
                     DataTemplate;
             return dataTemplate;
@@ -276,7 +276,7 @@ namespace EasyDirect.UI.PH.View
             DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenDirectPhMeasurementsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -293,7 +293,7 @@ namespace EasyDirect.UI.PH.View
             DataTemplate dataTemplate = null;
             // The All tables use mode-generic keys that do not depend on a model name; only PhMV
             // is checked for the combined pH/mV/ion screen, so ION itself returns null.
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"PhMvIonMeasurementAllTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -312,7 +312,7 @@ namespace EasyDirect.UI.PH.View
             DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"PhMvIonCalibrationAllTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -329,7 +329,7 @@ namespace EasyDirect.UI.PH.View
         {
             DataTemplate dataTemplate = null;
             // Verification exists only for PhMV; other modes produce no template.
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"VerificationAllTabView"}) as DataTemplate;
             return dataTemplate;
         }
@@ -338,7 +338,7 @@ namespace EasyDirect.UI.PH.View
             MethodInfo methodInfo, DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenDirectPhCalibrationsTabView"}) as
                     DataTemplate;
             else if (measurementMode == MeasurementModes.Conductivity)
@@ -353,7 +353,7 @@ namespace EasyDirect.UI.PH.View
             DependencyObject container)
         {
             DataTemplate dataTemplate = null;
-            if (measurementMode == MeasurementModes.PhMV)
+            if (measurementMode == MeasurementModes.Ph)
                 dataTemplate = methodInfo.Invoke(container, new object[] {"SevenDirectPhVerificationTabView"}) as
                     DataTemplate;
             return dataTemplate;

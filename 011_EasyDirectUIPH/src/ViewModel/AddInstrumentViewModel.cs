@@ -198,7 +198,7 @@ namespace EasyDirect.UI.PH.ViewModel
 
             // A failed connection keeps the dialog open with a warning so the user can pick
             // another port or settings; only a connected instrument closes it.
-            if (this.selectedInstrumentConfig?.Details.CurrentConnectionState == ConnectionStates.NotConnected)
+            if (this.selectedInstrumentConfig?.Details.CurrentConnectionState == ConnectionStates.DisConnected)
             {
                 string stringMessage = string.Format(System.Globalization.CultureInfo.InvariantCulture, Resources.Resource0275, this.selectedInstrumentConfig.Details.InstrumentFriendlyName);
 
@@ -234,7 +234,7 @@ namespace EasyDirect.UI.PH.ViewModel
                     HandShakeMode = SelectedHandShakeMode,
                     Parity = SelectedParityBit,
                     ConnectionType = SelectedPort.ConnectionType,
-                    DataMode = SelectedInstrument == PhInstrumentType.CobasP300 ? DataMode.ThreeBytes : DataMode.Auto //This is added for new Cobas P300 update, as it uses a different data sending mode
+                    DataMode = SelectedInstrument == PhInstrumentType.CobasP300 ? DataMode.Binary : DataMode.String //This is added for new Cobas P300 update, as it uses a different data sending mode
                 };
                 SelectedInstrumentConfig.ConnectionSettings = serialPort;
             }
@@ -271,7 +271,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 {
                     stringErrorMsg = exceptionDetails.Message;
                 }
-                else if (exceptionDetails.ExceptionType == ExceptionDetails.EnumExceptionType.NormalFault)
+                else if (exceptionDetails.ExceptionType == ExceptionDetails.EnumExceptionType.FailureFault)
                 {
                     stringErrorMsg = exceptionDetails.Message;
                 }
@@ -335,7 +335,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 {
                     stringErrorMsg = exceptionDetails.Message;
                 }
-                else if (exceptionDetails.ExceptionType == ExceptionDetails.EnumExceptionType.NormalFault)
+                else if (exceptionDetails.ExceptionType == ExceptionDetails.EnumExceptionType.FailureFault)
                 {
                     stringErrorMsg = exceptionDetails.Message;
                 }
@@ -729,12 +729,12 @@ namespace EasyDirect.UI.PH.ViewModel
         {
             var instUsed = wcfConsumerinstance.GetAllInstruments();
             var usedPorts = instUsed
-                .Where(it => it.Details.CurrentConnectionState != ConnectionStates.NotConnected && it.ConnectionSettings is SerialPortSettingsDto)
+                .Where(it => it.Details.CurrentConnectionState != ConnectionStates.DisConnected && it.ConnectionSettings is SerialPortSettingsDto)
                 .Select(it => ((SerialPortSettingsDto)it.ConnectionSettings).ComPort)
                 .ToList();
 
             usedPorts.AddRange(instUsed
-                .Where(it => it.Details.CurrentConnectionState != ConnectionStates.NotConnected && it.ConnectionSettings is UsbSettingsDto)
+                .Where(it => it.Details.CurrentConnectionState != ConnectionStates.DisConnected && it.ConnectionSettings is UsbSettingsDto)
                 .Select(it => ((UsbSettingsDto)it.ConnectionSettings).DevicePath));
 
             foreach (var usedPort in usedPorts)

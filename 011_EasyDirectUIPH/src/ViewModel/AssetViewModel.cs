@@ -94,7 +94,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 // is refreshed after every change.
                 mainWindowViewModelInstance?.InstrumentActionRaiseExceuteChanged();
 
-                if (dto.Details.CurrentConnectionState.Equals(EasyDirect.Common.Enums.ConnectionStates.TransferringResults))
+                if (dto.Details.CurrentConnectionState.Equals(EasyDirect.Common.Enums.ConnectionStates.ReceivedData))
                 {
                     StatusBarViewModel.Instance.ShowProgressBar(Resources.Resource0495);
                     // Stop then Start restarts the 3 second window, so a run of transfer events
@@ -109,7 +109,7 @@ namespace EasyDirect.UI.PH.ViewModel
                         // state arrived meanwhile it is left untouched, otherwise it falls back to
                         // connected.
                         Task.Delay(3000).Wait();
-                        if (instrumentConfigurationCopy.CurrentConnectionState.Equals(EasyDirect.Common.Enums.ConnectionStates.TransferringResults))
+                        if (instrumentConfigurationCopy.CurrentConnectionState.Equals(EasyDirect.Common.Enums.ConnectionStates.ReceivedData))
                         {
                             instrumentConfigurationCopy.CurrentConnectionState = EasyDirect.Common.Enums.ConnectionStates.Connected;
                         }
@@ -250,7 +250,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 {
                     stringErrorMsg = exceptionDetails.Message;
                 }
-                else if (exceptionDetails.ExceptionType == ExceptionDetails.EnumExceptionType.Application)
+                else if (exceptionDetails.ExceptionType == ExceptionDetails.EnumExceptionType.FailureFault)
                 {
                     stringErrorMsg = exceptionDetails.Message;
                 }

@@ -32,7 +32,7 @@ namespace EasyDirect.UI.PH.ViewModel
         #region ctors
         public CalibrationTabViewModel(int headerTextResourceId, MeasurementModes measurementMode,
             PhInstrumentType instrumentType, IWCFConsumer wcfConsumer, InstrumentConfigurationDto instrumentConfig)
-            : base(headerTextResourceId, measurementMode, instrumentType, instrumentConfig, MeasurementTypes.WeightBased)
+            : base(headerTextResourceId, measurementMode, instrumentType, instrumentConfig, MeasurementTypes.Calibration)
         {
             // Base construction has already run by the time these checks throw.
             ContractChecks.Requires<EasyDirectFatalException>(measurementMode != MeasurementModes.None, "measurementMode is none");
@@ -379,7 +379,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 // An empty InstrumentId accepts data from any instrument. The InstrumentDataId
                 // check drops results that FetchData already loaded, so a calibration reported
                 // both ways appears once.
-                if ((instrumentDataDto.InstrumentId == InstrumentId || InstrumentId == Guid.Empty) && instrumentDataDto.MeasurementType == MeasurementTypes.WeightBased && measurementModeMatches
+                if ((instrumentDataDto.InstrumentId == InstrumentId || InstrumentId == Guid.Empty) && instrumentDataDto.MeasurementType == MeasurementTypes.Calibration && measurementModeMatches
                     && !Calibrations.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
                 {
                     CalibrationInstrumentDataDto calibrationDTO = (CalibrationInstrumentDataDto)instrumentDataDto;

@@ -160,7 +160,7 @@ namespace EasyDirect.UI.PH.ViewModel
             {
                 ProgressPercentage = (long)(((float)e.BytesReceived / (float)e.TotalBytesToReceive) * 100);
             }
-            else if (e.DownloadState == DownloadStates.Error)
+            else if (e.DownloadState == DownloadStates.Failed)
             {
                 if (File.Exists(this.softwareFile))
                 {

@@ -118,7 +118,7 @@ namespace EasyDirect.UI.PH.ViewModel
 
         private bool CanExecuteApplyFilterCommand()
         {
-            if (SelectedFilterIndex == (int)FilterTypes.DateRange)
+            if (SelectedFilterIndex == (int)FilterTypes.BetweenDateTime)
             {
                 if (TodateTime >= DateTime.Now || FromDateTime >= DateTime.Now 
                     || FromDateTime > TodateTime)

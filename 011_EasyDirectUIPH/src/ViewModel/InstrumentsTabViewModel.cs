@@ -302,7 +302,7 @@ namespace EasyDirect.UI.PH.ViewModel
                         FilterVisibility = Visibility.Collapsed;
                         break;
                     }
-                case FilterTypes.DateTimeRange:
+                case FilterTypes.BetweenDateTime:
                     {
                         // Dates use the invariant culture with the configured pattern, so the
                         // digits stay the same in every UI language; only the labels are
@@ -313,14 +313,14 @@ namespace EasyDirect.UI.PH.ViewModel
                         FilterVisibility = Visibility.Visible;
                         break;
                     }
-                case FilterTypes.NumberOfDays:
+                case FilterTypes.LastNumberOfDays:
                     {
                         FilterName = $"{tabHeader} ({Resources.Resource0441}: {Resources.Resource0238} " +
                                 $"{filterConfig.NumberOfDays.ToString(CultureInfo.InvariantCulture)})";
                         FilterVisibility = Visibility.Visible;
                         break;
                     }
-                case FilterTypes.All:
+                case FilterTypes.Today:
                     {
                         FilterName = $"{tabHeader} ({Resources.Resource0441}: {Resources.Resource0259})";
                         FilterVisibility = Visibility.Visible;

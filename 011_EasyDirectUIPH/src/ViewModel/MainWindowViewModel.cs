@@ -489,12 +489,12 @@ namespace EasyDirect.UI.PH.ViewModel
 
                 // Runs after the worker finishes. The state check reads the selected instrument's
                 // connection state after the service call, and the edit-connection view opens only
-                // when that state is InstrumentsKnownAndConnected.
+                // when that state is DisConnected.
                 wrkr.RunWorkerCompleted += (_, _) =>
                 {
                     IsBusy = false;
 
-                    if (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.InstrumentsKnownAndConnected)
+                    if (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.DisConnected)
                     {
 
                         string strMsg;
@@ -540,12 +540,12 @@ namespace EasyDirect.UI.PH.ViewModel
         }
 
         /// <summary>
-        /// The icon shows as active for any saved filter type other than AllData.
+        /// The icon shows as active for any saved filter type other than None.
         /// </summary>
         private void SetFilterIcon()
         {
             if (EasyDirectpHUsersConfiguration.Instance.FilterConfiguration
-                    .FilterType == FilterTypes.AllData)
+                    .FilterType == FilterTypes.None)
             {
                 IsFilterAppliedIcon = false;
                 return;
@@ -827,7 +827,7 @@ namespace EasyDirect.UI.PH.ViewModel
         {
             if (CurrentConfigurationViewModel is AssetViewModel viewModel && viewModel.SelectedInstrumentConfigurationDto != null)
             {
-                return viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.InstrumentsConnectedAndIdle &&
+                return viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Connected &&
                 viewModel.SelectedInstrumentConfigurationDto.InstrumentType.StartsWith("SevenDirect", StringComparison.OrdinalIgnoreCase);
             }
 
@@ -1169,9 +1169,9 @@ namespace EasyDirect.UI.PH.ViewModel
                 if (viewModel.SelectedInstrumentConfigurationDto != null)
                 {
 
-                    if (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.InstrumentsConnectedAndIdle
-                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.InstrumentsConnectedAndBusy
-                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.InstrumentsKnownAndDisconnected)
+                    if (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Connected
+                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.ReceivedData
+                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Disconnecting)
                     {
                         return true;
 
@@ -1185,8 +1185,8 @@ namespace EasyDirect.UI.PH.ViewModel
         }
         /// <summary>
         /// Returns true when the current view is not an AssetViewModel, including when no view is
-        /// set. On the asset view, it is enabled only for InstrumentsKnownAndConnected or
-        /// InstrumentsErrorAndReconnecting.
+        /// set. On the asset view, it is enabled only for DisConnected or
+        /// DeviceConnectionFailed.
         /// </summary>
         private bool CanConnectInstrument()
         {
@@ -1195,8 +1195,8 @@ namespace EasyDirect.UI.PH.ViewModel
                 AssetViewModel viewModel = CurrentConfigurationViewModel as AssetViewModel;
                 if (viewModel.SelectedInstrumentConfigurationDto != null)
                 {
-                    return viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.InstrumentsKnownAndConnected
-                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.InstrumentsErrorAndReconnecting;
+                    return viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.DisConnected
+                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.DeviceConnectionFailed;
                 }
                 return false;
             }
@@ -1280,8 +1280,8 @@ namespace EasyDirect.UI.PH.ViewModel
         }
 
         /// <summary>
-        /// An instrument not in InstrumentsKnownAndConnected is disconnected and then deleted after
-        /// one confirmation. In InstrumentsKnownAndConnected it is deleted after a warning, without
+        /// An instrument not in DisConnected is disconnected and then deleted after
+        /// one confirmation. In DisConnected it is deleted after a warning, without
         /// a disconnect call.
         /// </summary>
         private void OnRemoveInstrument()
@@ -1290,7 +1290,7 @@ namespace EasyDirect.UI.PH.ViewModel
             {
                 if (viewModel.SelectedInstrumentConfigurationDto != null)
                 {
-                    if (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState != ConnectionStates.InstrumentsKnownAndConnected)
+                    if (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState != ConnectionStates.DisConnected)
                     {
                         var msg = string.Format(CultureInfo.InvariantCulture, Resources.Resource0157, viewModel.SelectedInstrumentConfigurationDto.InstrumentFriendlyName);
                         if (dialogService.ShowMessageBox(this, msg, Resources.Resource0001,

@@ -35,7 +35,7 @@ namespace EasyDirect.UI.PH.ViewModel
             PhInstrumentType instrumentType,
             IWCFConsumer wcfConsumer,
             InstrumentConfigurationDto instrumentConfig)
-            : base(headerTextResourceId, measurementMode, instrumentType, instrumentConfig, MeasurementTypes.None)
+            : base(headerTextResourceId, measurementMode, instrumentType, instrumentConfig, MeasurementTypes.Measurement)
         {
             // The mode must be known because FetchData and OnDataReceivedEvent filter records by
             // it.
@@ -281,7 +281,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 // stops records already fetched from appearing twice.
                 if ((instrumentDataDto.InstrumentId == this.InstrumentId ||
                     this.InstrumentId == Guid.Empty) &&
-                    phBaseInstrumentDataDto.MeasurementType == MeasurementTypes.None &&
+                    phBaseInstrumentDataDto.MeasurementType == MeasurementTypes.Measurement &&
                     isCorrectMeasurementMode &&
                     !this.Measurements.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
                 {

@@ -291,7 +291,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 this.FetchDataDone.Wait(TimeSpan.FromSeconds(30));
                 // An empty InstrumentId on the tab accepts data from every instrument.
                 if ((instrumentDataDto.InstrumentId == this.InstrumentId || this.InstrumentId == Guid.Empty) &&
-                    instrumentDataDto.MeasurementType == MeasurementTypes.Schedule &&
+                    instrumentDataDto.MeasurementType == MeasurementTypes.Measurement &&
                     sameMeasurementmode)
                 {
                     if (!Measurements.Any(dto=> dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))

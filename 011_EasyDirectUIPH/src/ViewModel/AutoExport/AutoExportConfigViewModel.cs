@@ -417,7 +417,7 @@ namespace EasyDirect.UI.PH.ViewModel.AutoExport
                 {
                     stringErrorMsg = exceptionDetail.Message;
                 }
-                else if (exceptionDetail.ExceptionType == ExceptionDetails.EnumExceptionType.EasyDirectFault)
+                else if (exceptionDetail.ExceptionType == ExceptionDetails.EnumExceptionType.FailureFault)
                 {
                     stringErrorMsg = exceptionDetail.Message;
                 }
@@ -481,7 +481,7 @@ namespace EasyDirect.UI.PH.ViewModel.AutoExport
                 {
                     stringErrorMsg = exceptionDetail.Message;
                 }
-                else if (exceptionDetail.ExceptionType == ExceptionDetails.EnumExceptionType.EasyDirectFault)
+                else if (exceptionDetail.ExceptionType == ExceptionDetails.EnumExceptionType.FailureFault)
                 {
                     stringErrorMsg = exceptionDetail.Message;
                 }

@@ -9,7 +9,6 @@ namespace EasyDirect.UI.PH.ViewModel.License
     using EasyDirect.UI.Common.ViewModel;
     using EasyDirect.UI.Licensing;
 
-    using Resources;
 
     /// <summary>
     /// Modal licence dialog; shows a state-dependent message and lets the user proceed or register.
