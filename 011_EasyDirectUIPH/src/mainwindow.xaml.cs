@@ -13,6 +13,8 @@ namespace EasyDirect.UI.PH
         public MainWindow()
         {
             InitializeComponent();
+            // The view model reads the latest auto export status once the window is shown.
+            Loaded += (sender, e) => (DataContext as ViewModel.MainWindowViewModel)?.WindowLoadedCommand.Execute(null);
         }
 
         protected override void OnClosing(CancelEventArgs eventArgs)

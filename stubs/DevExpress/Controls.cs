@@ -19,6 +19,8 @@ namespace DevExpress.Xpf.Docking
     {
         public event EventHandler<ShowingDockHintsEventArgs> ShowingDockHints;
 
+        public bool AllowDocumentSelector { get; set; } = true;
+
         public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
 
         public void SaveLayoutToXml(string path)
@@ -163,6 +165,12 @@ namespace DevExpress.Xpf.Charts
     public class ChartControl : Control
     {
         public object DataSource { get; set; }
+
+        /// <summary>Redraws the chart from its data (the stand-in draws nothing).</summary>
+        public void UpdateData()
+        {
+            this.InvalidateVisual();
+        }
 
         /// <summary>Writes the control as drawn (the stand-in draws nothing) as a PNG file.</summary>
         public void ExportToImage(string filePath)

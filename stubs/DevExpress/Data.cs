@@ -167,3 +167,27 @@ namespace DevExpress.Data.Filtering
         }
     }
 }
+
+namespace DevExpress.Data.Extensions
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>List helpers of the suite (stand-in).</summary>
+    public static class ListExtensions
+    {
+        /// <summary>Index of the first item that matches, or -1.</summary>
+        public static int FindIndex<T>(this IList<T> list, Predicate<T> match)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (match(list[i]))
+                {
+                    return i;
+                }
+            }
+
+            return -1;
+        }
+    }
+}

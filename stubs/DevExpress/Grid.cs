@@ -130,7 +130,7 @@ namespace DevExpress.Xpf.Grid
 
         public bool IsColumnChooserVisible { get; private set; }
 
-        public ObservableCollection<BaseColumn> VisibleColumns { get; } = new ObservableCollection<BaseColumn>();
+        public ObservableCollection<ColumnBase> VisibleColumns { get; } = new ObservableCollection<ColumnBase>();
 
         public void BestFitColumn(BaseColumn column)
         {

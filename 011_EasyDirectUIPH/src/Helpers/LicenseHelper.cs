@@ -34,7 +34,7 @@ namespace EasyDirect.UI.PH.Helpers
 
         public LicenseHelper()
         {
-            dialogService = new DialogService();
+            dialogService = new DialogService.DialogService();
             licenseManagerInstance = new PhLicensingManager();
             // The handler is attached before validation, so a state change raised during
             // ValidateLicenseState reaches it too.

@@ -93,7 +93,7 @@ namespace EasyDirect.UI.PH.Print
             set
             {
                 printHeaderFooterSettings = value;
-                OnPropertyChanged(() => HeaderFooterSettings);
+                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.HeaderFooterSettings);
             }
         }
 
@@ -103,7 +103,7 @@ namespace EasyDirect.UI.PH.Print
             set
             {
                 isExpanded = value;
-                OnPropertyChanged(() => IsExpanded);
+                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.IsExpanded);
             }
         }
 
@@ -171,12 +171,12 @@ namespace EasyDirect.UI.PH.Print
                     // Date, time and instrument values are not saved literally. They are
                     // recomputed here from the current clock and instrument, so a reopened layout
                     // shows the current values.
-                    HeaderFooterSettings.LeftHeaderItems.ForEach(UpdateValues);
-                    HeaderFooterSettings.CenterHeaderItems.ForEach(UpdateValues);
-                    HeaderFooterSettings.RightHeaderItems.ForEach(UpdateValues);
-                    HeaderFooterSettings.LeftFooterItems.ForEach(UpdateValues);
-                    HeaderFooterSettings.CenterFooterItems.ForEach(UpdateValues);
-                    HeaderFooterSettings.RightFooterItems.ForEach(UpdateValues);
+                    HeaderFooterSettings.LeftHeaderItems.ToList().ForEach(UpdateValues);
+                    HeaderFooterSettings.CenterHeaderItems.ToList().ForEach(UpdateValues);
+                    HeaderFooterSettings.RightHeaderItems.ToList().ForEach(UpdateValues);
+                    HeaderFooterSettings.LeftFooterItems.ToList().ForEach(UpdateValues);
+                    HeaderFooterSettings.CenterFooterItems.ToList().ForEach(UpdateValues);
+                    HeaderFooterSettings.RightFooterItems.ToList().ForEach(UpdateValues);
                     // Subscribe only after every value is filled in. Otherwise each UpdateValues
                     // call would raise a change and rebuild the preview.
                     HeaderFooterSettings.OnNotifyPropetyChanged += OnNotifyPropetyChanged;
@@ -186,7 +186,7 @@ namespace EasyDirect.UI.PH.Print
                     isEdited = false;
                 }
                 EasyDirectpHUsersConfiguration.SerializeConfig();
-                OnPropertyChanged(() => SelectedLayout);
+                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.SelectedLayout);
             }
         }
 
@@ -710,7 +710,7 @@ namespace EasyDirect.UI.PH.Print
             private set
             {
                 dialogResult = value;
-                OnPropertyChanged(() => DialogResult);
+                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.DialogResult);
             }
         }
 

@@ -2,6 +2,7 @@ using EasyDirect.Common.Enums;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.PH.ServiceContracts.DataContracts;
 using EasyDirect.UI.PH.ServiceProxy;
+using EasyDirect.UI.PH.Enums;
 using EasyDirect.UI.PH.ViewModel;
 using System.Collections.ObjectModel;
 

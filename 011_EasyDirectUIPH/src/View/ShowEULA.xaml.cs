@@ -24,7 +24,7 @@ namespace EasyDirect.UI.PH.View
             string strRichDocumentControl = ConfigurationHelper.HelpFolder + "\\License.rtf";
             // A missing or unreadable file surfaces here, during construction, before the title is
             // set.
-            RichDocumentControl.LoadDocument(strRichDocumentControl, DocumentFormat.Rtf);
+            RichDocumentControl.LoadDocument(strRichDocumentControl, DevExpress.XtraRichEdit.DocumentFormat.Rtf);
             Title = LocalizationService.Instance.Resources.Resource0347;
         }
 

@@ -147,8 +147,8 @@ namespace EasyDirect.UI.PH.ViewModel
             var selectedMeasurementTab = selectedInstrumentTab?.MeasurementTabs.FirstOrDefault(model => model.IsSelected);
             if (selectedMeasurementTab is not null && selectedMeasurementTab.IsDataSelected())
             {
-                BusyMessage = Resources.LoadingMessage;
-                Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.LoadingMessage });
+                BusyMessage = Resources.Resource0007;
+                Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.Resource0007 });
                 string errorString = string.Empty;
                 try
                 {
@@ -171,7 +171,7 @@ namespace EasyDirect.UI.PH.ViewModel
                 }
                 if (!string.IsNullOrWhiteSpace(errorString))
                 {
-                    dialogService.ShowMessageBox(this, errorString, Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
+                    dialogService.ShowMessageBox(this, errorString, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
                 }
             }
         }
@@ -185,8 +185,8 @@ namespace EasyDirect.UI.PH.ViewModel
             var selectedMeasurementTab = selectedInstrumentTab?.MeasurementTabs.FirstOrDefault(model => model.IsSelected);
             if (selectedMeasurementTab is not null && selectedMeasurementTab.IsDataSelected())
             {
-                BusyMessage = Resources.LoadingMessage;
-                Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.LoadingMessage });
+                BusyMessage = Resources.Resource0007;
+                Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.Resource0007 });
                 string errorString = string.Empty;
                 try
                 {
@@ -208,7 +208,7 @@ namespace EasyDirect.UI.PH.ViewModel
 
                 if (!string.IsNullOrWhiteSpace(errorString))
                 {
-                    dialogService.ShowMessageBox(this, errorString, Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
+                    dialogService.ShowMessageBox(this, errorString, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
                 }
             }
 
@@ -223,8 +223,8 @@ namespace EasyDirect.UI.PH.ViewModel
             var selectedMeasurementTab = selectedInstrumentTab?.MeasurementTabs.FirstOrDefault(model => model.IsSelected);
             if (selectedMeasurementTab is not null && selectedMeasurementTab.IsDataSelected())
             {
-                BusyMessage = Resources.LoadingMessage;
-                Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.LoadingMessage });
+                BusyMessage = Resources.Resource0007;
+                Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.Resource0007 });
                 string errorString = string.Empty;
                 try
                 {
@@ -246,7 +246,7 @@ namespace EasyDirect.UI.PH.ViewModel
 
                 if (!string.IsNullOrWhiteSpace(errorString))
                 {
-                    dialogService.ShowMessageBox(this, errorString, Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
+                    dialogService.ShowMessageBox(this, errorString, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
                 }
             }
         }
@@ -310,9 +310,9 @@ namespace EasyDirect.UI.PH.ViewModel
                     }
                 };
                 worker.RunWorkerCompleted += ExportCompleted;
-                BusyMessage = Resources.ExportingData;
-                StatusBarViewModel.StatusBarMessage = Resources.ExportingData;
-                this.Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay=Resources.ExportingData });
+                BusyMessage = Resources.Resource0214;
+                StatusBarViewModel.StatusBarMessage = Resources.Resource0214;
+                this.Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay=Resources.Resource0214 });
                 worker.RunWorkerAsync();
             }
             #endregion
@@ -330,7 +330,7 @@ namespace EasyDirect.UI.PH.ViewModel
             {
                 DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                 {
-                    dialogService.ShowMessageBox(this, string.Format(CultureInfo.InvariantCulture, Resources.MessageFileExists, fileName), Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
+                    dialogService.ShowMessageBox(this, string.Format(CultureInfo.InvariantCulture, Resources.Resource0269, fileName), Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 })).Wait();
             }
             // File.Exists is checked again because the user may have closed or deleted the file
@@ -339,7 +339,7 @@ namespace EasyDirect.UI.PH.ViewModel
             {
                 _=DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                 {
-                    dialogService.ShowMessageBox(this, Resources.FileIsLocked, Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+                    dialogService.ShowMessageBox(this, Resources.Resource0268, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
                 })).Wait();
                 // Setting Cancel makes RunWorkerCompleted report Cancelled, which suppresses the
                 // completion message in ExportCompleted.
@@ -364,7 +364,7 @@ namespace EasyDirect.UI.PH.ViewModel
             // export, which checks each file inside the worker.
             if (File.Exists(exportFileNameWithPath) && IsFileLocked(exportFileNameWithPath))
             {
-                dialogService.ShowMessageBox(this, Resources.FileIsLocked, Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+                dialogService.ShowMessageBox(this, Resources.Resource0268, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
                 return;
             }
             var selectedInstrumentTab = InstrumentTabs.FirstOrDefault(model => model.IsSelected);
@@ -384,9 +384,9 @@ namespace EasyDirect.UI.PH.ViewModel
                 };
                 // What to do when worker completes its task (notify the user)
                 worker.RunWorkerCompleted += ExportCompleted;
-                BusyMessage = Resources.ExportingData;
-                StatusBarViewModel.StatusBarMessage = Resources.ExportingData;
-                this.Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.ExportingData });
+                BusyMessage = Resources.Resource0214;
+                StatusBarViewModel.StatusBarMessage = Resources.Resource0214;
+                this.Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsBusy, StrToDisplay = Resources.Resource0214 });
                 // Launch the worker thread
                 worker.RunWorkerAsync();
             }
@@ -416,8 +416,8 @@ namespace EasyDirect.UI.PH.ViewModel
             this.Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsNotBusy });
             if (!e.Cancelled)
             {
-                StatusBarViewModel.StatusBarMessage = Resources.ExportCompleted;
-                dialogService.ShowMessageBox(this, Resources.ExportCompleted, Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.OK);
+                StatusBarViewModel.StatusBarMessage = Resources.Resource0266;
+                dialogService.ShowMessageBox(this, Resources.Resource0266, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.OK);
 
             }
         }
@@ -508,7 +508,7 @@ namespace EasyDirect.UI.PH.ViewModel
             if (e.Cancelled)
             {
                 Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsNotBusy });
-                dialogService.ShowMessageBox(this, stringErrorMsg, Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
+                dialogService.ShowMessageBox(this, stringErrorMsg, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
             }
             else
             {

@@ -31,7 +31,7 @@ namespace EasyDirect.UI.PH.ViewModel
         private RealTimeSource treeDataSource;
 
         public MultiMethodMeasurementTabViewModel(int headerTextResourceId, MeasurementModes measurementMode, PhInstrumentType instrumentType, IWCFConsumer wcfConsumer, InstrumentConfigurationDto instrumentConfig)
-            : base(headerTextResourceId, measurementMode, instrumentType, instrumentConfig)
+            : base(headerTextResourceId, measurementMode, instrumentType, instrumentConfig, MeasurementTypes.Measurement)
         {
             ContractChecks.Requires<EasyDirectFatalException>(measurementMode != MeasurementModes.None, "measurementMode is none");
             ContractChecks.Requires<EasyDirectFatalException>(wcfConsumer != null, "wcfConsumer is null");

@@ -1095,7 +1095,7 @@ namespace EasyDirect.UI.PH.ViewModel.Charts
                 {
                     this.ClearAllColorRanges();
                     this.IsError = true;
-                    this.ValidationResultMessages.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, PH.Resources.Resource0425, PH.Resources.Resource0442 ?? string.Empty));
+                    this.ValidationResultMessages.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, Resources.Resource0425, Resources.Resource0442 ?? string.Empty));
                     this.IsChartEnabled = false;
                     return;
                 }
@@ -1108,7 +1108,7 @@ namespace EasyDirect.UI.PH.ViewModel.Charts
                     this.IsError = true;
                     // The message spells out the required order of the four limits, matching the
                     // order checked in AreControlLimitsValid.
-                    this.ValidationResultMessages.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, PH.Resources.Resource0425, " " + PH.Resources.Resource0410 + " < " + PH.Resources.Resource0408 + " < " + PH.Resources.Resource0406 + " < " + PH.Resources.Resource0404));
+                    this.ValidationResultMessages.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, Resources.Resource0425, " " + Resources.Resource0410 + " < " + Resources.Resource0408 + " < " + Resources.Resource0406 + " < " + Resources.Resource0404));
                     this.IsChartEnabled = false;
                     return;
                 }
@@ -1121,12 +1121,12 @@ namespace EasyDirect.UI.PH.ViewModel.Charts
             {
                 this.ClearAllColorRanges();
                 this.IsWarning = true;
-                this.ValidationResultMessages.Add(PH.Resources.Resource0463);
+                this.ValidationResultMessages.Add(Resources.Resource0463);
                 return;
             }
 
             this.chartDataProcessor.SetSelectedDataIds(instrumentDataIds);
-            this.BusyMessage = PH.Resources.Resource0397;
+            this.BusyMessage = Resources.Resource0397;
             this.IsBusy = true;
             // Yellow and green flags are reset before recomputing, because the setters below only
             // ever switch them on.
@@ -1506,7 +1506,7 @@ namespace EasyDirect.UI.PH.ViewModel.Charts
         {
             try
             {
-                string messageText = PH.Resources.Resource0399;
+                string messageText = Resources.Resource0399;
                 var settings = new SaveFileDialogSettings
                 {
                     CreatePrompt = false,
@@ -1520,20 +1520,20 @@ namespace EasyDirect.UI.PH.ViewModel.Charts
                 if (dialogResult == true)
                 {
                     this.IsBusy = true;
-                    this.BusyMessage = PH.Resources.Resource0007;
+                    this.BusyMessage = Resources.Resource0007;
                     // IsBusy is reset here on success and in the catch block on failure, so an
                     // export error still clears it.
                     chart.ExportToImage(settings.FileName);
                     this.IsBusy = false;
 
                     this.dialogService.ShowMessageBox(this, messageText,
-                                                        PH.Resources.Resource0001, MessageBoxButton.OK,
+                                                        Resources.Resource0001, MessageBoxButton.OK,
                                                         MessageBoxImage.Asterisk, MessageBoxResult.None);
                 }
             }
             catch (Exception ex)
             {
-                this.dialogService.ShowMessageBox(this, ex.Message, PH.Resources.Resource0001,
+                this.dialogService.ShowMessageBox(this, ex.Message, Resources.Resource0001,
                                                             MessageBoxButton.OK, MessageBoxImage.Error,
                                                             MessageBoxResult.None);
                 this.Logger.LogError(ex);
@@ -1561,14 +1561,14 @@ namespace EasyDirect.UI.PH.ViewModel.Charts
                     // while the Bitmap built from it is in use.
                     imageStream = null;
                     clipBoard.SetImage(bitMap);
-                    this.BusyMessage = PH.Resources.Resource0398;
+                    this.BusyMessage = Resources.Resource0398;
                 }
 
                 this.IsBusy = false;
             }
             catch (Exception ex)
             {
-                this.dialogService.ShowMessageBox(this, ex.Message, PH.Resources.Resource0001,
+                this.dialogService.ShowMessageBox(this, ex.Message, Resources.Resource0001,
                                                         MessageBoxButton.OK, MessageBoxImage.Error,
                                                         MessageBoxResult.None);
                 this.Logger.LogError(ex);
