@@ -15,6 +15,8 @@ using EasyDirect.UI.Controls.EasyDirectMsgBox;
 using EasyDirect.UI.Controls.Exception;
 using EasyDirect.UI.Licensing;
 using EasyDirect.UI.PH.Helpers;
+using EasyDirect.UI.PH.View.DXSplashScreen;
+using EasyDirect.UI.PH.ViewModel;
 using EasyDirect.UI.CyreNia.Localization;
 
 namespace EasyDirect.UI.PH
@@ -113,6 +115,10 @@ namespace EasyDirect.UI.PH
             UnhandledExceptionCollector.UnhandledException     += HandleUnhandledException;
             LocalizationService.Instance.PropertyChanged += OnPropertyChanged;
 
+            // The splash stays up while the licence is checked and the main window is built.
+            var splashWindow = new SplashWindow { DataContext = ((ViewModelLocator)Resources["Locator"]).SplashWindow };
+            splashWindow.Show();
+
             var licenseHelper = new LicenseHelper();
             var isValidLicense = licenseHelper.CheckLicense();
             // Any other licence state, such as a running trial, lets startup continue.
@@ -125,6 +131,7 @@ namespace EasyDirect.UI.PH
                 return;
             }
 
+            splashWindow.CloseSplashScreen();
             Logger.LogInfo("EasyDirect pH main ui started");
             // Restored only on a successful start, so closing the main window now ends the
             // application.
