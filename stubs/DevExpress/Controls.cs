@@ -51,11 +51,7 @@ namespace DevExpress.Xpf.Docking.Base
 {
     public enum DockHint
     {
-        DockPanels,
-        AutoHideLeft,
-        AutoHideRight,
-        AutoHideTop,
-        AutoHideBottom
+        DockPanels
     }
 
     public class ShowingDockHintsEventArgs : EventArgs
@@ -71,8 +67,7 @@ namespace DevExpress.Xpf.Editors
     public enum MaskType
     {
         None,
-        RegEx,
-        Numeric
+        RegEx
     }
 
     public class EditValueChangedEventArgs : RoutedEventArgs
@@ -164,8 +159,6 @@ namespace DevExpress.Xpf.Charts
 {
     public class ChartControl : Control
     {
-        public object DataSource { get; set; }
-
         /// <summary>Redraws the chart from its data (the stand-in draws nothing).</summary>
         public void UpdateData()
         {
@@ -193,7 +186,7 @@ namespace DevExpress.Xpf.Charts
         }
     }
 
-    public class CustomLegendItem : FrameworkContentElement
+    public class CustomLegendItem
     {
         public Brush MarkerBrush { get; set; }
 
@@ -202,10 +195,6 @@ namespace DevExpress.Xpf.Charts
 
     public class SeriesPoint
     {
-        public object Argument { get; set; }
-
-        public double Value { get; set; }
-
         public object Tag { get; set; }
     }
 
@@ -219,8 +208,6 @@ namespace DevExpress.Drawing.Printing
 {
     public enum DXPaperKind
     {
-        Custom,
-        Letter,
         A4
     }
 }
@@ -298,8 +285,6 @@ namespace DevExpress.XtraRichEdit
 {
     public enum DocumentFormat
     {
-        Undefined,
-        PlainText,
         Rtf
     }
 }

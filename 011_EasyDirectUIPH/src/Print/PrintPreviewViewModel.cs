@@ -93,7 +93,7 @@ namespace EasyDirect.UI.PH.Print
             set
             {
                 printHeaderFooterSettings = value;
-                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.HeaderFooterSettings);
+                OnPropertyChanged(() => HeaderFooterSettings);
             }
         }
 
@@ -103,7 +103,7 @@ namespace EasyDirect.UI.PH.Print
             set
             {
                 isExpanded = value;
-                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.IsExpanded);
+                OnPropertyChanged(() => IsExpanded);
             }
         }
 
@@ -186,7 +186,7 @@ namespace EasyDirect.UI.PH.Print
                     isEdited = false;
                 }
                 EasyDirectpHUsersConfiguration.SerializeConfig();
-                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.SelectedLayout);
+                OnPropertyChanged(() => SelectedLayout);
             }
         }
 
@@ -710,7 +710,7 @@ namespace EasyDirect.UI.PH.Print
             private set
             {
                 dialogResult = value;
-                OnPropertyChanged<PrintPreviewViewModel>(vm => vm.DialogResult);
+                OnPropertyChanged(() => DialogResult);
             }
         }
 
