@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EasyDirect.Common.Dependency;
 using EasyDirect.Common.Enums;
 using EasyDirect.Common.Exceptions;
 using EasyDirect.Common.Logging;
@@ -11,8 +10,6 @@ using EasyDirect.Framework.Core.Interfaces;
 using EasyDirect.Framework.PH.Parsers.CommonNodes;
 using EasyDirect.Framework.PH.Parsers.SevenCompactDuo.ConductivityParser;
 using EasyDirect.Framework.PH.Parsers.SevenCompactDuo.PHParser;
-using EasyDirect.Framework.PH.Parsers.SevenCompactDuo.ResistivityParser;
-using EasyDirect.Framework.PH.Providers;
 using EasyDirect.PH.BusinessObjects;
 
 // ReSharper disable once CheckNamespace
@@ -42,7 +39,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
         private readonly ParsedData parsedData;
         /// <summary>
-        /// Reset to Ph by Initialize; the decider lambdas switch it to Ion or Resistivity while a
+        /// Reset to Ph by Initialize; the decider lambdas switch it to PhIon or Conductivity while a
         /// record is walked, and SaveData stamps the final value onto every item it emits.
         /// </summary>
         private MeasurementModes measurementMode = MeasurementModes.Ph;
@@ -209,9 +206,9 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
             // type wins over a mV unit.
             resultDeciderNode.SetNextNode(() =>
             {
-                if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity)
+                if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity)
                 {
-                    this.measurementMode = MeasurementModes.Resistivity;
+                    this.measurementMode = MeasurementModes.Conductivity;
                     return resistivityNode;
                 }
 
@@ -254,7 +251,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
                     return temperatureNode;
                 }
 
-                this.measurementMode = MeasurementModes.Resistivity;
+                this.measurementMode = MeasurementModes.Conductivity;
                 return conductivityMeasurementDeciderNode;
             });
 
@@ -312,8 +309,8 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
             var endconductivityNode = new EndNode();
 
             // Unless the calibration unit is exactly "Enter Cell Constant", the endpoint and
-            // temperature lines follow; in that case they are skipped. Throws if CalibrationUnit
-            // is null.
+            // temperature lines follow; in that case they are skipped. Initialize never leaves
+            // CalibrationUnit null.
             conductivityConstantNode.SetNextNode(() =>
             {
                 if (!this.parsedData.CalibrationUnit.Equals("Enter Cell Constant", StringComparison.Ordinal))
@@ -344,7 +341,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
                 if (!string.IsNullOrEmpty(this.parsedData.CalibrationData.Standard))
                 {
-                    this.measurementMode = MeasurementModes.Resistivity;
+                    this.measurementMode = MeasurementModes.Conductivity;
                     return conductivityConstantNode;
                 }
 
@@ -559,10 +556,10 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
                     {
                         this.parsedData.MeasurementData.PcDateTime = DateTime.Now;
                         this.parsedData.MeasurementData.InstrumentDataId = Guid.NewGuid();
-                        // Resistivity measurements collect their rows in a separate list from the
+                        // Conductivity measurements collect their rows in a separate list from the
                         // other modes.
                         var intervalDataList =
-                            this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity
+                            this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity
                                 ? this.parsedData.ConductivityIntervalDatas
                                 : this.parsedData.IntervalDatas;
                         if (intervalDataList.Any())
@@ -578,7 +575,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
                             this.interval = firstDateTime != null && secondDateTime != null
                                 ? Math.Round((secondDateTime.Value - firstDateTime.Value).TotalSeconds)
                                 : 0;
-                            var intervalDataCount = this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity
+                            var intervalDataCount = this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity
                                 ? this.parsedData.ConductivityIntervalDatas.Count
                                 : this.parsedData.IntervalDatas.Count;
                             // Rows are spread back in time from the measurement so the last one
@@ -600,7 +597,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo
 
                         // A fresh list replaces the parsed one, so the next record starts empty
                         // while intervalDataList still refers to the rows handed out here.
-                        if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Resistivity)
+                        if (this.parsedData.MeasurementData.MeasurementMode == MeasurementModes.Conductivity)
                         {
                             this.parsedData.ConductivityIntervalDatas = new List<MeasurementInstrumentData>();
                         }
