@@ -12,10 +12,10 @@ namespace EasyDirect.Framework.PH.Database
     using System.Data.Entity.Validation;
     using System.Linq;
     using System.Reflection;
-    using Common.Enums;
-    using Common.Exceptions;
-    using Common.Logging;
-    using Common.SanityChecks;
+    using EasyDirect.Common.Enums;
+    using EasyDirect.Common.Exceptions;
+    using EasyDirect.Common.Logging;
+    using EasyDirect.Common.SanityChecks;
     using Filters;
 
     #endregion

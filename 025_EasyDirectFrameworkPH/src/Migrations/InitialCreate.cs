@@ -183,6 +183,11 @@ namespace EasyDirect.Framework.PH.Migrations
                         MeasurementType = c.Int(nullable: false),
                         InstrumentId = c.Guid(nullable: false),
                         InstrumentDateTime = c.DateTime(nullable: false),
+                        Calculation1 = c.String(),
+                        Calculation2 = c.String(),
+                        Calculation3 = c.String(),
+                        Calculation4 = c.String(),
+                        Calculation5 = c.String(),
                     })
                 .PrimaryKey(t => t.InstrumentDataId)
                 .Index(t => t.MeasurementMode, name: "Index_MeasurementMode")

@@ -5,13 +5,13 @@ using System.Data.Entity.Infrastructure;
 using System.Data.Entity.Migrations;
 using System.Linq;
 using System.Reflection;
-using GarnoRen.Common.Enums;
-using GarnoRen.Common.Exceptions;
-using GarnoRen.Common.Logging;
-using GarnoRen.Common.SanityChecks;
-using GarnoRen.PH.BusinessObjects;
+using EasyDirect.Common.Enums;
+using EasyDirect.Common.Exceptions;
+using EasyDirect.Common.Logging;
+using EasyDirect.Common.SanityChecks;
+using EasyDirect.PH.BusinessObjects;
 
-namespace GarnoRen.Framework.PH.Database
+namespace EasyDirect.Framework.PH.Database
 {
     /// <summary>
     /// Data access for automatic export settings and per-instrument export status records. Every
@@ -49,9 +49,9 @@ namespace GarnoRen.Framework.PH.Database
         {
             // These checks run only on the injected path. The default constructor leaves the field
             // null and relies on DatabaseContext creating a fresh context.
-            ContractChecks.Requires<GarnoRenFatalException>(databaseContext != null, "databaseContext is null");
-            ContractChecks.Requires<GarnoRenFatalException>(databaseContext.AutoExportConfigurations != null, "databaseContext.AutoExportConfigurations is null");
-            ContractChecks.Requires<GarnoRenFatalException>(databaseContext.Database != null, "databaseContext.Database is null");
+            ContractChecks.Requires<EasyDirectFatalException>(databaseContext != null, "databaseContext is null");
+            ContractChecks.Requires<EasyDirectFatalException>(databaseContext.AutoExportConfigurations != null, "databaseContext.AutoExportConfigurations is null");
+            ContractChecks.Requires<EasyDirectFatalException>(databaseContext.Database != null, "databaseContext.Database is null");
             this.databaseTestContext = databaseContext;
         }
 
@@ -60,15 +60,15 @@ namespace GarnoRen.Framework.PH.Database
         /// </summary>
         /// <param name="instrumentId">Id of the instrument</param>
         /// <returns>The AutoExportConfiguration configuration.</returns>
-        /// <exception cref="GarnoRenException">
-        /// An GarnoRenException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
+        /// <exception cref="EasyDirectException">
+        /// An EasyDirectException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
         /// </exception>
         public AutoExportConfiguration GetAutoExportConfiguration(Guid instrumentId)
         {
             // The exception is built inside a catch and thrown after the try. This way a single
             // place logs it before rethrowing, wrapped with the original as its inner exception.
-            GarnoRenException exception = null;
+            EasyDirectException exception = null;
             AutoExportConfiguration autoExportConfiguration = null;
 
             try
@@ -98,14 +98,14 @@ namespace GarnoRen.Framework.PH.Database
             catch (ObjectDisposedException disposexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "The context or connection have been disposed.",
                         disposexception);
             }
             catch (InvalidOperationException invalidexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "Some error occurred attempting to process entities in the context either before or after sending commands to the database.",
                         invalidexception);
             }
@@ -125,16 +125,16 @@ namespace GarnoRen.Framework.PH.Database
         /// This methods adds or updates the Auto Export Configuration.
         /// </summary>
         /// <param name="autoExportConfiguration">Auto Export Configuration details.</param>
-        /// <exception cref="GarnoRenException">
-        /// An GarnoRenException wrapping the System.Data.Entity.Infrastructure.DbUpdateException thrown on calling add or update method.
-        /// An GarnoRenException wrapping the System.Data.Entity.Validation.DbEntityValidationException thrown on calling add or update method.
-        /// An GarnoRenException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.NotSupportedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
+        /// <exception cref="EasyDirectException">
+        /// An EasyDirectException wrapping the System.Data.Entity.Infrastructure.DbUpdateException thrown on calling add or update method.
+        /// An EasyDirectException wrapping the System.Data.Entity.Validation.DbEntityValidationException thrown on calling add or update method.
+        /// An EasyDirectException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.NotSupportedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
         /// </exception>
         public void SaveAutoExportConfiguration(AutoExportConfiguration autoExportConfiguration)
         {
-            GarnoRenException exception = null;
+            EasyDirectException exception = null;
             // Each operation holds the one static lock for the whole read or write. This
             // serialises database access across every instance of this class in the process.
             lock (DBLockObject)
@@ -158,35 +158,35 @@ namespace GarnoRen.Framework.PH.Database
                         catch (DbUpdateException updateexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "A database command did not affect the expected number of rows.",
                                     updateexception);
                         }
                         catch (global::System.Data.Entity.Validation.DbEntityValidationException validationexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "The save was aborted because validation of entity property values failed.",
                                     validationexception);
                         }
                         catch (NotSupportedException notSupportException)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "An attempt was made to use unsupported behavior such as executing multiple asynchronous commands concurrently on the same context instance.",
                                     notSupportException);
                         }
                         catch (ObjectDisposedException disposexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "The context or connection have been disposed.",
                                     disposexception);
                         }
                         catch (InvalidOperationException invalidexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "Some error occurred attempting to process entities in the context either before or after sending commands to the database.",
                                     invalidexception);
                         }
@@ -211,13 +211,13 @@ namespace GarnoRen.Framework.PH.Database
         /// </summary>
         /// <param name="statusId">Id of the auto export status data</param>
         /// <returns>The AutoExportStatusData configuration.</returns>
-        /// <exception cref="GarnoRenException">
-        /// An GarnoRenException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
+        /// <exception cref="EasyDirectException">
+        /// An EasyDirectException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
         /// </exception>
         public AutoExportStatusData GetAutoExportStatusData(int statusId)
         {
-            GarnoRenException exception = null;
+            EasyDirectException exception = null;
             AutoExportStatusData autoExportStatusData = null;
 
             try
@@ -238,14 +238,14 @@ namespace GarnoRen.Framework.PH.Database
             catch (ObjectDisposedException disposexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "The context or connection have been disposed.",
                         disposexception);
             }
             catch (InvalidOperationException invalidexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "Some error occurred attempting to process entities in the context either before or after sending commands to the database.",
                         invalidexception);
             }
@@ -264,13 +264,13 @@ namespace GarnoRen.Framework.PH.Database
         /// </summary>
         /// <param name="instrumentId">Id of the auto export status data</param>
         /// <returns>The AutoExportStatusData configuration.</returns>
-        /// <exception cref="GarnoRenException">
-        /// An GarnoRenException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
+        /// <exception cref="EasyDirectException">
+        /// An EasyDirectException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
         /// </exception>
         public AutoExportStatusData GetAutoExportStatusData(Guid instrumentId)
         {
-            GarnoRenException exception = null;
+            EasyDirectException exception = null;
             AutoExportStatusData autoExportStatusData = null;
 
             try
@@ -291,14 +291,14 @@ namespace GarnoRen.Framework.PH.Database
             catch (ObjectDisposedException disposexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "The context or connection have been disposed.",
                         disposexception);
             }
             catch (InvalidOperationException invalidexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "Some error occurred attempting to process entities in the context either before or after sending commands to the database.",
                         invalidexception);
             }
@@ -316,13 +316,13 @@ namespace GarnoRen.Framework.PH.Database
         /// This method will get all auto export status.
         /// </summary>
         /// <returns>The collection of AutoExportStatus configuration.</returns>
-        /// <exception cref="GarnoRenException">
-        /// An GarnoRenException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
+        /// <exception cref="EasyDirectException">
+        /// An EasyDirectException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
         /// </exception>
         public IEnumerable<AutoExportStatusData> GetAllAutoExportStatus()
         {
-            GarnoRenException exception = null;
+            EasyDirectException exception = null;
             IEnumerable<AutoExportStatusData> autoExportStatusDatas = null;
 
             try
@@ -342,14 +342,14 @@ namespace GarnoRen.Framework.PH.Database
             catch (ObjectDisposedException disposexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "The context or connection have been disposed.",
                         disposexception);
             }
             catch (InvalidOperationException invalidexception)
             {
                 exception =
-                    new GarnoRenException(
+                    new EasyDirectException(
                         "Some error occurred attempting to process entities in the context either before or after sending commands to the database.",
                         invalidexception);
             }
@@ -367,16 +367,16 @@ namespace GarnoRen.Framework.PH.Database
         /// This methods adds or updates the Auto Export Status Data.
         /// </summary>
         /// <param name="autoExportStatusData">AutoExport status data details.</param>
-        /// <exception cref="GarnoRenException">
-        /// An GarnoRenException wrapping the System.Data.Entity.Infrastructure.DbUpdateException thrown on calling add or update method.
-        /// An GarnoRenException wrapping the System.Data.Entity.Validation.DbEntityValidationException thrown on calling add or update method.
-        /// An GarnoRenException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.NotSupportedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
+        /// <exception cref="EasyDirectException">
+        /// An EasyDirectException wrapping the System.Data.Entity.Infrastructure.DbUpdateException thrown on calling add or update method.
+        /// An EasyDirectException wrapping the System.Data.Entity.Validation.DbEntityValidationException thrown on calling add or update method.
+        /// An EasyDirectException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.NotSupportedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
         /// </exception>
         public void SaveAutoExportStatusData(AutoExportStatusData autoExportStatusData)
         {
-            GarnoRenException exception = null;
+            EasyDirectException exception = null;
 
             lock (DBLockObject)
             {
@@ -395,35 +395,35 @@ namespace GarnoRen.Framework.PH.Database
                         catch (DbUpdateException updateexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "A database command did not affect the expected number of rows.",
                                     updateexception);
                         }
                         catch (global::System.Data.Entity.Validation.DbEntityValidationException validationexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "The save was aborted because validation of entity property values failed.",
                                     validationexception);
                         }
                         catch (NotSupportedException notSupportException)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "An attempt was made to use unsupported behavior such as executing multiple asynchronous commands concurrently on the same context instance.",
                                     notSupportException);
                         }
                         catch (ObjectDisposedException disposexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "The context or connection have been disposed.",
                                     disposexception);
                         }
                         catch (InvalidOperationException invalidexception)
                         {
                             exception =
-                                new GarnoRenException(
+                                new EasyDirectException(
                                     "Some error occurred attempting to process entities in the context either before or after sending commands to the database.",
                                     invalidexception);
                         }
@@ -445,12 +445,12 @@ namespace GarnoRen.Framework.PH.Database
         /// This methods removes the Auto Export Status Data.
         /// </summary>
         /// <param name="instrumentId">Instrument Id.</param>
-        /// <exception cref="GarnoRenException">
-        /// An GarnoRenException wrapping the System.Data.Entity.Infrastructure.DbUpdateException thrown on calling add or update method.
-        /// An GarnoRenException wrapping the System.Data.Entity.Validation.DbEntityValidationException thrown on calling add or update method.
-        /// An GarnoRenException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.NotSupportedException thrown while accessing the DbSet.
-        /// An GarnoRenException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
+        /// <exception cref="EasyDirectException">
+        /// An EasyDirectException wrapping the System.Data.Entity.Infrastructure.DbUpdateException thrown on calling add or update method.
+        /// An EasyDirectException wrapping the System.Data.Entity.Validation.DbEntityValidationException thrown on calling add or update method.
+        /// An EasyDirectException wrapping the System.ObjectDisposedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.NotSupportedException thrown while accessing the DbSet.
+        /// An EasyDirectException wrapping the System.InvalidOperationException thrown while accessing the DbSet.
         /// </exception>
         public void RemoveAutoExportStatusData(Guid instrumentId)
         {
@@ -470,7 +470,7 @@ namespace GarnoRen.Framework.PH.Database
                     {
                         using (var transaction = context.Database.BeginTransaction())
                         {
-                            GarnoRenException exception = null;
+                            EasyDirectException exception = null;
                             try
                             {
                                 context.AutoExportStatusDatas.Remove(config);
@@ -480,35 +480,35 @@ namespace GarnoRen.Framework.PH.Database
                             catch (DbUpdateException updateexception)
                             {
                                 exception =
-                                    new GarnoRenException(
+                                    new EasyDirectException(
                                         "A database command did not affect the expected number of rows.",
                                         updateexception);
                             }
                             catch (global::System.Data.Entity.Validation.DbEntityValidationException validationexception)
                             {
                                 exception =
-                                    new GarnoRenException(
+                                    new EasyDirectException(
                                         "The save was aborted because validation of entity property values failed.",
                                         validationexception);
                             }
                             catch (NotSupportedException notSupportException)
                             {
                                 exception =
-                                    new GarnoRenException(
+                                    new EasyDirectException(
                                         "An attempt was made to use unsupported behavior such as executing multiple asynchronous commands concurrently on the same context instance.",
                                         notSupportException);
                             }
                             catch (ObjectDisposedException disposexception)
                             {
                                 exception =
-                                    new GarnoRenException(
+                                    new EasyDirectException(
                                         "The context or connection have been disposed.",
                                         disposexception);
                             }
                             catch (InvalidOperationException invalidexception)
                             {
                                 exception =
-                                    new GarnoRenException(
+                                    new EasyDirectException(
                                         "Some error occurred attempting to process entities in the context either before or after sending commands to the database.",
                                         invalidexception);
                             }

@@ -1,4 +1,4 @@
-namespace GarnoRen.Framework.PH.Migrations
+namespace EasyDirect.Framework.PH.Migrations
 {
     using System.CodeDom.Compiler;
     using System.Data.Entity.Migrations;

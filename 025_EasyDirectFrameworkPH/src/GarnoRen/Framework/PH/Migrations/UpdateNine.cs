@@ -1,4 +1,4 @@
-namespace GarnoRen.Framework.PH.Migrations
+namespace EasyDirect.Framework.PH.Migrations
 {
     using System;
     using System.Data.Entity.Migrations;
@@ -16,7 +16,7 @@ namespace GarnoRen.Framework.PH.Migrations
                 "dbo.AutoExportConfigurations",
                 c => new
                     {
-                        AutoExportId = c.Int(nullable: false, storeGeneratedIdentity: true),
+                        AutoExportId = c.Int(nullable: false, identity: true),
                         EntityId = c.Guid(nullable: false),
                         Enable = c.Boolean(nullable: false),
                         AutoExportType = c.Int(nullable: false),
@@ -33,7 +33,7 @@ namespace GarnoRen.Framework.PH.Migrations
                 "dbo.AutoExportStatusDatas",
                 c => new
                     {
-                        AutoExportStatusId = c.Int(nullable: false, storeGeneratedIdentity: true),
+                        AutoExportStatusId = c.Int(nullable: false, identity: true),
                         AutoExportId = c.Guid(nullable: false),
                         ObjectCount = c.Int(nullable: false),
                         CreationDate = c.DateTime(),
