@@ -26,7 +26,7 @@ namespace EasyDirect.Tests.Parsers
     public void ConductivityCalibrationWithANumericStandardIsSaved()
     {
       var batches = Printout.Parse(
-        "FiveEasy Plus Cond",
+        "FiveEasy Plus Conductivity",
         "standard 1413 µS/cm",
         "Temperature 25.0 °C",
         "Cell const. 0.570 /cm",

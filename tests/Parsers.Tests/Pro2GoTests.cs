@@ -32,7 +32,7 @@ namespace EasyDirect.Tests.Parsers
     {
       var lines = new[] { "7.00 pH 24.8 °C ATC", "7.02 pH 24.9 °C MTC" }.Concat(GlpMeasurement).ToArray();
 
-      var batch = Assert.Single(Printout.Parse("Pro2Go", lines));
+      var batch = Assert.Single(Printout.Parse("Pro2Go pH", lines));
 
       Assert.Equal(3, batch.Length);
       var measurement = Assert.IsType<MeasurementInstrumentData>(batch[2]);
@@ -65,7 +65,7 @@ namespace EasyDirect.Tests.Parsers
       var broken = GlpMeasurement.ToArray();
       broken[6] = "25.0 deg ATC";
 
-      var batches = Printout.Parse("Pro2Go", broken.Concat(GlpMeasurement).ToArray());
+      var batches = Printout.Parse("Pro2Go pH", broken.Concat(GlpMeasurement).ToArray());
 
       var measurement = Assert.IsType<MeasurementInstrumentData>(Assert.Single(Assert.Single(batches)));
       Assert.Equal("25.0", measurement.Temperature);

@@ -12,7 +12,7 @@ namespace EasyDirect.Tests.Parsers
     public void PhCalibrationGivesOneRecordPerBufferThenTheSummary()
     {
       var batch = Assert.Single(Printout.Parse(
-        "Seven2Go pro S8",
+        "Seven2Go pro pH",
         "05-Jan-2024",
         "10:30",
         "InLab Expert Pro",
@@ -58,7 +58,7 @@ namespace EasyDirect.Tests.Parsers
     public void ConductivityMeasurementWithReferenceTemperature()
     {
       var measurement = Assert.IsType<MeasurementInstrumentData>(Assert.Single(Assert.Single(Printout.Parse(
-        "Seven2Go pro S7",
+        "Seven2Go pro Conductivity",
         "GLP",
         "05-Jan-2024",
         "10:30",

@@ -12,7 +12,7 @@ namespace EasyDirect.Tests.Parsers
     public void MvMeasurementWithManualEndpointAndLimitStatus()
     {
       var measurement = Assert.IsType<MeasurementInstrumentData>(Assert.Single(Assert.Single(Printout.Parse(
-        "SevenCompact S220",
+        "SevenCompact pH/Ion S220",
         "GLP",
         "05-Jan-2024",
         "10:30 PM",
@@ -47,7 +47,7 @@ namespace EasyDirect.Tests.Parsers
     public void ConductivityCalibrationWithAStandard()
     {
       var calibration = Assert.IsType<CalibrationInstrumentData>(Assert.Single(Assert.Single(Printout.Parse(
-        "SevenCompact S230",
+        "SevenCompact Conductivity S230",
         "05-Jan-2024",
         "10:30",
         "InLab 731",
@@ -74,7 +74,7 @@ namespace EasyDirect.Tests.Parsers
     public void DuoConductivityIntervalRowsAreSavedWithTheirMeasurement()
     {
       var batch = Assert.Single(Printout.Parse(
-        "SevenCompact Duo S213",
+        "SevenCompactDuo S213",
         "1410 µS/cm 25.0 °C ATC",
         "1412 µS/cm 25.1 °C ATC",
         "GLP",

@@ -4,7 +4,6 @@ namespace EasyDirect.Framework.PH.ProtocolDriver
 
     using System;
     using System.Collections.Generic;
-    using System.Linq;
     using EasyDirect.Common.Exceptions;
     using EasyDirect.Common.SanityChecks;
     using EasyDirect.Framework.Common.Enums;
@@ -32,16 +31,6 @@ namespace EasyDirect.Framework.PH.ProtocolDriver
     {
         #region Fields
 
-        /// <summary>
-        /// Model words of the conductivity meters: FiveEasy Plus FP30, Seven2Go pro S7, SevenCompact S230.
-        /// </summary>
-        private static readonly string[] ConductivityModelWords = { "COND", "FP30", "S7", "S230" };
-
-        /// <summary>
-        /// Model words of the dissolved oxygen meters: Seven2Go pro S9.
-        /// </summary>
-        private static readonly string[] DissolvedOxygenModelWords = { "OXYGEN", "DO", "S9" };
-
         private readonly IParser parser;
 
         #endregion
@@ -55,7 +44,7 @@ namespace EasyDirect.Framework.PH.ProtocolDriver
         public PrintDataProtocolDriver(InstrumentDetails instrumentDetails)
         {
             ContractChecks.Requires<EasyDirectFatalException>(instrumentDetails != null, "instrumentDetails is null");
-            this.parser = CreateParser(instrumentDetails.InstrumentData ?? instrumentDetails.InstrumentType ?? string.Empty);
+            this.parser = CreateParser(string.IsNullOrEmpty(instrumentDetails.InstrumentData) ? instrumentDetails.InstrumentType ?? string.Empty : instrumentDetails.InstrumentData);
             ContractChecks.Requires<EasyDirectFatalException>(this.parser != null, $"No printout parser for the instrument '{instrumentDetails.InstrumentData}'");
             this.parser.ParsingCompleted += this.OnParsingCompleted;
         }
@@ -100,15 +89,16 @@ namespace EasyDirect.Framework.PH.ProtocolDriver
         }
 
         /// <summary>
-        /// Picks the parser by the model text, e.g. "FiveEasy Plus Cond", "Seven2Go pro S9" or
-        /// "SevenCompact S220".
+        /// Picks the parser by the model text the meter reports, e.g. "FiveEasy Plus Conductivity",
+        /// "Seven2Go pro Dissolved Oxygen" or "SevenCompact pH/Ion S220"; within a family the
+        /// words decide as they do for the measurement tabs of the desktop application.
         /// </summary>
         private static IParser CreateParser(string model)
         {
-            var words = model.ToUpperInvariant().Split(new[] { ' ', '/' }, StringSplitOptions.RemoveEmptyEntries);
-            var isConductivity = words.Any(ConductivityModelWords.Contains);
-            var isDissolvedOxygen = words.Any(DissolvedOxygenModelWords.Contains);
-            var name = model.Replace(" ", string.Empty).ToUpperInvariant();
+            var name = model.ToUpperInvariant();
+            var isConductivity = name.Contains("COND");
+            var isDissolvedOxygen = name.Contains("DISSOLVED OXYGEN");
+            name = name.Replace(" ", string.Empty);
 
             if (name.StartsWith("FIVEEASYPLUS", StringComparison.Ordinal))
             {
