@@ -1,0 +1,111 @@
+namespace EasyDirect.Tests.XmlParsers
+{
+  using System;
+  using EasyDirect.Common.Enums;
+  using EasyDirect.PH.BusinessObjects;
+  using Xunit;
+
+  public class SevenExcellenceTests
+  {
+    private const string Model = "SevenExcellence";
+
+    // A measurement method (method type code 6) with one pH measurement; the codes are those of
+    // the SevenExcellence enums (endpoint 0 = Automatic, temperature capture 0 = ATC (int),
+    // module 1 = pH/mV).
+    private const string PhMethod =
+@"<Telegram xmlns=""LancePlatform"">
+  <method>
+    <mf type=""MFTitleRecord"">
+      <param-list>
+        <param name=""M_METHODID"" type=""string"">M001</param>
+        <param name=""M_METHODTYPEID"" type=""int"">6</param>
+      </param-list>
+    </mf>
+    <mf type=""MFSampleMeasureIntervalRecord"">
+      <param-list>
+        <param name=""M_SAMPLEID"" type=""string"">Sample 7</param>
+        <param name=""M_COMMENT"" type=""string"">River inlet</param>
+      </param-list>
+    </mf>
+    <mf type=""MFMeasureRecord"">
+      <param-list>
+        <param name=""M_MODULETYPE"" type=""int"">1</param>
+      </param-list>
+      <sf-list>
+        <record type=""MFMeasureSubRecord"">
+          <param-list>
+            <param name=""M_SENSORNAME"" type=""string"">InLab Expert Pro</param>
+            <param name=""M_SENSORSERIALNUMBER"" type=""string"">B123456789</param>
+            <param name=""M_ENDPOINTTYPE"" type=""int"">0</param>
+            <param name=""M_TEMPERATURECAPTURE"" type=""int"">0</param>
+          </param-list>
+        </record>
+      </sf-list>
+    </mf>
+  </method>
+</Telegram>";
+
+    private const string PhResult =
+@"<Telegram xmlns=""LancePlatform"">
+  <ResultMessage>
+    <rackid>1</rackid>
+    <slotid>--</slotid>
+    <groupid>MEASTYPE1:MEASURE1</groupid>
+    <unitstring>pH</unitstring>
+    <unit>10</unit>
+    <precision>2</precision>
+    <result>
+      <ResultPh>
+        <timeStamp>2024-03-05T10:15:42</timeStamp>
+        <rawValue>-12.3</rawValue>
+        <rawTemperature>25.0</rawTemperature>
+        <resultValue>7.01</resultValue>
+        <resultUnit>eCommonUnitid_CommonUnit_PH</resultUnit>
+        <temperatureUnit>eCommonUnitid_CommonUnit_Celsius</temperatureUnit>
+        <resultQuality>eAutoEndpoint_Strict</resultQuality>
+        <resultLimitState>eResultLimit_InRange</resultLimitState>
+      </ResultPh>
+    </result>
+  </ResultMessage>
+</Telegram>";
+
+    private const string EndOfMethod =
+@"<Telegram xmlns=""LancePlatform"">
+  <EndOfMethod>
+    <m_eAnalysisStatus>eAnalysisStatusid_AnalysisStatus_OK</m_eAnalysisStatus>
+    <m_timestamp>2024-03-05T10:16:00</m_timestamp>
+    <m_user>Analyst</m_user>
+  </EndOfMethod>
+</Telegram>";
+
+    [Fact]
+    public void PhMethodResultIsStoredAtTheEndOfTheMethod()
+    {
+      var batch = Assert.Single(Telegrams.Parse(Model, PhMethod, PhResult, EndOfMethod));
+
+      var measurement = Assert.IsType<MultiMethodMeasurementData>(Assert.Single(batch));
+      Assert.Equal(MeasurementModes.Ph, measurement.MeasurementMode);
+      Assert.Equal(MeasurementTypes.Measurement, measurement.MeasurementType);
+      Assert.Equal("M001", measurement.MethodId);
+      Assert.Equal("Measurement", measurement.MethodTypeId);
+      Assert.Equal("Sample 7", measurement.SampleId);
+      Assert.Equal("River inlet", measurement.SampleComment);
+      Assert.Equal("7.01", measurement.Result);
+      Assert.Equal("pH", measurement.ResultUnit);
+      Assert.Equal("-12.3", measurement.ResultInmV);
+      Assert.Equal("mV", measurement.ResultInmVUnit);
+      Assert.Equal("25.0", measurement.Temperature);
+      Assert.Equal("°C", measurement.TemperatureUnit);
+      Assert.Equal("ATC (int)", measurement.TemperatureCaptureMode);
+      Assert.Equal("Automatic", measurement.EndpointFormat);
+      Assert.Equal("Strict", measurement.EndpointCriteria);
+      Assert.Equal("In Range", measurement.ResultLimitStatus);
+      Assert.Equal("pH/mV", measurement.ModuleType);
+      Assert.Equal("InLab Expert Pro", measurement.SensorId);
+      Assert.Equal("B123456789", measurement.SensorSerialNumber);
+      Assert.Equal("OK", measurement.Status);
+      Assert.Equal("Analyst", measurement.UserId);
+      Assert.Equal(new DateTime(2024, 3, 5, 10, 16, 0), measurement.MeasurementDateTime);
+    }
+  }
+}
