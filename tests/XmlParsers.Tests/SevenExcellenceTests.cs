@@ -69,6 +69,66 @@ namespace EasyDirect.Tests.XmlParsers
   </ResultMessage>
 </Telegram>";
 
+    // A BCV method (method type code 11) with one blank bottle.
+    private const string BcvMethod =
+@"<Telegram xmlns=""LancePlatform"">
+  <method>
+    <mf type=""MFTitleRecord"">
+      <param-list>
+        <param name=""M_METHODID"" type=""string"">BCV01</param>
+        <param name=""M_METHODTYPEID"" type=""int"">11</param>
+      </param-list>
+    </mf>
+    <mf type=""MFConfigurationBCVRecord"">
+      <param-list>
+        <param name=""M_BASERECORD"" type=""record"">
+          <record type=""MFBCVBaseRecord"">
+            <param-list>
+              <param name=""M_BOTTLEID"" type=""string"">B-01</param>
+              <param name=""M_SAMPLETYPE"" type=""int"">0</param>
+            </param-list>
+          </record>
+        </param>
+      </param-list>
+    </mf>
+  </method>
+</Telegram>";
+
+    private const string BcvBlankResult =
+@"<Telegram xmlns=""LancePlatform"">
+  <ResultMessage>
+    <rackid>1</rackid>
+    <slotid>--</slotid>
+    <groupid>MEASTYPE1:MEASURE1</groupid>
+    <unitstring>mg/L</unitstring>
+    <unit>6</unit>
+    <precision>2</precision>
+    <result>
+      <BCVBlankResult>
+        <timeStamp>2024-03-05T11:00:00</timeStamp>
+        <base>
+          <OUPData>
+            <doMgl>8.25</doMgl>
+            <rawTemperature>20.1</rawTemperature>
+            <rawPressure>1013</rawPressure>
+            <sali>0</sali>
+            <datetime>2024-03-05T11:00:00</datetime>
+            <resultQuality>eAutoEndpoint_Fast</resultQuality>
+            <analysisAction>eMFAnalysisAction_None</analysisAction>
+            <analysisStatus>eAnalysisStatusid_AnalysisStatus_OK</analysisStatus>
+          </OUPData>
+        </base>
+        <follow />
+        <standardDeviation>0</standardDeviation>
+        <finalResult>NaN</finalResult>
+        <doUnit>eCommonUnitid_CommonUnit_MgL</doUnit>
+        <tempUnit>eCommonUnitid_CommonUnit_Celsius</tempUnit>
+        <pressureUnit>eCommonUnitid_CommonUnit_mBar</pressureUnit>
+      </BCVBlankResult>
+    </result>
+  </ResultMessage>
+</Telegram>";
+
     private const string EndOfMethod =
 @"<Telegram xmlns=""LancePlatform"">
   <EndOfMethod>
@@ -106,6 +166,30 @@ namespace EasyDirect.Tests.XmlParsers
       Assert.Equal("OK", measurement.Status);
       Assert.Equal("Analyst", measurement.UserId);
       Assert.Equal(new DateTime(2024, 3, 5, 10, 16, 0), measurement.MeasurementDateTime);
+    }
+    [Fact]
+    public void BcvBlankBottleIsStoredAsBodRecordAtTheEndOfTheMethod()
+    {
+      var batch = Assert.Single(Telegrams.Parse(Model, BcvMethod, BcvBlankResult, EndOfMethod));
+
+      var bottle = Assert.IsType<MultiMethodMeasurementData>(Assert.Single(batch));
+      Assert.Equal(MeasurementModes.Bod, bottle.MeasurementMode);
+      Assert.Equal(MeasurementTypes.Measurement, bottle.MeasurementType);
+      Assert.Equal("BCV01", bottle.MethodId);
+      Assert.Equal("BCV", bottle.MethodTypeId);
+      Assert.Equal("B-01", bottle.BottleId);
+      Assert.Equal("Blank", bottle.SampleType);
+      Assert.Equal("8.25", bottle.DissolvedOxygen);
+      Assert.Equal("mg/L", bottle.BodUnit);
+      Assert.Equal("20.1", bottle.Temperature);
+      Assert.Equal("°C", bottle.TemperatureUnit);
+      Assert.Equal("1013", bottle.BarometricPressure);
+      Assert.Equal("mbar", bottle.BarometricUnit);
+      Assert.Equal("0", bottle.ElapsedDays);
+      Assert.Equal("Automatic", bottle.EndpointFormat);
+      Assert.Equal("Fast", bottle.EndpointCriteria);
+      Assert.Equal("OK", bottle.Status);
+      Assert.Equal("Analyst", bottle.UserId);
     }
   }
 }
