@@ -75,8 +75,8 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
     [XmlType(Namespace = "LancePlatform")]
     public enum EResultQuality
     {
-        eInvalid_undefinedValue,
         eNotAMeasurement_None,
+        eInvalid_undefinedValue,
         eDraftValue,
         eDraftValue_Stable,
         eAutoEndpoint_Fast,
