@@ -309,7 +309,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
                 if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Do) && !parsedData.IsBodResult && !parsedData.IsBcvResult)
                 {
                     // The unit text is appended to the raw value, so "35" becomes "35 ppt (‰)". It
-                    // is kept only in salinity mode and not for BOD or BCV results.
+                    // is kept only in DO mode and not for BOD or BCV results.
                     parsedData.MultiMethodMeasurementData.Salinity = GetValue(param) + " " + "ppt (‰)";
                 }
             });
@@ -515,7 +515,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
             if (parsedData.CurrentMeasurementMode.Equals(MeasurementModes.Do) || parsedData.IsBcvResult || parsedData.IsBodResult)
             {
                 // A suffix of 0 or no digit, 1, or the current type number is accepted. Only
-                // salinity mode, BCV results and BOD results take barometric compensation.
+                // DO mode, BCV results and BOD results take barometric compensation.
                 int.TryParse(param.name.Substring(param.name.Length - 1), out int typeNumber);
                 if (typeNumber == 0 || typeNumber == parsedData.MeasurementTypeNumber || typeNumber == 1)
                 {

@@ -72,7 +72,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Calibration
                     return MeasurementModes.Conductivity;
                 case EMeasurementType.eMeasurementType_Ion:
                     return MeasurementModes.PhIon;
-                // Types that are not mapped give NONE, and the converter then treats them like
+                // Types that are not mapped give None, and the converter then treats them like
                 // conductivity.
                 default: return MeasurementModes.None;
             }

@@ -80,7 +80,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenDirect.Measurement
                 case EMeasurementType.eMeasurementType_Ion:
                     return MeasurementModes.PhIon;
                 // Any type not mapped above, including a numeric enum value with no named member,
-                // becomes Unknown.
+                // becomes None.
                 default:
                     return MeasurementModes.None;
             }

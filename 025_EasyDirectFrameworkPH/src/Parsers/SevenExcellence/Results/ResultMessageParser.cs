@@ -123,7 +123,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
                                        (result, groupid, parsedData) =>
                                        {
                                            // The mode is set before parsing so that the pH parser
-                                           // sees potentiometry as the current mode.
+                                           // sees pH as the current mode.
                                            parsedData.CurrentMeasurementMode = MeasurementModes.Ph;
                                            ResultPh resultPhRecord = result as ResultPh;
                                            ResultPhParser resultPhRecordParser = new ResultPhParser();
