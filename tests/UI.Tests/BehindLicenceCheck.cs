@@ -25,7 +25,8 @@ namespace UI.Tests
             using (var manager = new PhLicensingManager())
             {
                 LicenseDetails details = manager.ValidateLicenseState(CallingClientIdentity.Application);
-                Assert.NotEqual(LicenseState.Registered, details.CurrentLicenseState);
+                // App.OnStartup shuts the app down in these states.
+                Assert.Contains(details.CurrentLicenseState, new[] { LicenseState.Invalid, LicenseState.Tampered, LicenseState.Expired, LicenseState.ClockReversed });
             }
         }
     }
