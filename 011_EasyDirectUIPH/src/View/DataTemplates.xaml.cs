@@ -3,6 +3,8 @@ namespace EasyDirect.UI.PH.View
     #region References
 
     using System.Windows;
+    using System.Windows.Controls;
+    using DevExpress.Xpf.Core;
     using EasyDirect.UI.PH.ViewModel;
 
     #endregion
@@ -27,6 +29,29 @@ namespace EasyDirect.UI.PH.View
         private void OnMeasurementViewLoaded(object sender, RoutedEventArgs e)
         {
             (((FrameworkElement)sender).DataContext as MeasurementViewModel)?.LoadedCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// Hands the newly selected instrument tab to the measurement view model's selection command.
+        /// </summary>
+        private void OnInstrumentTabChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Selection changes of the nested tab controls bubble up to here too.
+            if (ReferenceEquals(e.OriginalSource, sender))
+            {
+                (((TabControl)sender).DataContext as MeasurementViewModel)?.OnSelectionChangedCommand.Execute(new TabControlSelectionChangedEventArgs(((TabControl)sender).SelectedItem));
+            }
+        }
+
+        /// <summary>
+        /// Hands the newly selected measurement tab to the instrument tab's selection command.
+        /// </summary>
+        private void OnMeasurementTabChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (ReferenceEquals(e.OriginalSource, sender))
+            {
+                (((TabControl)sender).DataContext as InstrumentsTabViewModel)?.OnSelectionChangedCommand.Execute(new TabControlSelectionChangedEventArgs(((TabControl)sender).SelectedItem));
+            }
         }
     }
 }
