@@ -3,7 +3,7 @@ namespace EasyDirect.Service.PH.Dbutility
     /// <summary>
     /// The database utility.
     /// </summary>
-    public class DatabaseUtility
+    public partial class DatabaseUtility
     {
         /// <summary>
         /// The database controller.
