@@ -30,6 +30,18 @@ namespace EasyDirectpH_Common.Enum
         /// <summary>
         /// MinorUpgrade
         /// </summary>
-        MinorUpgrade
+        MinorUpgrade,
+        /// <summary>
+        /// Upgrade of a previous version
+        /// </summary>
+        Upgrade,
+        /// <summary>
+        /// Application and tray
+        /// </summary>
+        Both,
+        /// <summary>
+        /// Tray
+        /// </summary>
+        Tray
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-using EasyDirectpH_Common.General;
+using EasyDirect.UI.Controls.Exception;
 
 namespace EasyDirectpH_Common.Exceptions
 {

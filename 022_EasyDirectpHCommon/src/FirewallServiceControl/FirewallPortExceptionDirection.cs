@@ -10,13 +10,13 @@ namespace EasyDirectpH_Common.FirewallServiceControl
         /// </summary>
         None,
         /// <summary>
-        /// Inbound
+        /// Incoming
         /// </summary>
-        Inbound,
+        Incoming,
         /// <summary>
-        /// Outbound
+        /// Outgoing
         /// </summary>
-        Outbound,
+        Outgoing,
         /// <summary>
         /// Both
         /// </summary>

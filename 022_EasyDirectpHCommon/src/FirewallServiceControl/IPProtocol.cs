@@ -13,7 +13,7 @@ namespace EasyDirectpH_Common.FirewallServiceControl
         /// <summary>
         /// Tcp
         /// </summary>
-        Tcp = 6,  // As in table 33: https://msdn.microsoft.com/en-us/library/cc469213.aspx
+        TCP = 6,  // As in table 33: https://msdn.microsoft.com/en-us/library/cc469213.aspx
         /// <summary>
         /// Udp
         /// </summary>

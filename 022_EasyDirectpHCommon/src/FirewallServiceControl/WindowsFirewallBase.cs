@@ -39,8 +39,8 @@ namespace EasyDirectpH_Common.FirewallServiceControl
         /// <summary>
         /// Adds a port exception to the firewall for the given direction. 
         /// </summary>
-        public abstract void AddPortException(bool enabled, string name, int port, IPProtocol protocol,
-                                              FirewallPortExceptionDirection direction);
+        public abstract void AddPortException(bool connAuthenticate, string fwPortExcept, int fwPortNumber, IPProtocol fwProtocol,
+                                              FirewallPortExceptionDirection fwPortExceptDir);
 
         /// <summary>
         /// Removes the specified port exception from the firewall.
