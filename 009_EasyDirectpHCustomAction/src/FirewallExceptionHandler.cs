@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Windows.Forms;
 
 using System.Data.Common;
-using EasyDirectpH_Common;
+using FirewallServiceControl = EasyDirectpH_Common.FirewallServiceControl;
 
 using Microsoft.Deployment.WindowsInstaller;
 
