@@ -94,6 +94,14 @@ namespace Microsoft.Deployment.WindowsInstaller
             Execute(session);
         }
 
+        internal static List<ProductInstallation> InstalledProducts()
+        {
+            lock (sync)
+            {
+                return products.Select(p => new ProductInstallation(p.Key, new Dictionary<string, string>(p.Value))).ToList();
+            }
+        }
+
         internal static void WriteLog(string line)
         {
             lock (sync)
@@ -176,9 +184,11 @@ namespace Microsoft.Deployment.WindowsInstaller
                 }
                 else
                 {
-                    products[code] = session.Properties
+                    var installed = session.Properties
                         .Where(p => p.Key != "CustomActionData" && p.Key != "Installed" && p.Key != "REMOVE")
                         .ToDictionary(p => p.Key, p => p.Value);
+                    installed["ARPINSTALLLOCATION"] = session.Format(session["ARPINSTALLLOCATION"]);
+                    products[code] = installed;
                 }
             }
             Report(InstallMessage.Progress, "1: 2 2: " + (actions.Count + 1) + " 3: 0");
