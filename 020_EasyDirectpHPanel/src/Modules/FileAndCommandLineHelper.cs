@@ -144,7 +144,7 @@ namespace EasyDirectpH_Panel.Modules
                 cost = cost + 1024;
                 cost = cost + 1024;
             }
-            else if (!installationSettings.ShouldInstallSqlServer() && databaseOperation == DBOperation.Overwrite)
+            else if (!installationSettings.ShouldInstallSqlServer() && databaseOperation == DBOperation.Install)
             {
                 cost = cost + 1024;
             }
@@ -190,21 +190,16 @@ namespace EasyDirectpH_Panel.Modules
 
             StringBuilder commandLine = new StringBuilder();
 
-            // Any DatabaseOperation other than the four listed leaves DBOPERATION out of the
+            // Every operation the wizard pages choose is passed on; Error leaves DBOPERATION out of the
             // command line.
             switch (databaseSettings.DatabaseOperation)
             {
-                case DBOperation.Skip:
-                    properties.Add("DBOPERATION", DBOperation.Skip.ToString());
-                    break;
                 case DBOperation.None:
-                    properties.Add("DBOPERATION", DBOperation.None.ToString());
-                    break;
-                case DBOperation.Overwrite:
-                    properties.Add("DBOPERATION", DBOperation.Overwrite.ToString());
-                    break;
-                case DBOperation.Databackup:
-                    properties.Add("DBOPERATION", DBOperation.Databackup.ToString());
+                case DBOperation.Install:
+                case DBOperation.Remove:
+                case DBOperation.Backup:
+                case DBOperation.Update:
+                    properties.Add("DBOPERATION", databaseSettings.DatabaseOperation.ToString());
                     break;
             }          
 

@@ -5,6 +5,7 @@ using EasyDirectpH_Panel.Infrastructure.Helpers;
 using EasyDirectpH_Panel.Infrastructure.ViewModels;
 using EasyDirectpH_Panel.Infrastructure.Views;
 using EasyDirectpH_Panel.Modules.Views;
+using EasyDirectpH_Panel.Modules.ViewModels;
 using EasyDirectpH_Panel.Services;
 using Prism.DryIoc;
 using Prism.Events;
@@ -125,6 +126,7 @@ namespace EasyDirectpH_Panel.Modules
             container.Register<IExternalProgramHelper, ExternalProgramHelper>();
             container.Register<IExternalComponentInstaller, ExternalComponentInstaller>();
             container.Register<IEasyDirectConfigurationHelper, EasyDirectConfigurationHelper>();
+            container.Register<IAsyncProcessStarter, AsyncProcessStarter>();
         }
 
         /// <summary>

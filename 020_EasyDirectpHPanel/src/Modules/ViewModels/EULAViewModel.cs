@@ -1,5 +1,5 @@
 using EasyDirectpH_Panel.Data;
-using EasyDirectpH_Panel.EasyDirectMsgBox;
+using EasyDirect.UI.Controls.EasyDirectMsgBox;
 using EasyDirectpH_Panel.Infrastructure;
 using EasyDirectpH_Panel.Infrastructure.Helpers;
 using EasyDirectpH_Panel.Infrastructure.PrintControl;

@@ -7,7 +7,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
     
     using Infrastructure.Helpers;
 
-    using EasyDirectMsgBox;
+    using EasyDirect.UI.Controls.EasyDirectMsgBox;
     using Data;
     using Services;
     using EasyDirectpH_Common.Database;
@@ -86,11 +86,11 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
                 // it, so the last toggle wins.
                 if (value)
                 {
-                    this.DatabaseSettings.DatabaseOperation = DBOperation.DeleteAndUpdateClassicDatabase;
+                    this.DatabaseSettings.DatabaseOperation = DBOperation.Remove;
                 }
                 else
                 {
-                    this.DatabaseSettings.DatabaseOperation = DBOperation.RepairDatabase;
+                    this.DatabaseSettings.DatabaseOperation = DBOperation.None;
                 }
                 this.OnPropertyChanged("IsDeleteDatabase");
             }

@@ -8,7 +8,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
     using System.Windows;
     using System.Windows.Input;
 
-    using EasyDirectMsgBox;
+    using EasyDirect.UI.Controls.EasyDirectMsgBox;
     using Data;
     using Services;
     
@@ -132,7 +132,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
 
             // This is the default operation shown before the background check.
             // LoadDatabaseOperation may replace it, but only in Upgrade mode.
-            this.DatabaseSettings.DatabaseOperation = DBOperation.CreateOrUpdateLSARequestDatabase;
+            this.DatabaseSettings.DatabaseOperation = DBOperation.Install;
 
             // dboperationloaded is still false here, so the page first shows the waiting text. The
             // feature list only appears once the database check completes.
@@ -312,12 +312,12 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
                 // stands alone.
                 if (this.InstallationSettings.InstallationMode == InstallationMode.Upgrade)
                 {
-                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.CreateOrUpdateLSARequestDatabase)
+                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.Install)
                     {
                         userInfo.AppendLine(String.Format("\t - {0}", Resources.Resource0026)); // Database files
                     }
 
-                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.UpdateClassicDatabase)
+                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.Update)
                     {
                         userInfo.AppendLine(String.Format("\t - {0}", Resources.Resource0063)); // Database files update
                     }
@@ -325,12 +325,12 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
 
                 if (this.InstallationSettings.InstallationMode == InstallationMode.Repair)
                 {
-                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.DeleteAndUpdateClassicDatabase)
+                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.Remove)
                     {
                         userInfo.AppendLine(String.Format("\t - {0}", Resources.Resource0029)); // Database files delete
                     }
 
-                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.RepairDatabase)
+                    if (this.DatabaseSettings.DatabaseOperation == DBOperation.None)
                     {
                         userInfo.AppendLine(String.Format("\t - {0}", Resources.Resource0028)); // Database files repaired
                     }
@@ -338,14 +338,13 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
             }
 
             userInfo.AppendLine(Resources.Resource0066); // Drivers
-            // Only the Install and Upgrade driver modes add an entry. Any other mode leaves the
-            // drivers heading with no line under it.
+            // The driver line says whether the driver is installed or needs no operation.
             switch (this.InstallationSettings.DriverInstallationMode)
             {
-                case InstallationMode.Install:
-                    userInfo.AppendLine(String.Format("\t - {0}", Resources.Resource0068)); // ReInstall Drivers
+                case InstallationMode.None:
+                    userInfo.AppendLine(String.Format("\t - {0}", Resources.Resource0068)); // No operation required
                     break;
-                case InstallationMode.Upgrade:
+                case InstallationMode.Install:
                     userInfo.AppendLine(String.Format("\t - {0}", Resources.Resource0067)); // Install Drivers
                     break;
                 default:
@@ -407,14 +406,14 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
             {
                 if (this.InstallationSettings.InstallationMode == InstallationMode.Upgrade)
                 {
-                    this.DatabaseSettings.DatabaseOperation = DBOperation.UpdateClassicDatabase;
+                    this.DatabaseSettings.DatabaseOperation = DBOperation.Update;
                 }
             }
             else
             {
                 if (this.InstallationSettings.InstallationMode == InstallationMode.Upgrade)
                 {
-                    this.DatabaseSettings.DatabaseOperation = DBOperation.CreateOrUpdateLSARequestDatabase;
+                    this.DatabaseSettings.DatabaseOperation = DBOperation.Install;
                 }
             }
         }

@@ -1,6 +1,6 @@
 using EasyDirectpH_Common.Enum;
 using EasyDirectpH_Panel.Data;
-using EasyDirectpH_Panel.EasyDirectMsgBox;
+using EasyDirect.UI.Controls.EasyDirectMsgBox;
 using EasyDirectpH_Panel.Infrastructure;
 using EasyDirectpH_Panel.Modules.States;
 using EasyDirectpH_Panel.Properties;
@@ -125,9 +125,9 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
             ((UpgradeState)NavigationService.CurrentState).OnNextClick += OnNextClick;
             // The format string takes the previous version as {0} and the product version as {1}.
             UpgradeText = string.Format(Resources.Resource0062, InstallationSettings.PreviousVersion, InstallationSettings.ProductVersion);
-            // Only a driver upgrade shows the warning panel; otherwise IsWarningShown stays false
-            // and the panel is collapsed.
-            if (InstallationSettings.DriverInstallationMode.Equals(InstallationMode.UpgradeDriver))
+            // Only an upgrade that installs the driver shows the warning panel; otherwise
+            // IsWarningShown stays false and the panel is collapsed.
+            if (InstallationSettings.DriverInstallationMode.Equals(InstallationMode.Install))
             {
                 IsWarningShown = true;
                 // A relative path to the exclamation image, resolved by the Image binding in the

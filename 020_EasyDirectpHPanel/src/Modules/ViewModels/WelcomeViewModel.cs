@@ -3,7 +3,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
     using System;
     using System.Windows;
 
-    using EasyDirectMsgBox;
+    using EasyDirect.UI.Controls.EasyDirectMsgBox;
     
     using Services;
     using Modules.States;
