@@ -184,6 +184,16 @@ namespace Microsoft.Deployment.WindowsInstaller
                 }
                 else
                 {
+                    // A major upgrade replaces the other installed products of the same upgrade code.
+                    string upgradeCode = session["UpgradeCode"];
+                    if (upgradeCode.Length > 0)
+                    {
+                        foreach (var other in products.Where(p => p.Key != code && p.Value.TryGetValue("UpgradeCode", out var u) && u == upgradeCode).Select(p => p.Key).ToList())
+                        {
+                            products.Remove(other);
+                            WriteLog("Removed " + other + " (upgraded).");
+                        }
+                    }
                     var installed = session.Properties
                         .Where(p => p.Key != "CustomActionData" && p.Key != "Installed" && p.Key != "REMOVE")
                         .ToDictionary(p => p.Key, p => p.Value);

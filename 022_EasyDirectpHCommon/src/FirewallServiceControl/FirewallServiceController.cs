@@ -17,8 +17,16 @@ namespace EasyDirectpH_Common.FirewallServiceControl
             get
             {
                 var service = new ServiceController(Environment.OSVersion.Version.Major > 5 ? "MpsSvc" : "SharedAccess");
-                // Reading the status makes a missing service throw here.
-                var status = service.Status;
+                try
+                {
+                    // Reading the status makes a missing service throw here.
+                    var status = service.Status;
+                }
+                catch (NotImplementedException ex)
+                {
+                    // A system without a service control manager has no firewall service either.
+                    throw new InvalidOperationException("The service control manager is not available.", ex);
+                }
                 return service;
             }
         }
