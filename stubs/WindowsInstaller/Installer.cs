@@ -1,5 +1,6 @@
 // Stand-in for WiX DTF (Microsoft.Deployment.WindowsInstaller): the Windows Installer service. It opens
-// stand-in packages (see Database.cs), keeps the installed products of this process in memory, runs the
+// stand-in packages (see Database.cs), keeps the installed products of this process in memory (with a cached copy
+// of their package), runs the
 // package's custom actions (table CustomAction: Action, Assembly, EntryPoint, Condition; the action's
 // CustomActionData is the formatted property named like the action), sends ActionStart/Progress messages to
 // the external UI handler (Cancel aborts) and writes the session log to the file given to EnableLog.
@@ -17,6 +18,7 @@ namespace Microsoft.Deployment.WindowsInstaller
         private static readonly object sync = new object();
         private static readonly Dictionary<string, Dictionary<string, string>> products =
             new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, Database> cachedPackages = new Dictionary<string, Database>(StringComparer.OrdinalIgnoreCase);
         private static InstallUIOptions uiOptions = InstallUIOptions.Default;
         private static ExternalUIHandler externalUI;
         private static string logFile;
@@ -57,7 +59,10 @@ namespace Microsoft.Deployment.WindowsInstaller
                 }
                 props = new Dictionary<string, string>(props);
             }
-            var session = OpenPackage(props["OriginalDatabase"], false);
+            // The installed product's session works on the package cached at installation.
+            Database cached;
+            lock (sync) cached = cachedPackages[productCode];
+            var session = new Session(cached);
             foreach (var p in props) session[p.Key] = p.Value;
             session["Installed"] = "1";
             return session;
@@ -181,6 +186,7 @@ namespace Microsoft.Deployment.WindowsInstaller
                 if (removing)
                 {
                     products.Remove(code);
+                    cachedPackages.Remove(code);
                 }
                 else
                 {
@@ -191,6 +197,7 @@ namespace Microsoft.Deployment.WindowsInstaller
                         foreach (var other in products.Where(p => p.Key != code && p.Value.TryGetValue("UpgradeCode", out var u) && u == upgradeCode).Select(p => p.Key).ToList())
                         {
                             products.Remove(other);
+                            cachedPackages.Remove(other);
                             WriteLog("Removed " + other + " (upgraded).");
                         }
                     }
@@ -199,6 +206,7 @@ namespace Microsoft.Deployment.WindowsInstaller
                         .ToDictionary(p => p.Key, p => p.Value);
                     installed["ARPINSTALLLOCATION"] = session.Format(session["ARPINSTALLLOCATION"]);
                     products[code] = installed;
+                    cachedPackages[code] = session.Database;
                 }
             }
             Report(InstallMessage.Progress, "1: 2 2: " + (actions.Count + 1) + " 3: 0");
