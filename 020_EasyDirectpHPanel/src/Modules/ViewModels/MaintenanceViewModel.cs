@@ -111,7 +111,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
             // is true.
             if (uninstallerInstances.Length > 0)
             {
-                EasyDirectMessageBox.Show(Application.Current.MainWindow, Resources.Resource0072, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                EasyDirectMessageBox.Show(Application.Current.MainWindow, Resources.Resource0072, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 ((MaintenanceState)this.NavigationService.CurrentState).IsApplicationRunning = true;
             }
             else

@@ -224,7 +224,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
                         errorMessage = Resources.Resource0064; // invalid installation path
                     }
 
-                    EasyDirectMessageBox.Show(Application.Current.MainWindow, errorMessage, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    EasyDirectMessageBox.Show(Application.Current.MainWindow, errorMessage, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                     // The dialog reopens after an invalid choice. This repeats until the user
                     // picks a valid folder or cancels the dialog.
                     this.OnChangeClick();

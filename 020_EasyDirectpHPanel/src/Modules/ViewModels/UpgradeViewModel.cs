@@ -148,7 +148,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
             // page from advancing.
             if (Process.GetProcessesByName(Settings.Default.ApplicationProcessName).Length > 0)
             {
-                EasyDirectMessageBox.Show(System.Windows.Application.Current.MainWindow, Resources.Resource0072, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                EasyDirectMessageBox.Show(System.Windows.Application.Current.MainWindow, Resources.Resource0072, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 ((UpgradeState)NavigationService.CurrentState).IsApplicationRunning = true;
                 // Returning here leaves IsApplicationRunning true; only a check that finds no
                 // process resets it to false.
