@@ -146,31 +146,46 @@ namespace Setup.Tests
         {
             using (var package = new TestPackage("[Property]\nProperty|Value\n"))
             {
-                // The tray stand-in: a script that notes its working folder and becomes a process named like the tray.
-                File.Copy("/bin/sleep", Path.Combine(package.Folder, "EasyDirect.UI.PHTray"));
-                File.WriteAllText(Path.Combine(package.Folder, "EasyDirect.UI.PHTray.exe"),
-                    "#!/bin/sh\npwd > launched.txt\nexec \"$PWD/EasyDirect.UI.PHTray\" 30\n");
-                Process.Start("chmod", "+x \"" + package.Folder + "/EasyDirect.UI.PHTray\" \"" + package.Folder + "/EasyDirect.UI.PHTray.exe\"").WaitForExit();
+                // The tray stand-in: a script that notes its working folder and process id and becomes a process
+                // named like the tray (a copy of sleep).
+                string tray = Path.Combine(package.Folder, "EasyDirect.UI.PHTray");
+                File.Copy("/bin/sleep", tray);
+                File.WriteAllText(tray + ".exe", "#!/bin/sh\npwd > launched.txt\necho $$ > pid.txt\nexec \"$PWD/EasyDirect.UI.PHTray\" 30\n");
+                Process.Start("chmod", "+x \"" + tray + "\" \"" + tray + ".exe\"").WaitForExit();
 
                 Assert.Equal(ActionResult.Success, TrayOperations.ExecuteTrayLaunchOperation(package.OpenSession("INSTALLMODE=Install;APPLICATIONFOLDER=" + package.Folder)));
                 Assert.False(File.Exists(Path.Combine(package.Folder, "launched.txt")));
 
                 Assert.Equal(ActionResult.Success, TrayOperations.ExecuteTrayLaunchOperation(package.OpenSession("INSTALLMODE=Tray;APPLICATIONFOLDER=" + package.Folder)));
-                var watch = Stopwatch.StartNew();
-                while (Process.GetProcessesByName("EasyDirect.UI.PHTray").Length == 0 && watch.ElapsedMilliseconds < 5000)
-                {
-                    System.Threading.Thread.Sleep(50);
-                }
+                string pidFile = Path.Combine(package.Folder, "pid.txt");
+                Assert.True(WaitFor(() => File.Exists(pidFile) && File.ReadAllText(pidFile).Trim().Length > 0));
                 Assert.Equal(package.Folder, File.ReadAllText(Path.Combine(package.Folder, "launched.txt")).Trim());
+                Process.GetProcessById(int.Parse(File.ReadAllText(pidFile).Trim())).Kill();
+
+                // A tray the installer did not start (Mono names its own children after the started file).
+                var shell = new ProcessStartInfo("/bin/sh", "-c \"'" + tray + "' 30 >/dev/null 2>&1 & echo $!\"") { UseShellExecute = false, RedirectStandardOutput = true };
+                string running;
+                using (var start = Process.Start(shell))
+                {
+                    running = "/proc/" + start.StandardOutput.ReadLine().Trim();
+                    start.WaitForExit();
+                }
+                Assert.True(WaitFor(() => Process.GetProcessesByName("EasyDirect.UI.PHTray").Length > 0));
 
                 Assert.Equal(ActionResult.Success, TrayOperations.ExecuteTrayKillOperation(package.OpenSession("INSTALLMODE=Both")));
-                watch.Restart();
-                while (Process.GetProcessesByName("EasyDirect.UI.PHTray").Length > 0 && watch.ElapsedMilliseconds < 5000)
-                {
-                    System.Threading.Thread.Sleep(50);
-                }
-                Assert.Empty(Process.GetProcessesByName("EasyDirect.UI.PHTray"));
+                Assert.True(WaitFor(() => !Directory.Exists(running)));
             }
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.ElapsedMilliseconds > 5000) return false;
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
         }
     }
 }
