@@ -81,6 +81,10 @@ namespace SqliteReplacement
                 // GUIDs are stored as text, as SQL Server compares them with the strings that the
                 // project's own SQL passes (ExecuteSqlCommand with Guid.ToString()).
                 BinaryGUID = false,
+                // A write-ahead log synchronised at checkpoints keeps the file consistent without
+                // waiting for the disk on every statement of a migration.
+                JournalMode = SQLiteJournalModeEnum.Wal,
+                SyncMode = SynchronizationModes.Normal,
                 DefaultTimeout = 15,
                 BusyTimeout = 15000
             };
