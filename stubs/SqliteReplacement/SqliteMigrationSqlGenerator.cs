@@ -79,14 +79,6 @@ namespace SqliteReplacement
                 {
                     Generate(alterColumn);
                 }
-                else if (operation is RenameColumnOperation renameColumn)
-                {
-                    Statement("ALTER TABLE " + Quote(TableName(renameColumn.Table)) + " RENAME COLUMN " + Quote(renameColumn.Name) + " TO " + Quote(renameColumn.NewName));
-                }
-                else if (operation is RenameTableOperation renameTable)
-                {
-                    Statement("ALTER TABLE " + Quote(TableName(renameTable.Name)) + " RENAME TO " + Quote(TableName(renameTable.NewName)));
-                }
                 else if (operation is CreateIndexOperation createIndex)
                 {
                     Statement("CREATE " + (createIndex.IsUnique ? "UNIQUE " : string.Empty) + "INDEX " + Quote(IndexName(createIndex.Table, createIndex.Name))
@@ -116,10 +108,6 @@ namespace SqliteReplacement
                         Statement(HistoryStatement(commandTree));
                     }
                 }
-                else if (operation is SqlOperation sql)
-                {
-                    Statement(sql.Sql, sql.SuppressTransaction);
-                }
                 else
                 {
                     throw new NotSupportedException("The SQLite migration SQL generator does not support " + operation.GetType().Name + ".");
@@ -139,7 +127,7 @@ namespace SqliteReplacement
             if (primaryKey != null && primaryKey.Columns.Count == 1)
             {
                 ColumnModel keyColumn = createTable.Columns.Single(c => c.Name == primaryKey.Columns[0]);
-                if (keyColumn.IsIdentity && (keyColumn.Type == PrimitiveTypeKind.Int32 || keyColumn.Type == PrimitiveTypeKind.Int64))
+                if (keyColumn.IsIdentity && keyColumn.Type == PrimitiveTypeKind.Int32)
                 {
                     rowIdKey = keyColumn;
                 }
@@ -178,15 +166,7 @@ namespace SqliteReplacement
                 definition.Append(" NOT NULL");
             }
 
-            if (column.DefaultValueSql != null)
-            {
-                definition.Append(" DEFAULT (").Append(column.DefaultValueSql).Append(')');
-            }
-            else if (column.DefaultValue != null)
-            {
-                definition.Append(" DEFAULT ").Append(Literal(column.DefaultValue));
-            }
-            else if (notNull && addedToExistingTable)
+            if (notNull && addedToExistingTable)
             {
                 // Existing rows need a value for a new NOT NULL column: the type's default.
                 definition.Append(" DEFAULT ").Append(Literal(column.ClrDefaultValue));
@@ -212,33 +192,17 @@ namespace SqliteReplacement
                     return "blob";
                 case PrimitiveTypeKind.Boolean:
                     return "bit";
-                case PrimitiveTypeKind.Byte:
-                    return "tinyint";
-                case PrimitiveTypeKind.Int16:
-                    return "smallint";
                 case PrimitiveTypeKind.Int32:
                     return "int";
-                case PrimitiveTypeKind.Int64:
-                    return "bigint";
-                case PrimitiveTypeKind.Decimal:
-                    return "decimal(" + (column.Precision ?? 18) + ", " + (column.Scale ?? 2) + ")";
-                case PrimitiveTypeKind.Double:
-                    return "float";
-                case PrimitiveTypeKind.Single:
-                    return "real";
                 case PrimitiveTypeKind.DateTime:
                     return "datetime";
-                case PrimitiveTypeKind.DateTimeOffset:
-                    return "datetimeoffset";
-                case PrimitiveTypeKind.Time:
-                    return "time";
                 default:
                     throw new NotSupportedException("The SQLite migration SQL generator has no column type for " + column.Type + ".");
             }
         }
 
         /// <summary>
-        /// Writes the insert or delete of a migration history row.
+        /// Writes the insert of a migration history row.
         /// </summary>
         private static string HistoryStatement(DbModificationCommandTree commandTree)
         {
@@ -252,27 +216,7 @@ namespace SqliteReplacement
                     + ") VALUES (" + string.Join(", ", setClauses.Select(c => ValueOf(c.Value))) + ")";
             }
 
-            if (commandTree is DbDeleteCommandTree delete)
-            {
-                return "DELETE FROM " + table + " WHERE " + Condition(delete.Predicate);
-            }
-
             throw new NotSupportedException("The SQLite migration SQL generator does not support " + commandTree.GetType().Name + ".");
-        }
-
-        private static string Condition(DbExpression predicate)
-        {
-            if (predicate is DbAndExpression and)
-            {
-                return "(" + Condition(and.Left) + " AND " + Condition(and.Right) + ")";
-            }
-
-            if (predicate is DbComparisonExpression comparison && comparison.ExpressionKind == DbExpressionKind.Equals)
-            {
-                return Quote(((DbPropertyExpression)comparison.Left).Property.Name) + " = " + ValueOf(comparison.Right);
-            }
-
-            throw new NotSupportedException("The SQLite migration SQL generator does not support the condition " + predicate.ExpressionKind + ".");
         }
 
         private static string ValueOf(DbExpression expression)
@@ -310,10 +254,6 @@ namespace SqliteReplacement
                     return "'" + guid.ToString() + "'";
                 case DateTime dateTime:
                     return "'" + dateTime.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture) + "'";
-                case DateTimeOffset dateTimeOffset:
-                    return "'" + dateTimeOffset.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFFzzz", CultureInfo.InvariantCulture) + "'";
-                case TimeSpan timeSpan:
-                    return "'" + timeSpan.ToString("c", CultureInfo.InvariantCulture) + "'";
                 default:
                     return Convert.ToString(value, CultureInfo.InvariantCulture);
             }
@@ -324,9 +264,9 @@ namespace SqliteReplacement
             return "X'" + BitConverter.ToString(bytes).Replace("-", string.Empty) + "'";
         }
 
-        private void Statement(string sql, bool suppressTransaction = false)
+        private void Statement(string sql)
         {
-            statements.Add(new MigrationStatement { Sql = sql, SuppressTransaction = suppressTransaction, BatchTerminator = ";" });
+            statements.Add(new MigrationStatement { Sql = sql, BatchTerminator = ";" });
         }
 
         private static string TableName(string name)
