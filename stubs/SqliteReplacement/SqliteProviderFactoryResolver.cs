@@ -8,7 +8,6 @@ namespace SqliteReplacement
     using System.Data.Common;
     using System.Data.Entity.Core.EntityClient;
     using System.Data.Entity.Infrastructure;
-    using System.Data.SqlClient;
     using System.Data.SQLite;
 
     #endregion
@@ -33,11 +32,6 @@ namespace SqliteReplacement
             if (connection is EntityConnection)
             {
                 return EntityProviderFactory.Instance;
-            }
-
-            if (connection is SqlConnection)
-            {
-                return SqlClientFactory.Instance;
             }
 
             return DbProviderFactories.GetFactory(connection);
