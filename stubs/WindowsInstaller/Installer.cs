@@ -37,9 +37,14 @@ namespace Microsoft.Deployment.WindowsInstaller
             return previous;
         }
 
+        /// <summary>Writes the log of the following installations to a new file (null: no log).</summary>
         public static void EnableLog(InstallLogModes logModes, string logFile)
         {
-            Installer.logFile = logFile;
+            lock (sync)
+            {
+                if (logFile != null && File.Exists(logFile)) File.Delete(logFile);
+                Installer.logFile = logFile;
+            }
         }
 
         public static Session OpenPackage(string packagePath, bool ignoreMachineState)

@@ -215,7 +215,7 @@ namespace Setup.Tests
             Assert.IsType<SuccessInstallState>(Navigation.CurrentState);
             Assert.Equal("EasyDirect\u2122 pH removed successfully", Navigation.CurrentState.PageHeaderText());
             Assert.Throws<ArgumentException>(() => Installed(ProductCode));
-            Assert.Contains("Removal of " + ProductCode + " completed", work.Log);
+            Assert.Contains("Removal of " + ProductCode + " completed", File.ReadAllText(Settings.LogFilePath));
         }
 
         [Fact]
@@ -245,7 +245,7 @@ namespace Setup.Tests
                 var product = Installed(ProductCode);
                 Assert.Equal("Upgrade", product["INSTALLMODE"]);
                 Assert.Equal(oldFolder, product["APPLICATIONFOLDER"]);
-                Assert.Contains("Could not validate License", work.Log); // the licence custom action ran on upgrade
+                Assert.Contains("Could not validate License", File.ReadAllText(Settings.LogFilePath)); // the licence custom action ran
             }
             finally
             {

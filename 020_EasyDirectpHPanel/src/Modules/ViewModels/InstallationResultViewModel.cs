@@ -22,6 +22,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
         {
             this.installationSettings = installationSettings;
             this.eventAggregator = eventAggregator;
+            this.ShowLog = new Prism.Commands.DelegateCommand(() => Process.Start(installationSettings.LogFilePath), () => this.HasLogFile);
             var state = navigationService.CurrentState;
             if (state is SuccessInstallState)
             {
@@ -79,8 +80,7 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
         /// <summary>
         /// Opens the installation log.
         /// </summary>
-        public Prism.Commands.DelegateCommand ShowLog => new Prism.Commands.DelegateCommand(
-            () => Process.Start(this.installationSettings.LogFilePath), () => this.HasLogFile);
+        public Prism.Commands.DelegateCommand ShowLog { get; }
 
         private void OnFinish(object sender, EventArgs e)
         {

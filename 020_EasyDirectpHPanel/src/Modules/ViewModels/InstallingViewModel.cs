@@ -94,6 +94,9 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
         public void RunInstallation()
         {
             InstallationMode mode = this.installationSettings.InstallationMode;
+            this.installationSettings.LogFilePath = Path.Combine(Path.GetTempPath(), "EasyDirectpHInstaller.log");
+            Installer.EnableLog(InstallLogModes.Verbose, this.installationSettings.LogFilePath);
+            this.installationSettings.HasLogFile = true;
             ExternalUIHandler previousHandler = Installer.SetExternalUI(this.OnInstallerMessage,
                 InstallLogModes.ActionStart | InstallLogModes.Progress | InstallLogModes.Error | InstallLogModes.Warning | InstallLogModes.User);
             try
