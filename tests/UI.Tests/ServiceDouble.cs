@@ -43,7 +43,8 @@ namespace UI.Tests
         public AutoExportStatusDataDto FetchLatestAutoExportStatus() { Calls.Add("FetchLatestAutoExportStatus"); return new AutoExportStatusDataDto(); }
         public void SubscribeInstrumentConnectionChanged() { Calls.Add("SubscribeInstrumentConnectionChanged"); }
         public void UnSubscribeInstrumentConnectionChanged() { Calls.Add("UnSubscribeInstrumentConnectionChanged"); }
-        public void SubscribeInstrumentData(Guid instrumentId) { Calls.Add("SubscribeInstrumentData"); }
+        public IEasyDirectpHServiceCallback Subscriber;
+        public void SubscribeInstrumentData(Guid instrumentId) { Calls.Add("SubscribeInstrumentData"); Subscriber = System.ServiceModel.OperationContext.Current?.GetCallbackChannel<IEasyDirectpHServiceCallback>(); }
         public void UnSubscribeInstrumentData(Guid instrumentId) { Calls.Add("UnSubscribeInstrumentData"); }
         public void ChangeLocalization(string cultureName) { Calls.Add("ChangeLocalization"); LastCulture = cultureName; }
 
