@@ -334,6 +334,14 @@ namespace EasyDirect.Framework.PH.Instruments
                     this.TerminialResponseReceived -= this.OnTerminialResponseReceived;
                     if (parserTaskCancellationSource != null)
                     {
+                        // Task.Dispose throws unless the task has completed, so the parse loop is
+                        // cancelled and let finish first, as in StopListening.
+                        this.parserTaskCancellationSource.Cancel();
+                        while (this.parserTask != null && !this.parserTask.IsCompleted)
+                        {
+                            Thread.Sleep(10);
+                        }
+
                         this.parserTaskCancellationSource.Dispose();
                         this.parserTaskCancellationSource = null;
                     }

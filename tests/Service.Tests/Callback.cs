@@ -1,0 +1,57 @@
+namespace EasyDirect.Tests.Service
+{
+    using System;
+    using System.Collections.Concurrent;
+    using System.ServiceModel;
+    using EasyDirect.PH.ServiceContracts.DataContracts;
+    using EasyDirect.UI.PH.EasyDirectpHServiceReference;
+    using Xunit;
+
+    /// <summary>
+    /// Records the service's callbacks, one queue per callback operation.
+    /// </summary>
+    [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
+    internal sealed class Callback : IEasyDirectpHServiceCallback
+    {
+        internal BlockingCollection<InstrumentConfigurationDto> ConnectionChanged { get; } = new BlockingCollection<InstrumentConfigurationDto>();
+
+        internal BlockingCollection<NotifyProgress> Progress { get; } = new BlockingCollection<NotifyProgress>();
+
+        internal BlockingCollection<InstrumentConfigurationDto> Added { get; } = new BlockingCollection<InstrumentConfigurationDto>();
+
+        internal BlockingCollection<InstrumentConfigurationDto> Deleted { get; } = new BlockingCollection<InstrumentConfigurationDto>();
+
+        internal BlockingCollection<InstrumentConfigurationDto> Updated { get; } = new BlockingCollection<InstrumentConfigurationDto>();
+
+        internal BlockingCollection<BaseInstrumentDataDto[]> Data { get; } = new BlockingCollection<BaseInstrumentDataDto[]>();
+
+        internal BlockingCollection<AutoExportStatusDataDto> AutoExportStatus { get; } = new BlockingCollection<AutoExportStatusDataDto>();
+
+        public void ConfirmDetectedNewInstrument(InstrumentConfigurationDto instrumentConfigurationDto)
+        {
+        }
+
+        public void InstrumentConnectionChanged(InstrumentConfigurationDto instrumentConfigurationDto) => this.ConnectionChanged.Add(instrumentConfigurationDto);
+
+        public void NotifyProgressChanged(NotifyProgress notifyProgress) => this.Progress.Add(notifyProgress);
+
+        public void NotifyInstrumentAdded(InstrumentConfigurationDto instrumentConfigurationDto) => this.Added.Add(instrumentConfigurationDto);
+
+        public void NotifyInstrumentDeleted(InstrumentConfigurationDto instrumentConfigurationDto) => this.Deleted.Add(instrumentConfigurationDto);
+
+        public void DataReceived(BaseInstrumentDataDto[] phdtos) => this.Data.Add(phdtos);
+
+        public void NotifyAutoExportStatusChanged(AutoExportStatusDataDto argsAutoExportStatus) => this.AutoExportStatus.Add(argsAutoExportStatus);
+
+        public void NotifyInstrumentUpdated(InstrumentConfigurationDto instrumentConfigurationDto) => this.Updated.Add(instrumentConfigurationDto);
+
+        /// <summary>
+        /// Waits for the next item of a queue.
+        /// </summary>
+        internal static T Next<T>(BlockingCollection<T> queue, int seconds = 30)
+        {
+            Assert.True(queue.TryTake(out T item, TimeSpan.FromSeconds(seconds)), "No callback within " + seconds + " s");
+            return item;
+        }
+    }
+}
