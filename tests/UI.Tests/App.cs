@@ -65,6 +65,25 @@ namespace UI.Tests
             Ioc.Default.ConfigureServices(services.BuildServiceProvider());
         }
 
+        private static MainWindowViewModel main;
+
+        /// <summary>
+        /// Gets the main window's view model, made on the UI thread as the main window is (first
+        /// asked for after the licence check, with the update check off).
+        /// </summary>
+        public static MainWindowViewModel Main
+        {
+            get
+            {
+                if (main == null)
+                {
+                    OnUi(() => main = Get<MainWindowViewModel>());
+                }
+
+                return main;
+            }
+        }
+
         private static readonly BlockingCollection<Action> UiQueue = new BlockingCollection<Action>();
 
         /// <summary>

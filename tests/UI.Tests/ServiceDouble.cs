@@ -20,7 +20,7 @@ namespace UI.Tests
     {
         public readonly List<InstrumentConfigurationDto> Instruments = new List<InstrumentConfigurationDto>();
         public readonly List<BaseInstrumentDataDto> Data = new List<BaseInstrumentDataDto>();
-        public readonly List<string> Calls = new List<string>();
+        public readonly SynchronizedCollection<string> Calls = new SynchronizedCollection<string>();
         public AutoExportConfigurationDto AutoExportConfiguration = new AutoExportConfigurationDto();
         public FilterParameters LastFilter;
         public string LastCulture;
@@ -34,7 +34,8 @@ namespace UI.Tests
         public void DisconnectInstrument(Guid instrumentId) { Calls.Add("DisconnectInstrument"); }
         public bool SyncDateTimeOfInstrument(Guid instrumentId) { Calls.Add("SyncDateTimeOfInstrument"); return true; }
         public void InstrumentConfirmation(InstrumentConfigurationDto dto, bool isConfirmed) { Calls.Add("InstrumentConfirmation"); }
-        public DeviceInfo[] FetchUsbInstrumentsList() { Calls.Add("FetchUsbInstrumentsList"); return new DeviceInfo[0]; }
+        public DeviceInfo[] UsbDevices = new DeviceInfo[0];
+        public DeviceInfo[] FetchUsbInstrumentsList() { Calls.Add("FetchUsbInstrumentsList"); return UsbDevices; }
         public void UpdateInstrumentData(BaseInstrumentDataDto data) { Calls.Add("UpdateInstrumentData"); }
         public void DeleteInstrumentData(Guid[] ids) { Calls.Add("DeleteInstrumentData"); LastDeletedIds = ids; Data.RemoveAll(d => ids.Contains(d.InstrumentDataId)); }
         public AutoExportConfigurationDto GetInstrumentAutoExportConfiguration(Guid instrumentId) { Calls.Add("GetInstrumentAutoExportConfiguration"); return AutoExportConfiguration; }

@@ -13,5 +13,21 @@ namespace System.Windows
         {
             get { return Rect.Empty; }
         }
+
+        /// <summary>
+        /// Gets the height of the primary screen: none, as there is no screen.
+        /// </summary>
+        public static double PrimaryScreenHeight
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
+        /// Gets the width of the primary screen: none, as there is no screen.
+        /// </summary>
+        public static double PrimaryScreenWidth
+        {
+            get { return 0; }
+        }
     }
 }
