@@ -13,8 +13,7 @@ namespace UI.Tests
 {
     /// <summary>
     /// The jobs of the desktop app that run without a window, through WCFConsumer to the service's
-    /// contract. View-model methods that name a WPF type (every IDialogService call, CommandManager,
-    /// Visibility fields, LocalizedEnumItemMember bindings) cannot be compiled by Mono's JIT.
+    /// contract (the jobs started from the main window: WindowJobTests).
     /// </summary>
     [Collection("UsersConfiguration")]
     public class JobTests

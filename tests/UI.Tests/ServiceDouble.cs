@@ -1,6 +1,6 @@
 // Test double of the two WCF contracts of the service, as the desktop app's proxies see them
 // (011 EasyDirectpHServiceReference / EasyDirectpHStreamServiceReference): keeps what the
-// jobs send and answers from in-memory data. The service itself (014) does not build yet.
+// jobs send and answers from in-memory data.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

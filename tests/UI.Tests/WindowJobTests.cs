@@ -182,6 +182,7 @@ namespace UI.Tests
             Assert.Equal(AutoScheduleModes.Immediate, saved.AutoExportScheduleMode);
             Assert.Equal(-1, saved.ExportDuration);
             Assert.Contains("IsFolderWritableFromService", service.Calls);
+            Directory.Delete(folder);
         }
 
         [Fact]
@@ -230,7 +231,8 @@ namespace UI.Tests
 
             App.OnUi(() =>
             {
-                Main.CurrentConfigurationViewModel = App.Get<AssetViewModel>();
+                Main.CurrentConfigurationViewModel = null;
+                Main.ShowInstrument.Execute(null);
                 Main.AddInstrumentCommand.Execute(null);
             });
             Until(() => service.Instruments.Count > before && !add.IsBusy, "the instrument to be added");
