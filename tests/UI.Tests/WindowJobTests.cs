@@ -105,7 +105,7 @@ namespace UI.Tests
 
             App.OnUi(() => Main.PerformDelete.Execute(null));
             // The user confirms (Yes) and is told when the rows are deleted.
-            Until(() => App.Dialogs.Boxes.Count == boxes + 2, "the deletion to finish " + string.Join("|", App.Dialogs.Boxes.Skip(boxes)) + string.Join(",", service.Calls.Skip(service.Calls.Count - 5)));
+            Until(() => App.Dialogs.Boxes.Count == boxes + 2, "the deletion to finish");
 
             Assert.Equal(tab.Resources.Resource0267, App.Dialogs.Boxes.Last());
             Assert.Empty(tab.Measurements);
