@@ -53,5 +53,24 @@ namespace EasyDirect.Tests.Service
             Assert.True(queue.TryTake(out T item, TimeSpan.FromSeconds(seconds)), "No callback within " + seconds + " s");
             return item;
         }
+
+        /// <summary>
+        /// Waits for the next item of a queue that matches; the service sends each callback on its own
+        /// task, so their order is not fixed.
+        /// </summary>
+        internal static T Next<T>(BlockingCollection<T> queue, Func<T, bool> match, int seconds = 30)
+        {
+            var deadline = DateTime.Now.AddSeconds(seconds);
+            while (queue.TryTake(out T item, deadline - DateTime.Now > TimeSpan.Zero ? deadline - DateTime.Now : TimeSpan.Zero))
+            {
+                if (match(item))
+                {
+                    return item;
+                }
+            }
+
+            Assert.Fail("No matching callback within " + seconds + " s");
+            return default(T);
+        }
     }
 }

@@ -41,20 +41,18 @@ namespace EasyDirect.Tests.Service
             instrument.Print(PhMeasurementPrintout);
             Callback.Next(this.Callback.Data);
 
-            var streamClient = ServiceHostFixture.CreateStreamClient();
-            var all = ReadData(streamClient.FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph));
+            var all = ReadData(ServiceHostFixture.Fetch().FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph));
             var stored = Assert.IsType<MeasurementInstrumentDataDto>(Assert.Single(all));
             Assert.Equal("-45.6", stored.Result);
 
             var january = Filter(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31));
-            Assert.Single(ReadData(streamClient.FetchInstrumentDataUsingFilters(added.InstrumentId, january)));
+            Assert.Single(ReadData(ServiceHostFixture.Fetch().FetchInstrumentDataUsingFilters(added.InstrumentId, january)));
             var february = Filter(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29));
-            Assert.Empty(ReadData(streamClient.FetchInstrumentDataUsingFilters(added.InstrumentId, february)));
-            Assert.Empty(ReadData(streamClient.FetchInstrumentData(added.InstrumentId, MeasurementTypes.Calibration, MeasurementModes.Ph)));
+            Assert.Empty(ReadData(ServiceHostFixture.Fetch().FetchInstrumentDataUsingFilters(added.InstrumentId, february)));
+            Assert.Empty(ReadData(ServiceHostFixture.Fetch().FetchInstrumentData(added.InstrumentId, MeasurementTypes.Calibration, MeasurementModes.Ph)));
 
             this.Client.DeleteInstrumentData(new[] { stored.InstrumentDataId });
-            Assert.Empty(ReadData(streamClient.FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph)));
-            streamClient.Abort();
+            Assert.Empty(ReadData(ServiceHostFixture.Fetch().FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph)));
         }
 
         private static FilterParameters Filter(DateTime from, DateTime to)

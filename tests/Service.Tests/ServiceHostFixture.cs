@@ -81,10 +81,15 @@ namespace EasyDirect.Tests.Service
             return client;
         }
 
-        internal static EasyDirectpHStreamServiceClient CreateStreamClient()
+        /// <summary>
+        /// A stream service client for one call: Mono's streamed net.tcp client channel serves a single
+        /// request.
+        /// </summary>
+        internal static EasyDirectpHStreamServiceClient Fetch()
         {
-            var binding = (NetTcpBinding)ServiceBinding();
-            binding.TransferMode = TransferMode.Streamed;
+            var binding = new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue, TransferMode = TransferMode.Streamed };
+            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             return new EasyDirectpHStreamServiceClient(binding, new EndpointAddress("net.tcp://localhost:" + StreamServicePort + "/EasyDirectpHStreamService"));
         }
 
