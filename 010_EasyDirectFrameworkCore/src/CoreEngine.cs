@@ -242,13 +242,16 @@ namespace EasyDirect.Framework.Core
             this.SessionContainer.UpdateInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentConfiguration);
             
             // A change of connection type is handled by deleting the stored instrument and
-            // creating a new one from the updated settings, using the type from the old details.
+            // creating a new one from the updated settings, using the type from the old details,
+            // and connecting it.
             if (oldInstrumentConfiguration.ConnectionSettings.ConnectionType != instrumentConfiguration.ConnectionSettings.ConnectionType)
             {
                 this.SessionContainer.DeleteInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentConfiguration.InstrumentId);
                 Enum instrumentType = this.InstrumentFactory.GetInstrumentType(oldInstrumentConfiguration.Details.InstrumentType);
                 InstrumentBase instrumentBase = this.InstrumentFactory.CreateInstrument(instrumentType, instrumentConfiguration);
                 this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentBase);
+                // The new instrument is connected over its new link, as a stored one is at start.
+                this.SessionContainer.ConnectInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, instrumentBase.InstrumentConfig.InstrumentId);
             }
 
             // InstrumentFriendlyNameChanged is raised only when the name really changed.

@@ -1,6 +1,7 @@
 namespace EasyDirect.Tests.Service
 {
     using System;
+    using System.Diagnostics;
     using System.IO;
     using System.Net;
     using System.Net.Sockets;
@@ -8,8 +9,8 @@ namespace EasyDirect.Tests.Service
     using System.Threading;
 
     /// <summary>
-    /// An instrument on an Ethernet link: a TCP listener on 127.0.0.1 that answers the SICS identity and
-    /// date/time requests and sends printouts.
+    /// An instrument on an Ethernet link (a TCP listener on 127.0.0.1) or on a serial link (the far end of a
+    /// socat pty pair) that answers the SICS identity and date/time requests and sends printouts.
     /// </summary>
     internal sealed class FakeInstrument : IDisposable
     {
@@ -17,7 +18,8 @@ namespace EasyDirect.Tests.Service
         private readonly TcpListener listener;
         private readonly string model;
         private readonly string serial;
-        private volatile NetworkStream current;
+        private volatile Stream current;
+        private readonly Process socat;
 
         internal FakeInstrument(string model, string serial, int port = 0)
         {
@@ -28,7 +30,29 @@ namespace EasyDirect.Tests.Service
             new Thread(this.Accept) { IsBackground = true }.Start();
         }
 
+        /// <summary>
+        /// Initializes an instrument on a serial link: the service opens the pty named by ComPort.
+        /// </summary>
+        internal FakeInstrument(string model, string serial, string folder)
+        {
+            this.model = model;
+            this.serial = serial;
+            this.ComPort = Path.Combine(folder, "com-" + serial);
+            var instrumentEnd = Path.Combine(folder, "instrument-" + serial);
+            this.socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={this.ComPort} pty,raw,echo=0,link={instrumentEnd}") { UseShellExecute = false });
+            while (!File.Exists(this.ComPort) || !File.Exists(instrumentEnd))
+            {
+                Thread.Sleep(50);
+            }
+
+            this.current = new FileStream(instrumentEnd, FileMode.Open, FileAccess.ReadWrite);
+            var stream = this.current;
+            new Thread(() => this.Answer(stream)) { IsBackground = true }.Start();
+        }
+
         internal int Port => ((IPEndPoint)this.listener.LocalEndpoint).Port;
+
+        internal string ComPort { get; }
 
         /// <summary>
         /// Gets the requests the service sent, one per line.
@@ -42,12 +66,17 @@ namespace EasyDirect.Tests.Service
         {
             var bytes = Latin1.GetBytes(string.Join("\r\n", lines) + "\r\n");
             this.current.Write(bytes, 0, bytes.Length);
+            this.current.Flush();
         }
 
         public void Dispose()
         {
-            this.listener.Stop();
+            this.listener?.Stop();
             this.current?.Dispose();
+            if (this.socat != null && !this.socat.HasExited)
+            {
+                this.socat.Kill();
+            }
         }
 
         private void Accept()
@@ -72,7 +101,7 @@ namespace EasyDirect.Tests.Service
             }
         }
 
-        private void Answer(NetworkStream stream)
+        private void Answer(Stream stream)
         {
             try
             {
@@ -93,6 +122,7 @@ namespace EasyDirect.Tests.Service
                         : command + " A";
                     var bytes = Latin1.GetBytes(reply + "\r\n");
                     stream.Write(bytes, 0, bytes.Length);
+                    stream.Flush();
                 }
             }
             catch (IOException)

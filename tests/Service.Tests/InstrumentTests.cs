@@ -2,6 +2,7 @@ namespace EasyDirect.Tests.Service
 {
     using System.Linq;
     using EasyDirect.Common.Enums;
+    using EasyDirect.PH.ServiceContracts.DataContracts;
     using EasyDirect.UI.PH.EasyDirectpHServiceReference;
     using Xunit;
 
@@ -34,6 +35,23 @@ namespace EasyDirect.Tests.Service
             this.Client.UpdateInstrument(listed);
             Assert.Equal("Lab bench", Callback.Next(this.Callback.Updated).Details.InstrumentFriendlyName);
             Assert.Equal("Lab bench", this.Client.FetchAllInstruments().Single(dto => dto.InstrumentId == added.InstrumentId).Details.InstrumentFriendlyName);
+        }
+
+        [Fact]
+        public void InstrumentMovedToAnotherKindOfLinkIsConnectedThere()
+        {
+            var ethernet = this.Instrument("SevenCompact S220", "B1000004");
+            var added = this.AddInstrument(ethernet, PhInstrumentType.SevenCompact);
+            var serial = this.SerialInstrument("SevenCompact S220", "B1000004");
+
+            added.ConnectionSettings = new SerialPortSettingsDto { ComPort = serial.ComPort, BaudRate = 9600, DataBits = 8, StopBit = 1 };
+            this.Client.UpdateInstrument(added);
+            Callback.Next(this.Callback.Updated);
+
+            var listed = this.Client.FetchAllInstruments().Single(dto => dto.InstrumentId == added.InstrumentId);
+            Assert.Equal(HardwareInterfaceTypes.SerialCom, listed.ConnectionSettings.ConnectionType);
+            Assert.Equal(ConnectionStates.Disconnecting, listed.Details.CurrentConnectionState);
+            Assert.Contains("I4", serial.Requests.ToString());
         }
     }
 }

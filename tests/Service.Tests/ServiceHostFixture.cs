@@ -48,6 +48,8 @@ namespace EasyDirect.Tests.Service
             };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.EnvironmentVariables["Public"] = Path.Combine(this.Folder, "public");
+            // The serial device stand-in lets the service open a pty as its COM port.
+            start.EnvironmentVariables["LD_PRELOAD"] = Path.Combine(this.ServiceFolder, "libSerialPtyDevice.so");
             Process.Start(start).WaitForExit();
 
             var deadline = DateTime.Now.AddSeconds(60);

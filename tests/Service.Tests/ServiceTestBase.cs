@@ -60,6 +60,13 @@ namespace EasyDirect.Tests.Service
             return instrument;
         }
 
+        internal FakeInstrument SerialInstrument(string model, string serial)
+        {
+            var instrument = new FakeInstrument(model, serial, this.Service.Folder);
+            this.instruments.Add(instrument);
+            return instrument;
+        }
+
         internal static InstrumentConfigurationDto EthernetConfiguration(FakeInstrument instrument)
         {
             return new InstrumentConfigurationDto
