@@ -110,6 +110,8 @@ namespace EasyDirect.Tests.Service
                     // already gone
                 }
             }
+
+            Directory.Delete(this.Folder, true);
         }
 
         private static int FreePort()
