@@ -53,5 +53,19 @@ namespace EasyDirect.Tests.Service
             Assert.Equal(ConnectionStates.Disconnecting, listed.Details.CurrentConnectionState);
             Assert.Contains("I4", serial.Requests.ToString());
         }
+
+        [Fact]
+        public void StoredInstrumentIsLoadedAgainAfterARestartAndKeptDisconnectedWithoutLicence()
+        {
+            var instrument = this.Instrument("SevenCompact S220", "B1000005");
+            var added = this.AddInstrument(instrument, PhInstrumentType.SevenCompact);
+
+            this.Service.Restart();
+            this.Reconnect();
+
+            var listed = Assert.Single(this.Client.FetchAllInstruments(), dto => dto.InstrumentId == added.InstrumentId);
+            Assert.Equal("B1000005", listed.Details.SerialNumber);
+            Assert.Equal(ConnectionStates.DisConnected, listed.Details.CurrentConnectionState);
+        }
     }
 }

@@ -41,23 +41,7 @@ namespace EasyDirect.Tests.Service
             File.WriteAllText(config, File.ReadAllText(config).Replace("localhost:8523/", "localhost:" + ServicePort + "/").Replace("localhost:8524/", "localhost:" + StreamServicePort + "/"));
             this.lockFile = Path.Combine(this.Folder, "service.lock");
 
-            var start = new ProcessStartInfo("mono-service", $"-l:{this.lockFile} -d:{this.ServiceFolder} EasyDirect.Service.PH.Host.exe")
-            {
-                UseShellExecute = false,
-                WorkingDirectory = this.ServiceFolder
-            };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            start.EnvironmentVariables["Public"] = Path.Combine(this.Folder, "public");
-            // The serial device stand-in lets the service open a pty as its COM port.
-            start.EnvironmentVariables["LD_PRELOAD"] = Path.Combine(this.ServiceFolder, "libSerialPtyDevice.so");
-            Process.Start(start).WaitForExit();
-
-            var deadline = DateTime.Now.AddSeconds(60);
-            while (!PortOpen(ServicePort) || !PortOpen(StreamServicePort))
-            {
-                Assert.True(DateTime.Now < deadline, "The service did not open its endpoints; see " + this.Folder);
-                Thread.Sleep(200);
-            }
+            this.Start();
         }
 
         internal static int ServicePort { get; private set; }
@@ -97,6 +81,42 @@ namespace EasyDirect.Tests.Service
 
         public void Dispose()
         {
+            this.Stop();
+            Directory.Delete(this.Folder, true);
+        }
+
+        /// <summary>
+        /// Stops the service and starts it again on the same folder and database.
+        /// </summary>
+        internal void Restart()
+        {
+            this.Stop();
+            this.Start();
+        }
+
+        private void Start()
+        {
+            var start = new ProcessStartInfo("mono-service", $"-l:{this.lockFile} -d:{this.ServiceFolder} EasyDirect.Service.PH.Host.exe")
+            {
+                UseShellExecute = false,
+                WorkingDirectory = this.ServiceFolder
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["Public"] = Path.Combine(this.Folder, "public");
+            // The serial device stand-in lets the service open a pty as its COM port.
+            start.EnvironmentVariables["LD_PRELOAD"] = Path.Combine(this.ServiceFolder, "libSerialPtyDevice.so");
+            Process.Start(start).WaitForExit();
+
+            var deadline = DateTime.Now.AddSeconds(60);
+            while (!PortOpen(ServicePort) || !PortOpen(StreamServicePort))
+            {
+                Assert.True(DateTime.Now < deadline, "The service did not open its endpoints; see " + this.Folder);
+                Thread.Sleep(200);
+            }
+        }
+
+        private void Stop()
+        {
             if (File.Exists(this.lockFile))
             {
                 var pid = int.Parse(File.ReadAllText(this.lockFile).Trim());
@@ -109,9 +129,15 @@ namespace EasyDirect.Tests.Service
                 {
                     // already gone
                 }
-            }
 
-            Directory.Delete(this.Folder, true);
+                var deadline = DateTime.Now.AddSeconds(30);
+                while (PortOpen(ServicePort) && DateTime.Now < deadline)
+                {
+                    Thread.Sleep(200);
+                }
+
+                File.Delete(this.lockFile);
+            }
         }
 
         private static int FreePort()

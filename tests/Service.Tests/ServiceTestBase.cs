@@ -32,15 +32,14 @@ namespace EasyDirect.Tests.Service
         {
             this.Service = service;
             this.Callback = new Callback();
-            this.Client = ServiceHostFixture.CreateClient(this.Callback);
-            this.Client.SubscribeInstrumentConnectionChanged();
+            this.Reconnect();
         }
 
         internal ServiceHostFixture Service { get; }
 
         internal Callback Callback { get; }
 
-        internal EasyDirectpHServiceClient Client { get; }
+        internal EasyDirectpHServiceClient Client { get; private set; }
 
         /// <summary>
         /// Adds an instrument played by a fake on an Ethernet link and returns it as the service reports it.
@@ -51,6 +50,16 @@ namespace EasyDirect.Tests.Service
             var dto = Callback.Next(this.Callback.Added);
             this.added.Add(dto.InstrumentId);
             return dto;
+        }
+
+        /// <summary>
+        /// Opens a new session with the service (after a restart the old one is gone).
+        /// </summary>
+        internal void Reconnect()
+        {
+            this.Client?.Abort();
+            this.Client = ServiceHostFixture.CreateClient(this.Callback);
+            this.Client.SubscribeInstrumentConnectionChanged();
         }
 
         internal FakeInstrument Instrument(string model, string serial)

@@ -123,6 +123,8 @@ EXPORT int SIb4089165600bb7f5(sqlite3_stmt *s) { return sqlite3_stmt_readonly(s)
 EXPORT int SIbff6307869d58daf(sqlite3_stmt *s, int i) { return sqlite3_column_int(s, i); }
 EXPORT sqlite3_int64 SIf8364af380546f2d(sqlite3_stmt *s, int i) { return sqlite3_column_int64(s, i); }
 EXPORT int SI4983499b64278231(sqlite3_stmt *s, int i) { return sqlite3_column_type(s, i); }
+EXPORT const void *SIbc9b0b73a965892b(sqlite3_stmt *s, int i) { return sqlite3_column_blob(s, i); }
+EXPORT int SId99ac2a61d035e11(sqlite3_stmt *s, int i) { return sqlite3_column_bytes(s, i); }
 
 /* sqlite3_free */
 EXPORT void SIfc350ae509dc2b53(void *p) { sqlite3_free(p); }
