@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using DevExpress.Xpf.Core;
 using DevExpress.XtraRichEdit;
 using EasyDirect.UI.CyreNia.Localization;
-using EasyDirect.UI.CyreNia.Resource;
 using ConfigurationHelper = EasyDirect.Common.Configuration.ConfigurationHelper;
 
 namespace EasyDirect.UI.PH.View
@@ -25,7 +24,7 @@ namespace EasyDirect.UI.PH.View
             string strRichDocumentControl = ConfigurationHelper.HelpFolder + "\\License.rtf";
             // A missing or unreadable file surfaces here, during construction, before the title is
             // set.
-            RichDocumentControl.LoadDocument(strRichDocumentControl, DocumentFormat.Rtf);
+            RichDocumentControl.LoadDocument(strRichDocumentControl, DevExpress.XtraRichEdit.DocumentFormat.Rtf);
             Title = LocalizationService.Instance.Resources.Resource0347;
         }
 

@@ -9,14 +9,12 @@ using EasyDirect.CheckUpdate;
 using EasyDirect.CheckUpdate.EventArguments;
 using EasyDirect.CheckUpdate.Enums;
 using EasyDirect.Common.Exceptions;
-using EasyDirect.Common.Helper;
 using EasyDirect.Common.Logging;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.UI.Common.Commands;
 using EasyDirect.UI.Common.Helper;
 using EasyDirect.UI.Common.ViewModel;
 using EasyDirect.UI.DialogService;
-using LogLevel = EasyDirect.Common.Logging.LogLevel;
 using System.Threading.Tasks;
 using System.Globalization;
 
@@ -162,7 +160,7 @@ namespace EasyDirect.UI.PH.ViewModel
             {
                 ProgressPercentage = (long)(((float)e.BytesReceived / (float)e.TotalBytesToReceive) * 100);
             }
-            else if (e.DownloadState == DownloadStates.Error)
+            else if (e.DownloadState == DownloadStates.Failed)
             {
                 if (File.Exists(this.softwareFile))
                 {
