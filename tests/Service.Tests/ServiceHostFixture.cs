@@ -121,16 +121,17 @@ namespace EasyDirect.Tests.Service
             {
                 var pid = int.Parse(File.ReadAllText(this.lockFile).Trim());
                 Process.Start("kill", pid.ToString()).WaitForExit();
-                try
+                var deadline = DateTime.Now.AddSeconds(30);
+                while (Directory.Exists("/proc/" + pid) && DateTime.Now < deadline)
                 {
-                    Process.GetProcessById(pid).WaitForExit(20000);
-                }
-                catch (ArgumentException)
-                {
-                    // already gone
+                    Thread.Sleep(200);
                 }
 
-                var deadline = DateTime.Now.AddSeconds(30);
+                if (Directory.Exists("/proc/" + pid))
+                {
+                    Process.Start("kill", "-9 " + pid).WaitForExit();
+                }
+
                 while (PortOpen(ServicePort) && DateTime.Now < deadline)
                 {
                     Thread.Sleep(200);
