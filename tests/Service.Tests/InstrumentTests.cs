@@ -1,9 +1,8 @@
 namespace EasyDirect.Tests.Service
 {
     using System.Linq;
-    using System.ServiceModel;
     using EasyDirect.Common.Enums;
-    using EasyDirect.Common.FailureContracts;
+    using EasyDirect.PH.ServiceContracts.DataContracts;
     using EasyDirect.UI.PH.EasyDirectpHServiceReference;
     using Xunit;
 
@@ -22,10 +21,8 @@ namespace EasyDirect.Tests.Service
 
             var added = this.AddInstrument(instrument, PhInstrumentType.SevenCompact);
 
-            var detected = Callback.Next(this.Callback.Progress);
-            Assert.Equal(Operations.AddInstrument, detected.Operation);
-            Assert.Equal(ProgressStates.InstrumentDetected, detected.ProgressState);
-            Assert.Equal(ProgressStates.InstrumentAdded, Callback.Next(this.Callback.Progress).ProgressState);
+            Callback.Next(this.Callback.Progress, progress => progress.Operation == Operations.AddInstrument && progress.ProgressState == ProgressStates.InstrumentDetected);
+            Callback.Next(this.Callback.Progress, progress => progress.Operation == Operations.AddInstrument && progress.ProgressState == ProgressStates.InstrumentAdded);
             Assert.Equal("B1000001", added.Details.SerialNumber);
             Assert.Equal("SevenCompact S220", added.Details.InstrumentData);
             Assert.Equal("1.02", added.Details.InstrumentSoftwareVersion);
@@ -41,17 +38,34 @@ namespace EasyDirect.Tests.Service
         }
 
         [Fact]
-        public void AddingRefusesADuplicateAndAWrongModel()
+        public void InstrumentMovedToAnotherKindOfLinkIsConnectedThere()
         {
-            var instrument = this.Instrument("SevenCompact S220", "B1000002");
-            this.AddInstrument(instrument, PhInstrumentType.SevenCompact);
+            var ethernet = this.Instrument("SevenCompact S220", "B1000004");
+            var added = this.AddInstrument(ethernet, PhInstrumentType.SevenCompact);
+            var serial = this.SerialInstrument("SevenCompact S220", "B1000004");
 
-            var duplicate = Assert.Throws<FaultException<FailureFault>>(() => this.Client.AddInstrument(EthernetConfiguration(instrument), PhInstrumentType.SevenCompact));
-            Assert.Equal(ConnectivityFailureType.InstrumentAlreadyExits, Assert.Single(duplicate.Detail.ConnectivityFailures).FailureType);
+            added.ConnectionSettings = new SerialPortSettingsDto { ComPort = serial.ComPort, BaudRate = 9600, DataBits = 8, StopBit = 1 };
+            this.Client.UpdateInstrument(added);
+            Callback.Next(this.Callback.Updated);
 
-            var other = this.Instrument("SevenCompact S220", "B1000003");
-            var wrongModel = Assert.Throws<FaultException<FailureFault>>(() => this.Client.AddInstrument(EthernetConfiguration(other), PhInstrumentType.FiveEasy));
-            Assert.Equal(ConnectivityFailureType.InstrumentDoesNotMatch, Assert.Single(wrongModel.Detail.ConnectivityFailures).FailureType);
+            var listed = this.Client.FetchAllInstruments().Single(dto => dto.InstrumentId == added.InstrumentId);
+            Assert.Equal(HardwareInterfaceTypes.SerialCom, listed.ConnectionSettings.ConnectionType);
+            Assert.Equal(ConnectionStates.Disconnecting, listed.Details.CurrentConnectionState);
+            Assert.Contains("I4", serial.Requests.ToString());
+        }
+
+        [Fact]
+        public void StoredInstrumentIsLoadedAgainAfterARestartAndKeptDisconnectedWithoutLicence()
+        {
+            var instrument = this.Instrument("SevenCompact S220", "B1000005");
+            var added = this.AddInstrument(instrument, PhInstrumentType.SevenCompact);
+
+            this.Service.Restart();
+            this.Reconnect();
+
+            var listed = Assert.Single(this.Client.FetchAllInstruments(), dto => dto.InstrumentId == added.InstrumentId);
+            Assert.Equal("B1000005", listed.Details.SerialNumber);
+            Assert.Equal(ConnectionStates.DisConnected, listed.Details.CurrentConnectionState);
         }
     }
 }

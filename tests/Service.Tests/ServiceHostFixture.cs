@@ -41,21 +41,7 @@ namespace EasyDirect.Tests.Service
             File.WriteAllText(config, File.ReadAllText(config).Replace("localhost:8523/", "localhost:" + ServicePort + "/").Replace("localhost:8524/", "localhost:" + StreamServicePort + "/"));
             this.lockFile = Path.Combine(this.Folder, "service.lock");
 
-            var start = new ProcessStartInfo("mono-service", $"-l:{this.lockFile} -d:{this.ServiceFolder} EasyDirect.Service.PH.Host.exe")
-            {
-                UseShellExecute = false,
-                WorkingDirectory = this.ServiceFolder
-            };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            start.EnvironmentVariables["Public"] = Path.Combine(this.Folder, "public");
-            Process.Start(start).WaitForExit();
-
-            var deadline = DateTime.Now.AddSeconds(60);
-            while (!PortOpen(ServicePort) || !PortOpen(StreamServicePort))
-            {
-                Assert.True(DateTime.Now < deadline, "The service did not open its endpoints; see " + this.Folder);
-                Thread.Sleep(200);
-            }
+            this.Start();
         }
 
         internal static int ServicePort { get; private set; }
@@ -81,27 +67,77 @@ namespace EasyDirect.Tests.Service
             return client;
         }
 
-        internal static EasyDirectpHStreamServiceClient CreateStreamClient()
+        /// <summary>
+        /// A stream service client for one call: Mono's streamed net.tcp client channel serves a single
+        /// request.
+        /// </summary>
+        internal static EasyDirectpHStreamServiceClient Fetch()
         {
-            var binding = (NetTcpBinding)ServiceBinding();
-            binding.TransferMode = TransferMode.Streamed;
+            var binding = new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue, TransferMode = TransferMode.Streamed };
+            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             return new EasyDirectpHStreamServiceClient(binding, new EndpointAddress("net.tcp://localhost:" + StreamServicePort + "/EasyDirectpHStreamService"));
         }
 
         public void Dispose()
         {
+            this.Stop();
+            Directory.Delete(this.Folder, true);
+        }
+
+        /// <summary>
+        /// Stops the service and starts it again on the same folder and database.
+        /// </summary>
+        internal void Restart()
+        {
+            this.Stop();
+            this.Start();
+        }
+
+        private void Start()
+        {
+            var start = new ProcessStartInfo("mono-service", $"-l:{this.lockFile} -d:{this.ServiceFolder} EasyDirect.Service.PH.Host.exe")
+            {
+                UseShellExecute = false,
+                WorkingDirectory = this.ServiceFolder
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["Public"] = Path.Combine(this.Folder, "public");
+            // The serial device stand-in lets the service open a pty as its COM port.
+            start.EnvironmentVariables["LD_PRELOAD"] = Path.Combine(this.ServiceFolder, "libSerialPtyDevice.so");
+            Process.Start(start).WaitForExit();
+
+            var deadline = DateTime.Now.AddSeconds(60);
+            while (!PortOpen(ServicePort) || !PortOpen(StreamServicePort))
+            {
+                Assert.True(DateTime.Now < deadline, "The service did not open its endpoints; see " + this.Folder);
+                Thread.Sleep(200);
+            }
+        }
+
+        private void Stop()
+        {
             if (File.Exists(this.lockFile))
             {
                 var pid = int.Parse(File.ReadAllText(this.lockFile).Trim());
                 Process.Start("kill", pid.ToString()).WaitForExit();
-                try
+                var deadline = DateTime.Now.AddSeconds(30);
+                while (Directory.Exists("/proc/" + pid) && DateTime.Now < deadline)
                 {
-                    Process.GetProcessById(pid).WaitForExit(20000);
+                    Thread.Sleep(200);
                 }
-                catch (ArgumentException)
+
+                if (Directory.Exists("/proc/" + pid))
                 {
-                    // already gone
+                    Process.Start("kill", "-9 " + pid).WaitForExit();
                 }
+
+                while (PortOpen(ServicePort) && DateTime.Now < deadline)
+                {
+                    Thread.Sleep(200);
+                }
+
+                File.Delete(this.lockFile);
             }
         }
 
