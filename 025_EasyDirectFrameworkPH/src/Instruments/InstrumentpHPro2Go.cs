@@ -52,7 +52,7 @@ namespace EasyDirect.Framework.PH.Instruments {
 
         private void OnParsingCompleted(object sender, ParsingCompletedEventArgs e) {
             try {
-                // DataArrived is only transient; the finally block always resets the state to
+                // ReceivedData is only transient; the finally block always resets the state to
                 // Ready, even when storing fails.
                 InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.ReceivedData;
                 SendInstrumentConnectionChangedNotification();

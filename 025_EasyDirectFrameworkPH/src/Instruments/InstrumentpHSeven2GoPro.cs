@@ -51,8 +51,8 @@ namespace EasyDirect.Framework.PH.Instruments
         {
             try
             {
-                // The state goes to MeasurementReceived while processing; the finally block always
-                // restores IdleConnected, even if storing throws.
+                // The state goes to ReceivedData while processing; the finally block always
+                // restores Ready, even if storing throws.
                 InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.ReceivedData;
                 SendInstrumentConnectionChangedNotification();
                 if (e.ParsedObject is IEnumerable<PhBaseInstrumentData> phInstrumentDataList)

@@ -50,8 +50,8 @@ namespace EasyDirect.Framework.PH.Instruments
         {
             try
             {
-                // The state goes to MeasurementReceived only while the result is processed; the
-                // finally block always returns it to IdleConnected, even when storing fails.
+                // The state goes to ReceivedData only while the result is processed; the
+                // finally block always returns it to Ready, even when storing fails.
                 InstrumentConfig.Details.CurrentConnectionState = ConnectionStates.ReceivedData;
                 SendInstrumentConnectionChangedNotification();
                 if (e.ParsedObject is IEnumerable<PhBaseInstrumentData> phInstrumentDataList)

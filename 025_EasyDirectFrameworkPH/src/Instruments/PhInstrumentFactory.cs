@@ -41,7 +41,7 @@ namespace EasyDirect.Framework.PH.Instruments
             ContractChecks.Requires<EasyDirectFatalException>(instrumentConfiguration.Details != null, "instrumentConfiguration.Details is null");
 
             // Each listed case builds a model-specific instrument that also stores results through
-            // the DAO; any other value, including PhUnknown, falls back to the base InstrumentpH,
+            // the DAO; any other value, including UnKnown, falls back to the base InstrumentpH,
             // which stores no data.
             switch ((PhInstrumentType)instrumentType)
             {
@@ -117,7 +117,7 @@ namespace EasyDirect.Framework.PH.Instruments
                 return PhInstrumentType.SevenDirect;
             }
 
-            // Any name matching no prefix yields PhUnknown, which CreateInstrument turns into the
+            // Any name matching no prefix yields UnKnown, which CreateInstrument turns into the
             // base InstrumentpH.
             return PhInstrumentType.UnKnown;
         }
