@@ -211,7 +211,7 @@ namespace EasyDirect.Framework.Core
             newInstrument.InstrumentConfig.CreatedDateTime = DateTime.Now;
 
             
-            // The order is add, report Success, start listening, then raise InstrumentAdded.
+            // The order is add, report InstrumentAdded progress, start listening, then raise InstrumentAdded.
             // Listeners see the instrument already stored and listening.
             this.SessionContainer.AddInstrument(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, newInstrument);
             this.RaiseProgressChanged(Framework.Common.Enums.Operations.AddInstrument,  Framework.Common.Enums.ProgressStates.InstrumentAdded);

@@ -260,7 +260,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
             AutoExportStatusDataDto autoExportStatus;
 
             // Turning export off clears each meter's stored status and times, so re-enabling
-            // starts from Enabled rather than an old result.
+            // starts from YetToRun rather than an old result.
             if (autoExportConfigurationData.IsAutoExportEnabled == false)
             {
                 autoExportStatusDataList.ForEach(data =>
@@ -346,7 +346,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
                 StatusMessageList = new List<AutoExportStatusMessageDetail>()
             };
 
-            // Any Failed or Success entry outranks Enabled; one failure anywhere makes the overall
+            // Any Failed or Success entry outranks YetToRun; one failure anywhere makes the overall
             // status Failed. For example, two Success and one Failed entry give Failed.
             if (statusDataList.Any(data => data.AutoExportStatus.Equals(AutoExportStatus.Failed) || data.AutoExportStatus.Equals(AutoExportStatus.Success)))
             {
