@@ -17,13 +17,6 @@ namespace EasyDirect.Framework.Communication.HardwareLink
         }
 
         /// <summary>
-        /// Creates arguments for a device that is not named.
-        /// </summary>
-        public DeviceUnpluggedEventArgs()
-        {
-        }
-
-        /// <summary>
         /// Creates arguments for the named device.
         /// </summary>
         /// <param name="deviceId">port name, device path or IP address of the device</param>
