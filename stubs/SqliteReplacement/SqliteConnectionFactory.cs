@@ -23,15 +23,6 @@ namespace SqliteReplacement
         private readonly string dataFolder;
 
         /// <summary>
-        /// Initializes a new instance with the data folder "Data" under the application's base
-        /// directory.
-        /// </summary>
-        public SqliteConnectionFactory()
-            : this("Data")
-        {
-        }
-
-        /// <summary>
         /// Initializes a new instance.
         /// </summary>
         /// <param name="dataFolder">The folder of the database files (the defaultConnectionFactory
