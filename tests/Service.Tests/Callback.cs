@@ -8,7 +8,7 @@ namespace EasyDirect.Tests.Service
     using Xunit;
 
     /// <summary>
-    /// Records the service's callbacks, one queue per callback operation.
+    /// Records the service's callbacks, one queue per callback operation that a test waits for.
     /// </summary>
     [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     internal sealed class Callback : IEasyDirectpHServiceCallback
@@ -25,8 +25,6 @@ namespace EasyDirect.Tests.Service
 
         internal BlockingCollection<BaseInstrumentDataDto[]> Data { get; } = new BlockingCollection<BaseInstrumentDataDto[]>();
 
-        internal BlockingCollection<AutoExportStatusDataDto> AutoExportStatus { get; } = new BlockingCollection<AutoExportStatusDataDto>();
-
         public void ConfirmDetectedNewInstrument(InstrumentConfigurationDto instrumentConfigurationDto)
         {
         }
@@ -41,7 +39,9 @@ namespace EasyDirect.Tests.Service
 
         public void DataReceived(BaseInstrumentDataDto[] phdtos) => this.Data.Add(phdtos);
 
-        public void NotifyAutoExportStatusChanged(AutoExportStatusDataDto argsAutoExportStatus) => this.AutoExportStatus.Add(argsAutoExportStatus);
+        public void NotifyAutoExportStatusChanged(AutoExportStatusDataDto argsAutoExportStatus)
+        {
+        }
 
         public void NotifyInstrumentUpdated(InstrumentConfigurationDto instrumentConfigurationDto) => this.Updated.Add(instrumentConfigurationDto);
 
