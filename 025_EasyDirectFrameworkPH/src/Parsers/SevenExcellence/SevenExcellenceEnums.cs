@@ -10,7 +10,8 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
     // - Enums whose values arrive as integer codes in method params and are compared as (int)E.x
     //   (EnumValueHelper) or cast from int (ECondMode, ECommonUnit): they are numbered explicitly,
     //   and this one code table is what the method parsers and the result parsers both go by.
-    // - Enums that are only field types of the method/import model classes.
+    // - Enums that are only field types of the method/import model classes, which nothing reads:
+    //   they have no members.
 
     #region Enums read by name from result messages
 
@@ -184,18 +185,10 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
         eIonType_Other = 12,
     }
 
-    /// <summary>M_EIONCHARGE; EnumValueHelper.GetIonCharge reads codes 0 to 5 as -3 to 3+.</summary>
+    /// <summary>M_EIONCHARGE; EnumValueHelper.GetIonCharge reads the codes 0 to 5 as -3 to 3+ itself.</summary>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EIonCharge
-    {
-        eIonCharge_Minus3 = 0,
-        eIonCharge_Minus2 = 1,
-        eIonCharge_Minus1 = 2,
-        eIonCharge_Plus1 = 3,
-        eIonCharge_Plus2 = 4,
-        eIonCharge_Plus3 = 5,
-    }
+    public enum EIonCharge { }
 
     /// <summary>M_BAROMETRICCAPTURE.</summary>
     [Serializable]
@@ -259,17 +252,10 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
         eCalibrationMode_Segmented = 1,
     }
 
-    /// <summary>M_SENSORTYPE; code 4 marks an ion-selective sensor (ParameterParser).</summary>
+    /// <summary>M_SENSORTYPE; ParameterParser reads the code 4 (ion-selective sensor) itself.</summary>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ESensorType
-    {
-        eSensorType_pH = 0,
-        eSensorType_Redox = 1,
-        eSensorType_Conductivity = 2,
-        eSensorType_DO = 3,
-        eSensorType_ISE = 4,
-    }
+    public enum ESensorType { }
 
     /// <summary>Sensor type of a DO calibration (ResultMFCalibrationDO.doSensorType).</summary>
     [Serializable]
@@ -277,7 +263,6 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
     public enum EDOSensorType
     {
         eDO_1xx = 0,
-        eDO_Optical = 1,
     }
 
     #endregion
@@ -287,122 +272,122 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EMethodType { eMethodType_Measurement, eMethodType_Calibration }
+    public enum EMethodType { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EMeasurementType { eMeasurementType_pH, eMeasurementType_Redox, eMeasurementType_Conductivity, eMeasurementType_DO, eMeasurementType_Ion }
+    public enum EMeasurementType { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ETemperatureCorrection { eTemperatureCorrection_Linear, eTemperatureCorrection_NonLinear, eTemperatureCorrection_Off, eTemperatureCorrection_PureWater }
+    public enum ETemperatureCorrection { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ERefTemperatureC { eRefTemperatureC_25, eRefTemperatureC_20 }
+    public enum ERefTemperatureC { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EEndpointType { eEndpointType_Auto, eEndpointType_Manual, eEndpointType_Timed }
+    public enum EEndpointType { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EEndpointCriteria { eEndpointCriteria_Fast, eEndpointCriteria_Standard, eEndpointCriteria_Strict, eEndpointCriteria_UserDef }
+    public enum EEndpointCriteria { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ECalMode { eCalMode_Linear, eCalMode_Segmented }
+    public enum ECalMode { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ECalPointNum { eCalPointNum_1, eCalPointNum_2, eCalPointNum_3, eCalPointNum_4, eCalPointNum_5 }
+    public enum ECalPointNum { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EBufStdType { eBufStdType_Buffer, eBufStdType_Standard }
+    public enum EBufStdType { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EFitType { eFitType_Linear, eFitType_Segmented }
+    public enum EFitType { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EUsedSlope { eUsedSlope_Calibrated, eUsedSlope_Known }
+    public enum EUsedSlope { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EIonRatio { eIonRatio_1To1 }
+    public enum EIonRatio { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EDOCalStd1Type { eDOCalStd1Type_Air, eDOCalStd1Type_Water }
+    public enum EDOCalStd1Type { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EMeasIndex { eMeasIndex_1, eMeasIndex_2, eMeasIndex_3 }
+    public enum EMeasIndex { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EModuleID { eModuleID_1, eModuleID_2, eModuleID_3 }
+    public enum EModuleID { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EGModuleType { eGModuleType_Invalid, eGModuleType_phmV, eGModuleType_phIon, eGModuleType_Conductivity, eGModuleType_DO }
+    public enum EGModuleType { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ESensorClass { eSensorClass_Sensor, eSensorClass_TemperatureSensor }
+    public enum ESensorClass { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ETempSignalType { eTempSignalType_NTC30k, eTempSignalType_PT1000 }
+    public enum ETempSignalType { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum ETimeUnit { eTimeUnit_Seconds, eTimeUnit_Minutes, eTimeUnit_Hours, eTimeUnit_Days }
+    public enum ETimeUnit { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EStirSpeed { eStirSpeed_Off, eStirSpeed_1, eStirSpeed_2, eStirSpeed_3, eStirSpeed_4, eStirSpeed_5 }
+    public enum EStirSpeed { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EContinueAfter { eContinueAfter_Endpoint, eContinueAfter_Time }
+    public enum EContinueAfter { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EReportFormat { eReportFormat_Short, eReportFormat_Long }
+    public enum EReportFormat { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EResolution { eResolution_Low, eResolution_Medium, eResolution_High }
+    public enum EResolution { }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = "LancePlatform")]
-    public enum EBODTempBarCorrection { eBODTempBarCorrection_Off, eBODTempBarCorrection_On }
+    public enum EBODTempBarCorrection { }
 
     #endregion
 }
