@@ -195,14 +195,4 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
     public class PHISFETSensorCalRecord
     {
     }
-
-    /// <summary>
-    /// One point of a stored DO sensor calibration (sensor import model).
-    /// </summary>
-    [Serializable]
-    [XmlType(Namespace = "LancePlatform")]
-    [ExcludeFromCodeCoverage]
-    public class DOCalPointData
-    {
-    }
 }

@@ -345,7 +345,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
         public string m_calCreator { get; set; }
 
         [XmlArrayItem("ArrayOfDOCalPointData")]
-        public DOCalPointData[] m_sensorCalPoints { get; set; }
+        public CustomDOCalPointData[] m_sensorCalPoints { get; set; }
     }
 
     [GeneratedCode("xsd", "2.0.50727.3038")]
@@ -357,6 +357,6 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
     [ExcludeFromCodeCoverage]
     public class ArrayOfDOCalPointData
     {
-        public DOCalPointData[] sensorCalPoint { get; set; }
+        public CustomDOCalPointData[] sensorCalPoint { get; set; }
     }
 }
