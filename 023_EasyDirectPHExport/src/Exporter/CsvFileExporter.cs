@@ -234,7 +234,7 @@ namespace EasyDirect.PH.Export.Exporter
                         {
                             MeasurementModes measurementMode =
                                 (MeasurementModes)propertyInfo.GetValue(data);
-                            // Modes missing from the localization map, such as Unknown, produce an
+                            // Modes missing from the localization map, such as None, produce an
                             // empty cell.
                             if (MeasurementModeMapUtility.MeasurementModesLocalizationMap.ContainsKey(measurementMode))
                             {

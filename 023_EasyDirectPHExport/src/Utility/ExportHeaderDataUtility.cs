@@ -106,8 +106,8 @@ namespace EasyDirect.PH.Export.Utility
                 [(MeasurementModes.Do, MeasurementTypes.Calibration)] = GetSevenExcellenceDoCalibFieldMap
             };
             // Direct is the only instrument with Verification entries, and all four of its modes
-            // share one verification map. Orp has single and verification entries but no
-            // calibration, so an Orp calibration is rejected. Orp readings use the pH reading map.
+            // share one verification map. Redox has single and verification entries but no
+            // calibration, so a Redox calibration is rejected. Redox readings use the pH reading map.
             fieldHeaderCollectionDictionary[PhInstrumentType.SevenDirect] =
             new Dictionary<ValueTuple<MeasurementModes, MeasurementTypes>, Func<Dictionary<string, string>>>()
             {
@@ -532,7 +532,7 @@ namespace EasyDirect.PH.Export.Utility
         }
 
         /// <summary>
-        /// Shared by the Ph, PhIon, Orp and Cond verifications on Direct. The ion and molar-mass
+        /// Shared by the Ph, PhIon, Redox and Conductivity verifications on Direct. The ion and molar-mass
         /// columns therefore appear even for conductivity verifications.
         /// </summary>
         private Dictionary<string, string> GetSevenDirectVerificationFieldMap()
@@ -666,7 +666,7 @@ namespace EasyDirect.PH.Export.Utility
         }
 
         /// <summary>
-        /// Shared by Ph, PhIon and Orp readings on Direct.
+        /// Shared by Ph, PhIon and Redox readings on Direct.
         /// </summary>
         private Dictionary<string, string> GetSevenDirectPhMeasFieldMap()
         {

@@ -11,7 +11,7 @@ namespace EasyDirect.PH.Export.Utility
     internal static class MeasurementModeMapUtility
     {
         /// <summary>
-        /// Unknown maps to an empty name, so every listed mode has an entry here.
+        /// None maps to an empty name, so every listed mode has an entry here.
         /// </summary>
         internal static readonly Dictionary<MeasurementModes, string> MeasurementModeStringMap = new Dictionary<MeasurementModes, string>
         {
@@ -28,7 +28,7 @@ namespace EasyDirect.PH.Export.Utility
         /// <summary>
         /// Keyed by Enum, so lookups with a boxed MeasurementModes match. Each value is a function,
         /// so the text is read from the current localization when called, not when this map is
-        /// built. Unknown has no entry.
+        /// built. None has no entry.
         /// </summary>
         internal static readonly Dictionary<Enum, Func<string>> MeasurementModesLocalizationMap =
             new Dictionary<Enum, Func<string>>

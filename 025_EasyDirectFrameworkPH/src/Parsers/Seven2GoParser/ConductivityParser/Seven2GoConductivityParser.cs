@@ -296,7 +296,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.ConductivityParser
 
             // This check is separate from the branches above, so an interval line always switches
             // to the interval tree. Earlier interval records survive until the type changes away
-            // from IntervalData.
+            // from IntervalMeasurement.
             if (RegexParser.CheckForMatch(stringResponse, IntervalDataRegex))
             {
                 if (this.measurementType != MeasurementTypes.IntervalMeasurement)
