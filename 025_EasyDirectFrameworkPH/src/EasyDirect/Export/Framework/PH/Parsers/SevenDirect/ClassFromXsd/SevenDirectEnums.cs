@@ -5,6 +5,7 @@ namespace EasyDirect.Export.Framework.PH.Parsers.SevenDirect.ClassFromXsd
 
     // Telegram params carry these member names as text; the parsers read them with
     // Enum.TryParse(ignoreCase), so the names, not the values, must match the instrument.
+    // The enums without members are only field types of the xsd classes that no parser fills.
 
     /// <remarks>
     /// The first member is the mode a telegram without measurement_type falls back to.
@@ -174,80 +175,40 @@ namespace EasyDirect.Export.Framework.PH.Parsers.SevenDirect.ClassFromXsd
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum EpHUnitType
-    {
-        epHUnitType_pH,
-        epHUnitType_mV,
-        epHUnitType_Rel_mV,
-    }
+    public enum EpHUnitType { }
 
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum EIonUnitType
-    {
-        eIonUnitType_mV,
-        eIonUnitType_mg_L,
-        eIonUnitType_ppm,
-        eIonUnitType_mol_L,
-        eIonUnitType_mmol_L,
-        eIonUnitType_pX,
-        eIonUnitType_Percent,
-    }
+    public enum EIonUnitType { }
 
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum ERedoxUnitType
-    {
-        eRedoxUnitType_mV,
-        eRedoxUnitType_Rel_mV,
-    }
+    public enum ERedoxUnitType { }
 
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum EReportFormatType
-    {
-        eReportFormatType_Short,
-        eReportFormatType_Long,
-    }
+    public enum EReportFormatType { }
 
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum EResolution
-    {
-        eResolution_Low,
-        eResolution_Medium,
-        eResolution_High,
-    }
+    public enum EResolution { }
 
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum ETemperatureSensorType
-    {
-        eTemperatureSensorType_NTC30k,
-        eTemperatureSensorType_PT1000,
-    }
+    public enum ETemperatureSensorType { }
 
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum ETemperatureType
-    {
-        eTemperatureType_Centigrade,
-        eTemperatureType_degree_fahrenheit,
-    }
+    public enum ETemperatureType { }
 
     /// <remarks/>
     [Serializable]
     [XmlTypeAttribute(Namespace = "tf")]
-    public enum ETimeUnit
-    {
-        eTimeUnit_Second,
-        eTimeUnit_Minute,
-        eTimeUnit_Hour,
-    }
+    public enum ETimeUnit { }
 }
