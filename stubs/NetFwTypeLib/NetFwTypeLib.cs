@@ -19,12 +19,9 @@ namespace NetFwTypeLib
     [Flags]
     public enum NET_FW_PROFILE_TYPE2_ { NET_FW_PROFILE2_DOMAIN = 1, NET_FW_PROFILE2_PRIVATE = 2, NET_FW_PROFILE2_PUBLIC = 4, NET_FW_PROFILE2_ALL = 0x7FFFFFFF }
 
-    public enum NET_FW_SCOPE_ { NET_FW_SCOPE_ALL = 0, NET_FW_SCOPE_LOCAL_SUBNET = 1, NET_FW_SCOPE_CUSTOM = 2 }
-
     public interface INetFwRule
     {
         string Name { get; set; }
-        string Description { get; set; }
         string ApplicationName { get; set; }
         int Protocol { get; set; }
         string LocalPorts { get; set; }
@@ -37,7 +34,6 @@ namespace NetFwTypeLib
     public class NetFwRuleClass : INetFwRule
     {
         public string Name { get; set; }
-        public string Description { get; set; }
         public string ApplicationName { get; set; }
         public int Protocol { get; set; } = (int)NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_ANY;
         public string LocalPorts { get; set; }
@@ -53,13 +49,11 @@ namespace NetFwTypeLib
         void Add(INetFwRule rule);
         /// <summary>Removes the first rule of that name (as the firewall does); nothing when there is none.</summary>
         void Remove(string name);
-        INetFwRule Item(string name);
     }
 
     public interface INetFwPolicy2
     {
         INetFwRules Rules { get; }
-        int CurrentProfileTypes { get; }
     }
 
     /// <summary>The rule list shared by every policy object of the process.</summary>
@@ -85,14 +79,6 @@ namespace NetFwTypeLib
             }
         }
 
-        public INetFwRule Item(string name)
-        {
-            lock (rules)
-            {
-                return rules.FirstOrDefault(r => r.Name == name) ?? throw new System.IO.FileNotFoundException("No firewall rule named " + name);
-            }
-        }
-
         internal void RemoveWhere(Func<INetFwRule, bool> match)
         {
             lock (rules) rules.RemoveAll(r => match(r));
@@ -107,7 +93,6 @@ namespace NetFwTypeLib
     public class NetFwPolicy2Class : INetFwPolicy2
     {
         public INetFwRules Rules => FirewallRules.Instance;
-        public int CurrentProfileTypes => (int)NET_FW_PROFILE_TYPE2_.NET_FW_PROFILE2_PRIVATE;
     }
 
     public interface INetFwOpenPort
@@ -115,7 +100,6 @@ namespace NetFwTypeLib
         string Name { get; set; }
         int Port { get; set; }
         NET_FW_IP_PROTOCOL_ Protocol { get; set; }
-        NET_FW_SCOPE_ Scope { get; set; }
         bool Enabled { get; set; }
     }
 
@@ -124,7 +108,6 @@ namespace NetFwTypeLib
         public string Name { get; set; }
         public int Port { get; set; }
         public NET_FW_IP_PROTOCOL_ Protocol { get; set; } = NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_TCP;
-        public NET_FW_SCOPE_ Scope { get; set; }
         public bool Enabled { get; set; } = true;
     }
 
@@ -138,7 +121,6 @@ namespace NetFwTypeLib
     {
         string Name { get; set; }
         string ProcessImageFileName { get; set; }
-        NET_FW_SCOPE_ Scope { get; set; }
         bool Enabled { get; set; }
     }
 
@@ -146,19 +128,16 @@ namespace NetFwTypeLib
     {
         public string Name { get; set; }
         public string ProcessImageFileName { get; set; }
-        public NET_FW_SCOPE_ Scope { get; set; }
         public bool Enabled { get; set; } = true;
     }
 
     public interface INetFwAuthorizedApplications
     {
         void Add(INetFwAuthorizedApplication app);
-        void Remove(string imageFileName);
     }
 
     public interface INetFwProfile
     {
-        NET_FW_PROFILE_TYPE_ Type { get; }
         INetFwOpenPorts GloballyOpenPorts { get; }
         INetFwAuthorizedApplications AuthorizedApplications { get; }
     }
@@ -172,24 +151,20 @@ namespace NetFwTypeLib
     public interface INetFwMgr
     {
         INetFwPolicy LocalPolicy { get; }
-        NET_FW_PROFILE_TYPE_ CurrentProfileType { get; }
     }
 
     public class NetFwMgrClass : INetFwMgr
     {
         public INetFwPolicy LocalPolicy => new Policy();
-        public NET_FW_PROFILE_TYPE_ CurrentProfileType => NET_FW_PROFILE_TYPE_.NET_FW_PROFILE_STANDARD;
 
         private sealed class Policy : INetFwPolicy
         {
-            public INetFwProfile CurrentProfile => new Profile(NET_FW_PROFILE_TYPE_.NET_FW_PROFILE_STANDARD);
-            public INetFwProfile GetProfileByType(NET_FW_PROFILE_TYPE_ profileType) => new Profile(profileType);
+            public INetFwProfile CurrentProfile => new Profile();
+            public INetFwProfile GetProfileByType(NET_FW_PROFILE_TYPE_ profileType) => new Profile();
         }
 
         private sealed class Profile : INetFwProfile, INetFwOpenPorts, INetFwAuthorizedApplications
         {
-            public Profile(NET_FW_PROFILE_TYPE_ type) { Type = type; }
-            public NET_FW_PROFILE_TYPE_ Type { get; }
             public INetFwOpenPorts GloballyOpenPorts => this;
             public INetFwAuthorizedApplications AuthorizedApplications => this;
 
@@ -211,11 +186,6 @@ namespace NetFwTypeLib
             void INetFwAuthorizedApplications.Add(INetFwAuthorizedApplication app)
             {
                 FirewallRules.Instance.Add(new NetFwRuleClass { Name = app.Name, ApplicationName = app.ProcessImageFileName, Enabled = app.Enabled });
-            }
-
-            void INetFwAuthorizedApplications.Remove(string imageFileName)
-            {
-                FirewallRules.Instance.RemoveWhere(r => string.Equals(r.ApplicationName, imageFileName, StringComparison.OrdinalIgnoreCase));
             }
         }
     }
