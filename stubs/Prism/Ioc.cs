@@ -23,8 +23,6 @@ namespace Prism.Ioc
         IContainerRegistry RegisterSingleton(Type from, Type to);
 
         IContainerRegistry RegisterInstance(Type type, object instance);
-
-        bool IsRegistered(Type type);
     }
 
     public interface IContainerExtension : IContainerProvider, IContainerRegistry
@@ -81,8 +79,6 @@ namespace Prism.DryIoc
         public IContainerRegistry RegisterSingleton(Type from, Type to) { Instance.Register(from, to, Reuse.Singleton); return this; }
 
         public IContainerRegistry RegisterInstance(Type type, object instance) { Instance.RegisterInstance(type, instance); return this; }
-
-        public bool IsRegistered(Type type) => Instance.IsRegistered(type);
     }
 
     public static class PrismIocExtensions
