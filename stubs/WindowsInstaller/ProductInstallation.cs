@@ -25,8 +25,6 @@ namespace Microsoft.Deployment.WindowsInstaller
 
         public string ProductCode { get; }
 
-        public bool IsInstalled => true;
-
         public string ProductName => Property("ProductName");
 
         public Version ProductVersion => Version.TryParse(Property("ProductVersion"), out var v) ? v : null;
