@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using System.Runtime.InteropServices;
 
 using NetFwTypeLib;
@@ -113,25 +111,6 @@ namespace EasyDirectpH_Common.FirewallServiceControl
                 }
                 return application;
             });
-        }
-
-        /// <summary>
-        /// Runs a firewall call; its component errors come out as WindowsFirewallException.
-        /// </summary>
-        private static TResult Call<TResult>(Func<TResult> action)
-        {
-            try
-            {
-                return action();
-            }
-            catch (COMException ex)
-            {
-                throw new WindowsFirewallException(string.Format(CultureInfo.InvariantCulture, "Windows Firewall error 0x{0:X8}: {1}", ex.ErrorCode, ex.Message), ex);
-            }
-            catch (UnauthorizedAccessException ex)
-            {
-                throw new WindowsFirewallException(ex.Message, ex);
-            }
         }
     }
 }

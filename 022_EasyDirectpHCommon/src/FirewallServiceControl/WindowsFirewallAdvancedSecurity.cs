@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -101,25 +100,6 @@ namespace EasyDirectpH_Common.FirewallServiceControl
                     return new[] { NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_IN, NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_OUT };
                 default:
                     return new NET_FW_RULE_DIRECTION_[0];
-            }
-        }
-
-        /// <summary>
-        /// Runs a firewall call; its component errors come out as WindowsFirewallException.
-        /// </summary>
-        private static TResult Call<TResult>(Func<TResult> action)
-        {
-            try
-            {
-                return action();
-            }
-            catch (COMException ex)
-            {
-                throw new WindowsFirewallException(string.Format(CultureInfo.InvariantCulture, "Windows Firewall error 0x{0:X8}: {1}", ex.ErrorCode, ex.Message), ex);
-            }
-            catch (UnauthorizedAccessException ex)
-            {
-                throw new WindowsFirewallException(ex.Message, ex);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 
 using NetFwTypeLib;
@@ -99,6 +100,25 @@ namespace EasyDirectpH_Common.FirewallServiceControl
             // callable wrapper; zero means this was the last reference. Virtual, so derived
             // classes can change or intercept the release.
             return Marshal.ReleaseComObject(instance);
+        }
+
+        /// <summary>
+        /// Runs a firewall call; its component errors come out as WindowsFirewallException.
+        /// </summary>
+        protected static TResult Call<TResult>(Func<TResult> action)
+        {
+            try
+            {
+                return action();
+            }
+            catch (COMException ex)
+            {
+                throw new WindowsFirewallException(string.Format(CultureInfo.InvariantCulture, "Windows Firewall error 0x{0:X8}: {1}", ex.ErrorCode, ex.Message), ex);
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                throw new WindowsFirewallException(ex.Message, ex);
+            }
         }
         #endregion
     }
