@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using EasyDirect.CheckUpdate;
 using EasyDirect.CheckUpdate.Enums;
@@ -29,15 +28,6 @@ namespace UI.Tests
             EasyDirectpHUsersConfiguration.Instance.OptionsConfiguration.CheckForUpdates = false;
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private static string Description(string version, string url)
         {
             string file = Path.Combine(ConfigurationHelper.UpdateFolder, "EasyDirectpHUpdate." + Guid.NewGuid().ToString("N") + ".xml");
@@ -53,7 +43,7 @@ namespace UI.Tests
             string culture = EasyDirectpHUsersConfiguration.Instance.OptionsConfiguration.SelectedLanguage;
             byte[] setup = Enumerable.Range(0, 70000).Select(i => (byte)i).ToArray();
             string setupName = "EasyDirectpHSetup." + Guid.NewGuid().ToString("N") + ".exe";
-            string prefix = "http://127.0.0.1:" + FreePort() + "/";
+            string prefix = "http://127.0.0.1:" + WcfTests.FreePort() + "/";
 
             // Same version as installed: nothing to do.
             var current = new UpdateData();
