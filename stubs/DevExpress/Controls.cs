@@ -72,13 +72,10 @@ namespace DevExpress.Xpf.Editors
 
     public class EditValueChangedEventArgs : RoutedEventArgs
     {
-        public EditValueChangedEventArgs(object oldValue, object newValue)
+        public EditValueChangedEventArgs(object newValue)
         {
-            this.OldValue = oldValue;
             this.NewValue = newValue;
         }
-
-        public object OldValue { get; }
 
         public object NewValue { get; }
     }
@@ -115,7 +112,7 @@ namespace DevExpress.Xpf.Editors
                 edit.Text = text;
             }
 
-            edit.EditValueChanged?.Invoke(edit, new EditValueChangedEventArgs(e.OldValue, e.NewValue));
+            edit.EditValueChanged?.Invoke(edit, new EditValueChangedEventArgs(e.NewValue));
         }
     }
 }

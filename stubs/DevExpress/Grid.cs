@@ -56,8 +56,6 @@ namespace DevExpress.Xpf.Grid
 
         public string FilterString { get; set; }
 
-        public CriteriaOperator FilterCriteria { get; set; }
-
         public IList SelectedItems { get; set; } = new ObservableCollection<object>();
 
         public object SelectedItem { get; set; }
@@ -99,7 +97,7 @@ namespace DevExpress.Xpf.Grid
         private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = (DataControlBase)d;
-            control.ItemsSourceChanged?.Invoke(control, new ItemsSourceChangedEventArgs(e.NewValue));
+            control.ItemsSourceChanged?.Invoke(control, new ItemsSourceChangedEventArgs());
         }
     }
 
@@ -161,18 +159,10 @@ namespace DevExpress.Xpf.Grid
 
     public class ItemsSourceChangedEventArgs : EventArgs
     {
-        public ItemsSourceChangedEventArgs(object newItemsSource)
-        {
-            this.NewItemsSource = newItemsSource;
-        }
-
-        public object NewItemsSource { get; }
     }
 
     public class CanUnselectRowEventArgs : EventArgs
     {
-        public int RowHandle { get; set; }
-
         public bool CanUnselectRow { get; set; } = true;
     }
 
