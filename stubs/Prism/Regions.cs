@@ -10,7 +10,6 @@ namespace Prism.Regions
 {
     public interface IViewsCollection : IEnumerable<object>
     {
-        bool Contains(object value);
     }
 
     public interface IRegion
@@ -19,13 +18,7 @@ namespace Prism.Regions
 
         IViewsCollection Views { get; }
 
-        IViewsCollection ActiveViews { get; }
-
-        void Add(object view);
-
         void Remove(object view);
-
-        void Activate(object view);
 
         void RequestNavigate(Uri target);
     }
@@ -35,8 +28,6 @@ namespace Prism.Regions
         IRegion this[string regionName] { get; }
 
         void Add(IRegion region);
-
-        bool ContainsRegionWithName(string regionName);
     }
 
     public interface IRegionManager
@@ -49,8 +40,6 @@ namespace Prism.Regions
         private readonly List<object> items;
 
         public ViewsCollection(List<object> items) { this.items = items; }
-
-        public bool Contains(object value) => items.Contains(value);
 
         public IEnumerator<object> GetEnumerator() => items.ToList().GetEnumerator();
 
@@ -116,8 +105,6 @@ namespace Prism.Regions
             regions.TryGetValue(regionName, out var region) ? region : throw new KeyNotFoundException("No region named " + regionName);
 
         public void Add(IRegion region) => regions[region.Name] = region;
-
-        public bool ContainsRegionWithName(string regionName) => regions.ContainsKey(regionName);
 
         public IEnumerator<IRegion> GetEnumerator() => regions.Values.ToList().GetEnumerator();
 
