@@ -8,9 +8,6 @@ namespace Shell32
     [ComImport, Guid("BBCBDE60-C3FF-11CE-8350-444553540000"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Folder
     {
-        [DispId(0x60020000)]
-        string Title { get; }
-
         [DispId(0x60020006)]
         FolderItem ParseName([In, MarshalAs(UnmanagedType.BStr)] string bName);
     }
@@ -18,12 +15,6 @@ namespace Shell32
     [ComImport, Guid("FAC32C80-CBE4-11CE-8350-444553540000"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface FolderItem
     {
-        [DispId(0)]
-        string Name { get; set; }
-
-        [DispId(0x60020004)]
-        string Path { get; }
-
         [DispId(0x60020005)]
         object GetLink { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
@@ -36,8 +27,5 @@ namespace Shell32
     {
         [DispId(0x60020000)]
         string Path { get; set; }
-
-        [DispId(0x60020008)]
-        string WorkingDirectory { get; set; }
     }
 }
