@@ -25,9 +25,12 @@ namespace EasyDirectpHCustomAction
                     {
                         session.Log("directory exists");
                         processDirectory(deleteDirectory, session);
-                        // Non-recursive delete. It throws, and the action fails, if a subfolder
-                        // still has files after processDirectory has run.
-                        Directory.Delete(deleteDirectory, false);
+                        // A subfolder that still has files after processDirectory has run keeps
+                        // the install folder too.
+                        if (Directory.GetDirectories(deleteDirectory).Length == 0)
+                        {
+                            Directory.Delete(deleteDirectory, false);
+                        }
                     }
                 }
             }

@@ -2,8 +2,9 @@
 // stand-in packages (see Database.cs), keeps the installed products of this process in memory (with a cached copy
 // of their package), runs the
 // package's custom actions (table CustomAction: Action, Assembly, EntryPoint, Condition; the action's
-// CustomActionData is the formatted property named like the action), sends ActionStart/Progress messages to
-// the external UI handler (Cancel aborts) and writes the session log to the file given to EnableLog.
+// CustomActionData is the formatted property named like the action; SkipRemainingActions ends them), sends
+// ActionStart/Progress messages to the external UI handler (Cancel aborts) and writes the session log to the file
+// given to EnableLog.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -138,7 +139,7 @@ namespace Microsoft.Deployment.WindowsInstaller
             RunCustomAction(session, table.Columns, row);
         }
 
-        private static void RunCustomAction(Session session, string[] columns, string[] row)
+        private static ActionResult RunCustomAction(Session session, string[] columns, string[] row)
         {
             string action = row[0];
             string assemblyPath = Path.Combine(Path.GetDirectoryName(session.Database.FilePath), row[Array.IndexOf(columns, "Assembly")]);
@@ -162,12 +163,26 @@ namespace Microsoft.Deployment.WindowsInstaller
             WriteLog("Custom action " + action + " returned " + result);
             if (result == ActionResult.UserExit) throw new InstallCanceledException();
             if (result == ActionResult.Failure) throw new InstallerException("Action " + action + " failed (error 1603).");
+            return result;
         }
 
         private static void Execute(Session session)
         {
             bool removing = string.Equals(session["REMOVE"], "ALL", StringComparison.OrdinalIgnoreCase);
             string code = session["ProductCode"];
+            string upgradeCode = session["UpgradeCode"];
+            if (!removing && upgradeCode.Length > 0)
+            {
+                // A major upgrade first removes the other installed products of the same upgrade code, running
+                // their removal actions (RemoveExistingProducts).
+                List<string> others;
+                lock (sync) others = products.Where(p => p.Key != code && p.Value.TryGetValue("UpgradeCode", out var u) && u == upgradeCode).Select(p => p.Key).ToList();
+                foreach (var other in others)
+                {
+                    ConfigureProduct(other, 0, InstallState.Absent, string.Empty);
+                    WriteLog("Removed " + other + " (upgraded).");
+                }
+            }
             var actions = new List<string[]>();
             string[] columns = null;
             if (session.Database.HasTable("CustomAction"))
@@ -182,7 +197,11 @@ namespace Microsoft.Deployment.WindowsInstaller
             foreach (var row in actions)
             {
                 Report(InstallMessage.ActionStart, row[0]);
-                RunCustomAction(session, columns, row);
+                if (RunCustomAction(session, columns, row) == ActionResult.SkipRemainingActions)
+                {
+                    WriteLog("Action " + row[0] + " skipped the remaining actions; nothing was " + (removing ? "removed." : "installed."));
+                    return;
+                }
                 Report(InstallMessage.Progress, "1: 2 2: " + (++step) + " 3: 0");
             }
             Report(InstallMessage.ActionStart, removing ? "RemoveFiles" : "InstallFiles");
@@ -195,17 +214,6 @@ namespace Microsoft.Deployment.WindowsInstaller
                 }
                 else
                 {
-                    // A major upgrade replaces the other installed products of the same upgrade code.
-                    string upgradeCode = session["UpgradeCode"];
-                    if (upgradeCode.Length > 0)
-                    {
-                        foreach (var other in products.Where(p => p.Key != code && p.Value.TryGetValue("UpgradeCode", out var u) && u == upgradeCode).Select(p => p.Key).ToList())
-                        {
-                            products.Remove(other);
-                            cachedPackages.Remove(other);
-                            WriteLog("Removed " + other + " (upgraded).");
-                        }
-                    }
                     var installed = session.Properties
                         .Where(p => p.Key != "CustomActionData" && p.Key != "Installed" && p.Key != "REMOVE")
                         .ToDictionary(p => p.Key, p => p.Value);

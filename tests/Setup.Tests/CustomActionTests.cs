@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -186,6 +187,75 @@ namespace Setup.Tests
                 System.Threading.Thread.Sleep(20);
             }
             return true;
+        }
+    }
+
+    /// <summary>The custom actions as the installer runs them from a package's CustomAction table.</summary>
+    public class InstallerTests
+    {
+        private const string OldCode = "{4C1F5A2B-7D3E-4B6A-9C8D-2E1F0A3B5C7D}";
+        private const string NewCode = "{9B8A7C6D-5E4F-4A3B-8C2D-1E0F9A8B7C6D}";
+
+        private static string Package(string productCode, string port)
+        {
+            string firewall = "SkipFirewallExceptions=False;PORT_DIR=Both;PORT=" + port + ";PORT_NAME=InstallerTest";
+            string assembly = typeof(LaunchConditions).Assembly.Location;
+            return "[Property]\nProperty|Value\nProductCode|" + productCode + "\nUpgradeCode|{2F3E4D5C-6B7A-4898-A7B6-C5D4E3F2A1B0}\n" +
+                   "AddFirewallPortException|" + firewall + "\nRemoveFirewallPortException|" + firewall + "\n" +
+                   "RemoveInstallationDirectory|APPLICATIONFOLDER=[APPLICATIONFOLDER]\n" +
+                   "[LaunchConditionCustom]\nCondition|Description|Code\nPHVERSION >= 3 OR PHVERSION = \"\"|The installed EasyDirect [PHVERSION] is too old.|1002\n" +
+                   "[CustomAction]\nAction|Assembly|EntryPoint|Condition\n" +
+                   "ValidateLaunchConditionCustom|" + assembly + "|EasyDirectpHCustomAction.LaunchConditions.ValidateLaunchConditionCustom|NOT REMOVE\n" +
+                   "AddFirewallPortException|" + assembly + "|EasyDirectpHCustomAction.FirewallExceptionHandler.AddFirewallPortException|NOT REMOVE\n" +
+                   "RemoveFirewallPortException|" + assembly + "|EasyDirectpHCustomAction.FirewallExceptionHandler.RemoveFirewallPortException|REMOVE=\"ALL\"\n" +
+                   "RemoveInstallationDirectory|" + assembly + "|EasyDirectpHCustomAction.RemoveInstallationPath.RemoveInstallationDirectory|REMOVE=\"ALL\"\n";
+        }
+
+        private static List<INetFwRule> Rules() =>
+            new NetFwPolicy2Class().Rules.Cast<INetFwRule>().Where(r => r.Name.StartsWith("InstallerTest_", StringComparison.Ordinal)).ToList();
+
+        [Fact]
+        public void LaunchConditionSkippingTheRemainingActions_LeavesNothingInstalled()
+        {
+            using (var package = new TestPackage(Package(OldCode, "8733")))
+            {
+                Installer.InstallProduct(package.PackagePath, "PHVERSION=2");
+                Assert.Throws<ArgumentException>(() => Installer.OpenProduct(OldCode));
+                Assert.Empty(Rules());
+            }
+        }
+
+        [Fact]
+        public void Upgrade_RunsTheOlderVersionsRemovalFirst()
+        {
+            using (var package = new TestPackage(Package(OldCode, "8733")))
+            {
+                Installer.InstallProduct(package.PackagePath, string.Empty);
+                int rulesOfOneVersion = Rules().Count;
+                File.WriteAllText(package.PackagePath, Package(NewCode, "8734").Replace("|", "\t"));
+                Installer.InstallProduct(package.PackagePath, string.Empty);
+
+                Assert.Throws<ArgumentException>(() => Installer.OpenProduct(OldCode));
+                Assert.Equal(rulesOfOneVersion, Rules().Count); // two rules (_IN, _OUT) on the Vista+ firewall
+                Assert.All(Rules(), r => Assert.Equal("8734", r.LocalPorts));
+                Installer.ConfigureProduct(NewCode, 0, InstallState.Absent, string.Empty);
+            }
+        }
+
+        [Fact]
+        public void Uninstall_KeepsTheInstallFolderWithAFileLeftInASubfolder()
+        {
+            using (var package = new TestPackage(Package(OldCode, "8733")))
+            {
+                string folder = Path.Combine(package.Folder, "EasyDirect pH");
+                Installer.InstallProduct(package.PackagePath, "APPLICATIONFOLDER=\"" + folder + "\"");
+                Directory.CreateDirectory(Path.Combine(folder, "Logging"));
+                File.WriteAllText(Path.Combine(folder, "Logging", "service.log"), "log");
+
+                Installer.ConfigureProduct(OldCode, 0, InstallState.Absent, string.Empty);
+                Assert.Throws<ArgumentException>(() => Installer.OpenProduct(OldCode));
+                Assert.True(File.Exists(Path.Combine(folder, "Logging", "service.log")));
+            }
         }
     }
 }

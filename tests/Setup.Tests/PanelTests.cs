@@ -10,11 +10,13 @@ using EasyDirectpH_Common.Enum;
 using EasyDirectpH_Panel.Data;
 using EasyDirectpH_Panel.Infrastructure;
 using EasyDirectpH_Panel.Infrastructure.State;
+using EasyDirectpH_Panel.Infrastructure.ViewModels;
 using EasyDirectpH_Panel.Modules;
 using EasyDirectpH_Panel.Modules.States;
 using EasyDirectpH_Panel.Modules.ViewModels;
 using EasyDirectpH_Panel.Services;
 using Microsoft.Deployment.WindowsInstaller;
+using Prism.Commands;
 using Prism.DryIoc;
 using Prism.Events;
 using Prism.Ioc;
@@ -117,30 +119,37 @@ namespace Setup.Tests
 
         private static Session Installed(string productCode) => Installer.OpenProduct(productCode);
 
+        /// <summary>A button click: the command runs only while it can execute.</summary>
+        private static void Click(DelegateCommand button)
+        {
+            Assert.True(button.CanExecute());
+            button.Execute();
+        }
+
         [Fact]
         public void FreshInstall_WelcomeEulaSummaryInstallingSuccess()
         {
             StartPanel();
+            var next = ((INavigationViewModel)container.Resolve(typeof(INavigationViewModel))).DoNext; // the Next button
             Assert.Equal("WelcomeState", Page);
             Assert.False(Navigation.CurrentState.CanPrevious());
 
-            Navigation.NextStep();
+            Click(next);
             Assert.Equal("EULAState", Page);
-            Assert.False(Navigation.CurrentState.CanNext());
+            Assert.False(next.CanExecute());
             ((EULAState)Navigation.CurrentState).EnableNextButton = true; // licence accepted
             Navigation.PreviousStep();
             Assert.Equal("WelcomeState", Page);
-            Navigation.NextStep();
-            Assert.True(Navigation.CurrentState.CanNext());
+            Click(next);
 
-            Navigation.NextStep();
+            Click(next);
             Assert.Equal("SummaryState", Page);
             DatabaseSettings.DatabaseOperation = DBOperation.Install; // the summary page's choice for a new database
-            Navigation.NextStep(); // the disk space check did not confirm
+            Click(next); // the disk space check did not confirm
             Assert.Equal("SummaryState", Page);
             ((SummaryState)Navigation.CurrentState).ShowNextState = true;
             Settings.IndicateSqlServerShouldInstalled(false); // the SQL Server instance is there
-            Navigation.NextStep();
+            Click(next);
 
             RunInstallingPage();
             Assert.IsType<SuccessInstallState>(Navigation.CurrentState);

@@ -91,9 +91,7 @@ namespace EasyDirectpH_Panel.Modules.States
         /// </summary>
         public override bool CanNext()
         {
-            // CanNext returns false while CanShowNext returns true. Leaving this page goes through
-            // the toolbar Next and NextStep only.
-            return false;
+            return true;
         }
 
         /// <summary>
