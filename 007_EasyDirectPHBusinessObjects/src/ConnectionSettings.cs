@@ -62,10 +62,6 @@ namespace EasyDirect.PH.BusinessObjects
   public class FileModeConnectionSettings : ConnectionSettings
   {
     public ConnectionSettings ActualConnectionSettings { get; set; }
-    /// <summary>
-    /// File holding what the instrument sends; the file mode link delivers its content as received data.
-    /// </summary>
-    public string FilePath { get; set; }
     public FileModeConnectionSettings()
     {
       ConnectionType = HardwareInterfaceTypes.File;

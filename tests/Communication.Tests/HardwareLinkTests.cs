@@ -9,14 +9,13 @@ namespace EasyDirect.Tests.Communication
   using System.Text;
   using System.Threading;
   using System.Threading.Tasks;
-  using EasyDirect.Common.Exceptions;
   using EasyDirect.Framework.Communication.HardwareLink;
   using EasyDirect.PH.BusinessObjects;
   using Xunit;
 
   /// <summary>
-  /// Each link the factory makes, against a far end that runs here: a TCP listener on 127.0.0.1,
-  /// a file, and a pty pair from socat standing in for the COM port.
+  /// Each link the factory makes, against a far end that runs here: a TCP listener on 127.0.0.1
+  /// and a pty pair from socat standing in for the COM port.
   /// </summary>
   public class HardwareLinkTests
   {
@@ -93,44 +92,6 @@ namespace EasyDirect.Tests.Communication
       finally
       {
         listener.Stop();
-      }
-    }
-
-    [Fact]
-    public void FileModeDeliversEachLineOfTheFileAsOneFramedString()
-    {
-      string file = Path.GetTempFileName();
-      try
-      {
-        // Control bytes other than CR/LF are dropped; a last line without end of line is not a frame.
-        File.WriteAllBytes(file, Encoding.ASCII.GetBytes("\u0002pH 7.00\r\nmV -12.3\r\nunfinished"));
-        var settings = new FileModeConnectionSettings { FilePath = file };
-        using (IHardwareLink link = new HardwareLinkFactory().CreateHardwareLink(settings))
-        {
-          var received = CollectStrings(link);
-          Assert.True(link.OpenPort());
-          Assert.True(link.IsPortOpen);
-          Assert.Equal("pH 7.00", Next(received));
-          Assert.Equal("mV -12.3", Next(received));
-          Assert.False(received.TryTake(out _, TimeSpan.FromMilliseconds(200)));
-          Assert.True(link.ClosePort());
-          Assert.False(link.IsPortOpen);
-        }
-      }
-      finally
-      {
-        File.Delete(file);
-      }
-    }
-
-    [Fact]
-    public void FileModeWithoutItsFileFailsToOpenWithEasyDirectException()
-    {
-      var settings = new FileModeConnectionSettings { FilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) };
-      using (IHardwareLink link = new HardwareLinkFactory().CreateHardwareLink(settings))
-      {
-        Assert.Throws<EasyDirectException>(() => link.OpenPort());
-        Assert.False(link.IsPortOpen);
       }
     }
 

@@ -1,13 +1,8 @@
 using EasyDirect.Common.Enums;
-using EasyDirect.Common.Exceptions;
-using EasyDirect.Common.Logging;
 using EasyDirect.Framework.Communication.EventArguments;
 using EasyDirect.Framework.Communication.Framing;
 using EasyDirect.PH.BusinessObjects;
 using System;
-using System.IO;
-using System.Text;
-using System.Threading;
 
 namespace EasyDirect.Framework.Communication.HardwareLink {
 	/// <summary>
@@ -18,8 +13,6 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 
 		private FileModeConnectionSettings connectionParameters;
 		private bool disposed = false;
-		private volatile bool isPortOpen;
-		private Thread deliverThread;
 
 		#endregion Fields
 
@@ -28,7 +21,9 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 		public FileModeHardwareLink(FileModeConnectionSettings connectionSettings) {
 			ConnectionParameters = connectionSettings;
 			ConnectionType = HardwareInterfaceTypes.File;
-			ProtocolFraming = new StringFraming() { Frame = connectionParameters.EndOfLine };
+
+			// Unframed because this link never parses received data.
+			ProtocolFraming = new StringFraming() { Frame = EnumStringFraming.None };
 		}
 
 		#endregion Constructor
@@ -52,9 +47,9 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 		#region IHardwareLink implementation
 
 		/// <summary>
-		/// True from OpenPort until ClosePort.
+		/// There is no port to open for File mode - always false.
 		/// </summary>
-		public bool IsPortOpen => isPortOpen;
+		public bool IsPortOpen => false;
 
 		/// <summary>
 		/// The connection type of the link.
@@ -80,40 +75,23 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 		public IFraming ProtocolFraming { get; set; }
 
 		/// <summary>
-		/// Open the port: reads the file and delivers its content on a thread of its own, as an
-		/// instrument would send it after the port opens.
+		/// Open the port.  This will cause the subclass to try to connect to its respective port.
+		/// There is no port though, so always false.
 		/// </summary>
-		/// <returns>True once the file has been read.</returns>
+		/// <returns></returns>
 		public bool OpenPort() {
-			ClosePort();
-			ProtocolFraming.Frame = connectionParameters.EndOfLine;
-
-			byte[] content;
-			try {
-				content = File.ReadAllBytes(connectionParameters.FilePath);
-			} catch(Exception ex) when(ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException) {
-				EasyDirectException exception = new EasyDirectException("Unable to read file \"" + connectionParameters.FilePath + "\".", ex);
-				Logger.LogError(exception);
-				throw exception;
-			}
-
-			isPortOpen = true;
-			deliverThread = new Thread(() => DeliverContent(content)) { IsBackground = true, Name = "FileModeHardwareLink" };
-			deliverThread.Start();
-			return true;
+			// Do nothing by default
+			return false;
 		}
 
 		/// <summary>
-		/// Close the port: stops delivering the file's content.
+		/// Close the port.  This will close the connection to its respective port, if open.
+		/// There is no port though, so always false.
 		/// </summary>
-		/// <returns>True, the port is closed.</returns>
+		/// <returns></returns>
 		public bool ClosePort() {
-			isPortOpen = false;
-			if(deliverThread != null && deliverThread != Thread.CurrentThread) {
-				deliverThread.Join();
-			}
-			deliverThread = null;
-			return true;
+			// Do nothing by default
+			return false;
 		}
 
 		/// <summary>
@@ -137,38 +115,11 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 
 		#endregion IHardwareLink implementation
 
-		/// <summary>
-		/// Raises the content as one byte event in binary mode, otherwise as one string event per
-		/// frame, cut and decoded like the other links do; control bytes other than CR and LF are
-		/// dropped and a last part without frame end is not raised.
-		/// </summary>
-		private void DeliverContent(byte[] content) {
-			if(connectionParameters.DataMode == DataMode.Binary) {
-				TerminialResponseByteReceived?.Invoke(this, new TerminialResponseByteReceivedEventArgs(content, DateTime.Now));
-				return;
-			}
-
-			Encoding encoding = connectionParameters.DataMode == DataMode.Xml ? Encoding.UTF8 : Encoding.GetEncoding(1252);
-			MemoryStream frame = new MemoryStream();
-			for(int i = 0; i < content.Length && isPortOpen; i++) {
-				byte c = content[i];
-				if(c < 0x20 && c != 0x0D && c != 0x0A) {
-					continue;
-				}
-				frame.WriteByte(c);
-				if(c == ProtocolFraming.FrameEndChar) {
-					string str = ProtocolFraming.DoParsing(encoding.GetString(frame.GetBuffer(), 0, (int)frame.Length));
-					TerminialResponseStringReceived?.Invoke(this, new TerminialResponseStringReceivedEventArgs(str, DateTime.Now));
-					frame.SetLength(0);
-				}
-			}
-		}
-
 		#region IDispose implementation
 
 		protected virtual void Dispose(bool disposing) {
-			if(!disposed && disposing) {
-				ClosePort();
+			// Nothing to release; the flag only makes repeat calls harmless.
+			if(!disposed) {
 			}
 			disposed = true;
 		}
