@@ -1,6 +1,7 @@
 // Stand-in for the Windows HID device enumeration (hid.dll HidD_GetHidGuid/HidD_GetAttributes and the
 // SetupDi device-interface list). That API exists only on Windows; here the HID devices are listed from
 // the Linux hidraw class in sysfs, so the instrument list job runs (an empty list where there is none).
+// It is compiled into EasyDirect.Framework.PH, whose detection controller and the service (014) call it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
