@@ -49,7 +49,7 @@ namespace EasyDirect.Tests.Database
       var configuration = Configuration(InstrumentType.InstrumentpH, new SerialPortSettings { ComPort = "/dev/ttyS1" });
       dao.AddInstrumentConfiguration(configuration);
 
-      configuration.ConnectionSettings = new UsbSettings { InstrumentId = configuration.InstrumentId, DevicePath = "/dev/hidraw3", VendorId = 0x0EB8, ProductId = 0x2300 };
+      configuration.ConnectionSettings = new UsbSettings { InstrumentId = configuration.InstrumentId, DevicePath = "/dev/hidraw3", VendorId = 0xFFF0, ProductId = 0x2300 };
       Assert.Empty(dao.UpdateInstrumentConfiguration(configuration));
 
       var stored = dao.GetAllInstrumentConfigurations().Single(c => c.InstrumentId == configuration.InstrumentId);

@@ -217,7 +217,7 @@ namespace UI.Tests
         [Fact]
         public void AddingAnInstrumentSendsItsUsbPortAndTypeToTheService()
         {
-            service.UsbDevices = new[] { new DeviceInfo { InstrumentName = "SevenCompact S220", DevicePath = @"\\?\hid#vid_0eb8&pid_2200", VendorId = 0x0eb8, ProductId = 0x2200, ConnectionType = HardwareInterfaceTypes.Usb } };
+            service.UsbDevices = new[] { new DeviceInfo { InstrumentName = "SevenCompact S220", DevicePath = @"\\?\hid#vid_fff0&pid_2200", VendorId = 0xfff0, ProductId = 0x2200, ConnectionType = HardwareInterfaceTypes.Usb } };
             int before = service.Instruments.Count;
             AddInstrumentViewModel add = null;
             App.Dialogs.User = window =>
@@ -239,7 +239,7 @@ namespace UI.Tests
 
             Assert.Contains("AddInstrument SevenCompact", service.Calls);
             var usb = Assert.IsType<UsbSettingsDto>(service.Instruments.Last().ConnectionSettings);
-            Assert.Equal(@"\\?\hid#vid_0eb8&pid_2200", usb.DevicePath);
+            Assert.Equal(@"\\?\hid#vid_fff0&pid_2200", usb.DevicePath);
             Assert.Equal(0x2200, usb.ProductId);
         }
     }
