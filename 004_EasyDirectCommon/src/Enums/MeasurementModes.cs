@@ -53,16 +53,6 @@ namespace EasyDirect.Common.Enums
         Batch,
 
         /// <summary>
-        /// Continuous measurement mode
-        /// </summary>
-        Continuous,
-
-        /// <summary>
-        /// Custom measurement mode
-        /// </summary>
-        Custom,
-
-        /// <summary>
         /// Intrinsic measurement mode
         /// </summary>
         Intrinsic,
