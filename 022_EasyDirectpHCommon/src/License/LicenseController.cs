@@ -14,9 +14,11 @@ namespace EasyDirectpH_Common.License
         /// <returns>true only when the licence is registered</returns>
         public bool ValidateLicense()
         {
-            var licensingManager = new PhLicensingManager();
-            LicenseDetails licenseDetails = licensingManager.ValidateLicenseState(CallingClientIdentity.Installer);
-            return licenseDetails.CurrentLicenseState == LicenseState.Registered;
+            using (var licensingManager = new PhLicensingManager())
+            {
+                LicenseDetails licenseDetails = licensingManager.ValidateLicenseState(CallingClientIdentity.Installer);
+                return licenseDetails.CurrentLicenseState == LicenseState.Registered;
+            }
         }
     }
 }
