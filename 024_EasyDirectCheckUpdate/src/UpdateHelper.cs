@@ -17,12 +17,12 @@ namespace EasyDirect.CheckUpdate
   public class UpdateHelper : IUpdateHelper
   {
     /// <summary>
-    /// The updateserverurl
+    /// The updateserverurl, where the settings name none
     /// </summary>
     private const string UpdateServerUrl = "https://updates.example/EasyDirect/EasyDirect_pH/EasyDirectpHUpdate.xml";
     
     /// <summary>
-    /// The test updateserverurl
+    /// The test updateserverurl, where the settings name none
     /// </summary>
     private const string TestUpdateServerUrl = "https://updates.example/EasyDirect/TEST/EasyDirect_pH/EasyDirectpHUpdate.xml";
     
@@ -42,11 +42,32 @@ namespace EasyDirect.CheckUpdate
     private readonly object lockObject = new object();
 
     /// <summary>
+    /// The update server url in use.
+    /// </summary>
+    private readonly string updateServerUrl;
+
+    /// <summary>
+    /// The test update server url in use.
+    /// </summary>
+    private readonly string testUpdateServerUrl;
+
+    /// <summary>
     /// Initializes a new instance of the <see cref="UpdateHelper" /> class.
     /// </summary>
-    public UpdateHelper()
+    public UpdateHelper() : this(null, null)
+    {
+    }
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="UpdateHelper" /> class with the update server urls of the settings.
+    /// </summary>
+    /// <param name="updateServerUrl">The update server url; the default one where empty.</param>
+    /// <param name="testUpdateServerUrl">The test update server url; the default one where empty.</param>
+    public UpdateHelper(string updateServerUrl, string testUpdateServerUrl)
     {
       cachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
+      this.updateServerUrl = string.IsNullOrWhiteSpace(updateServerUrl) ? UpdateServerUrl : updateServerUrl;
+      this.testUpdateServerUrl = string.IsNullOrWhiteSpace(testUpdateServerUrl) ? TestUpdateServerUrl : testUpdateServerUrl;
     }
 
     /// <summary>
@@ -62,7 +83,7 @@ namespace EasyDirect.CheckUpdate
 
       try
       {
-        string updateServerUrl = (isReleaseVersion) ? UpdateServerUrl : TestUpdateServerUrl;
+        string updateServerUrl = (isReleaseVersion) ? this.updateServerUrl : testUpdateServerUrl;
         string updateFilePath = Path.Combine(ConfigurationHelper.UpdateFolder, UpdateFileName);
 
         // download update file from server

@@ -11,6 +11,7 @@ namespace UI.Tests
     using EasyDirect.UI.Common.ViewModel;
     using EasyDirect.UI.Controls.Wizard;
     using EasyDirect.UI.DialogService;
+    using EasyDirect.UI.PH.Configuration;
     using EasyDirect.UI.PH.ServiceProxy;
     using EasyDirect.UI.PH.ViewModel;
     using EasyDirect.UI.PH.ViewModel.DXSplashScreen;
@@ -58,7 +59,7 @@ namespace UI.Tests
             services.AddSingleton<OptionsViewModel>();
             services.AddSingleton<IWCFConsumer>(Consumer);
             services.AddSingleton<IDownloadUpdate, DownloadUpdate>();
-            services.AddSingleton<IUpdateHelper, UpdateHelper>();
+            services.AddSingleton<IUpdateHelper>(provider => new UpdateHelper(EasyDirectpHConfiguration.Instance.UpdateServerUrl, EasyDirectpHConfiguration.Instance.TestUpdateServerUrl));
             services.AddSingleton<AssetViewModel>();
             services.AddSingleton<DownloadUpdateFileViewModel>();
             services.AddSingleton<IDispatcherHelper, DispatcherHelper>();

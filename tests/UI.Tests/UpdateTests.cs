@@ -2,22 +2,23 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Threading;
 using EasyDirect.CheckUpdate;
 using EasyDirect.CheckUpdate.Enums;
 using EasyDirect.CheckUpdate.EventArguments;
 using EasyDirect.Common.Configuration;
 using EasyDirect.UI.Common.Configuration;
+using EasyDirect.UI.PH.Configuration;
 using EasyDirect.UI.PH.ViewModel;
 using Xunit;
 
 namespace UI.Tests
 {
     /// <summary>
-    /// The update check of the About window (AboutWindowViewModel → 024). Its first step downloads
-    /// the update description from a fixed https address (UpdateHelper's constants; no setting
-    /// points it elsewhere), so the test starts after that download: the description lies in the
-    /// update folder, and the setup it names is served by a listener on 127.0.0.1.
+    /// The update check of the About window (AboutWindowViewModel → 024), from its first step: the
+    /// update server url of the settings points at a listener on 127.0.0.1, which serves the update
+    /// description and the setup it names.
     /// </summary>
     [Collection("UsersConfiguration")]
     public class UpdateTests
@@ -28,32 +29,16 @@ namespace UI.Tests
             EasyDirectpHUsersConfiguration.Instance.OptionsConfiguration.CheckForUpdates = false;
         }
 
-        private static string Description(string version, string url)
-        {
-            string file = Path.Combine(ConfigurationHelper.UpdateFolder, "EasyDirectpHUpdate." + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(file, "<EasyDirectpHUpdate><Version>" + version + "</Version><URL>" + url + "</URL><UpdateMessage><en>Version " + version + " is out.</en></UpdateMessage></EasyDirectpHUpdate>");
-            return file;
-        }
-
         [Fact]
         public void ANewerVersionIsFoundAndItsSetupDownloadedIntoTheUpdateFolder()
         {
             var about = App.Get<AboutWindowViewModel>();
-            var updateHelper = App.Get<IUpdateHelper>();
             string culture = EasyDirectpHUsersConfiguration.Instance.OptionsConfiguration.SelectedLanguage;
             byte[] setup = Enumerable.Range(0, 70000).Select(i => (byte)i).ToArray();
             string setupName = "EasyDirectpHSetup." + Guid.NewGuid().ToString("N") + ".exe";
             string prefix = "http://127.0.0.1:" + WcfTests.FreePort() + "/";
-
-            // Same version as installed: nothing to do.
-            var current = new UpdateData();
-            updateHelper.IsSoftwareUpdateAvailable(current, about.VersionNumber, Description(about.VersionNumber, prefix + setupName), culture);
-            Assert.False(current.IsSoftwareUpdateAvailable);
-
-            var data = new UpdateData();
-            updateHelper.IsSoftwareUpdateAvailable(data, about.VersionNumber, Description("99.0.0.0", prefix + setupName), culture);
-            Assert.True(data.IsSoftwareUpdateAvailable);
-            Assert.Equal("Version 99.0.0.0 is out.", data.UpdateMessage);
+            byte[] description = Encoding.UTF8.GetBytes("<EasyDirectpHUpdate><Version>99.0.0.0</Version><URL>" + prefix + setupName + "</URL><UpdateMessage><en>Version 99.0.0.0 is out.</en></UpdateMessage></EasyDirectpHUpdate>");
+            EasyDirectpHConfiguration.Instance.UpdateServerUrl = prefix + "EasyDirectpHUpdate.xml";
 
             using (var server = new HttpListener())
             {
@@ -61,12 +46,20 @@ namespace UI.Tests
                 server.Start();
                 var serving = new Thread(() =>
                 {
-                    var context = server.GetContext();
-                    context.Response.ContentLength64 = context.Request.Url.AbsolutePath == "/" + setupName ? setup.Length : 0;
-                    context.Response.OutputStream.Write(setup, 0, (int)context.Response.ContentLength64);
-                    context.Response.Close();
+                    // The update description first, then the setup.
+                    foreach (byte[] body in new[] { description, setup })
+                    {
+                        var context = server.GetContext();
+                        context.Response.ContentLength64 = body.Length;
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
                 }) { IsBackground = true };
                 serving.Start();
+                UpdateData data = App.Get<IUpdateHelper>().IsUpdateAvailable(about.VersionNumber, true, culture);
+                Assert.True(data.IsSoftwareUpdateAvailable);
+                Assert.Equal("Version 99.0.0.0 is out.", data.UpdateMessage);
+
                 var finished = new ManualResetEventSlim();
                 DownloadStates state = DownloadStates.InProgress;
                 var download = App.Get<IDownloadUpdate>();

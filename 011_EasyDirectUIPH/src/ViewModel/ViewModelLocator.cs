@@ -7,6 +7,7 @@ namespace EasyDirect.UI.PH.ViewModel
     using EasyDirect.UI.Common.ViewModel;
     using EasyDirect.UI.Controls.Wizard;
     using EasyDirect.UI.DialogService;
+    using EasyDirect.UI.PH.Configuration;
     using EasyDirect.UI.PH.ServiceProxy;
     using EasyDirect.UI.PH.ViewModel.DXSplashScreen;
     using EasyDirect.UI.PH.ViewModel.License;
@@ -42,7 +43,8 @@ namespace EasyDirect.UI.PH.ViewModel
 
             services.AddSingleton<IWCFConsumer, WCFConsumer>();
             services.AddSingleton<IDownloadUpdate, DownloadUpdate>();
-            services.AddSingleton<IUpdateHelper, UpdateHelper>();
+            // The update server urls of the settings; UpdateHelper keeps its own where they are empty.
+            services.AddSingleton<IUpdateHelper>(provider => new UpdateHelper(EasyDirectpHConfiguration.Instance.UpdateServerUrl, EasyDirectpHConfiguration.Instance.TestUpdateServerUrl));
             services.AddSingleton<AssetViewModel>();
             services.AddSingleton<DownloadUpdateFileViewModel>();
 
