@@ -4,9 +4,11 @@ using EasyDirect.Common.Enums;
 using EasyDirect.PH.ServiceContracts.DataContracts;
 using EasyDirect.UI.Common.Configuration;
 using EasyDirect.UI.Common.Enums;
+using EasyDirect.UI.CyreNia.Localization.Utility;
 using EasyDirect.UI.PH.EasyDirectpHServiceReference;
 using EasyDirect.UI.PH.ServiceProxy;
 using EasyDirect.UI.PH.Utility;
+using EasyDirect.UI.PH.ViewModel;
 using Xunit;
 
 namespace UI.Tests
@@ -53,6 +55,18 @@ namespace UI.Tests
             Assert.Equal(expectedRows, rows.Count);
             Assert.Contains(rows, r => r.InstrumentDataId == recent.InstrumentDataId);
             Assert.All(rows, r => Assert.IsType<MeasurementInstrumentDataDto>(r));
+        }
+
+        [Fact]
+        public void EachDelimiterTextOfTheExportWindowWritesItsOwnDelimiter()
+        {
+            var export = new ExportWindowViewModel(new DialogDouble());
+            // What MeasurementViewModel hands the CSV exporter for the entry the user picks.
+            var written = export.DelimiterTypesCollection.ToDictionary(d => d.Text, d => ((DelimiterTypes)d.Value).GetDescriptionString());
+
+            Assert.Equal("\t", written[export.Resources.Resource0514]);
+            Assert.Equal(",", written[export.Resources.Resource0515]);
+            Assert.Equal(";", written[export.Resources.Resource0516]);
         }
 
         [Fact]

@@ -85,9 +85,9 @@ namespace EasyDirect.UI.PH.Helpers
         public static List<FormatEnumHelper> GetDelimiter()
         {
             return new List<FormatEnumHelper> { new
-                    FormatEnumHelper{ Text = LocalizationServiceInstance.Resources.Resource0514,Value = DelimiterTypes.SemiColon},
-                         new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0515,Value = DelimiterTypes.Tab },
-                         new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0516,Value = DelimiterTypes.Comma } };
+                    FormatEnumHelper{ Text = LocalizationServiceInstance.Resources.Resource0514,Value = DelimiterTypes.Tab},
+                         new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0515,Value = DelimiterTypes.Comma },
+                         new FormatEnumHelper {Text = LocalizationServiceInstance.Resources.Resource0516,Value = DelimiterTypes.SemiColon } };
         }
 
         /// <summary>

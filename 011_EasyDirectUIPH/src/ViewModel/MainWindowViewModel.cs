@@ -275,6 +275,12 @@ namespace EasyDirect.UI.PH.ViewModel
         public RelayCommand EditInstrumentNameCommand { get; private set; }
         public IStatusBarViewModel StatusBarViewModel { get; }
 
+        /// <summary>
+        /// The grid layout selector of the selected measurement tab (null on the asset view), for
+        /// the main window's layout chooser.
+        /// </summary>
+        public LayoutSelectorViewModel GridLayoutSelectorViewModel => GetSelectedMeasurementTab()?.GridLayoutSelectorViewModel;
+
         public INavigationViewModel CurrentConfigurationViewModel
         {
             get => currentConfigurationViewModel;
@@ -291,6 +297,7 @@ namespace EasyDirect.UI.PH.ViewModel
                     currentConfigurationViewModel = value;
                 }
                 OnPropertyChanged(nameof(CurrentConfigurationViewModel));
+                OnPropertyChanged(nameof(GridLayoutSelectorViewModel));
             }
         }
 
@@ -820,14 +827,16 @@ namespace EasyDirect.UI.PH.ViewModel
 
 
         /// <summary>
-        /// Manual clock sync needs a selected instrument that is connected and idle and whose type
-        /// starts with "SevenDirect", ignoring case.
+        /// Manual clock sync needs a selected instrument that is connected (a SevenDirect rests in
+        /// Disconnecting and reports Connected while it handles a telegram) and whose type starts
+        /// with "SevenDirect", ignoring case.
         /// </summary>
         private bool CanPerformManualSync()
         {
             if (CurrentConfigurationViewModel is AssetViewModel viewModel && viewModel.SelectedInstrumentConfigurationDto != null)
             {
-                return viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Connected &&
+                return (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Connected
+                    || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Disconnecting) &&
                 viewModel.SelectedInstrumentConfigurationDto.InstrumentType.StartsWith("SevenDirect", StringComparison.OrdinalIgnoreCase);
             }
 
@@ -1158,8 +1167,8 @@ namespace EasyDirect.UI.PH.ViewModel
             }
         }
         /// <summary>
-        /// Enabled only on the asset view with a selected instrument that is connected and idle,
-        /// connected and busy, or known and disconnected.
+        /// Enabled only on the asset view with a selected instrument that is connected: at rest
+        /// (Ready or Disconnecting, by family) or handling data (ReceivedData or Connected).
         /// </summary>
         private bool CanDisonnectInstrument()
         {
@@ -1171,7 +1180,8 @@ namespace EasyDirect.UI.PH.ViewModel
 
                     if (viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Connected
                         || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.ReceivedData
-                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Disconnecting)
+                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Disconnecting
+                        || viewModel.SelectedInstrumentConfigurationDto.CurrentConnectionState == ConnectionStates.Ready)
                     {
                         return true;
 
@@ -1371,6 +1381,7 @@ namespace EasyDirect.UI.PH.ViewModel
         {
             InstrumentActionRaiseExceuteChanged();
             DataActionRaiseExecuteChanged();
+            OnPropertyChanged(nameof(GridLayoutSelectorViewModel));
         }
 
         /// <summary>
