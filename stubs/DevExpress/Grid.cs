@@ -16,11 +16,27 @@ using DevExpress.Xpf.Grid.TreeList;
 
 namespace DevExpress.Xpf.Grid
 {
+    public enum MultiSelectMode
+    {
+        None,
+        Row
+    }
+
     public abstract class BaseColumn : FrameworkContentElement
     {
+        public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register(
+            "Header", typeof(object), typeof(BaseColumn));
+
         public string FieldName { get; set; }
 
-        public object HeaderCaption { get; set; }
+        public object Header
+        {
+            get { return this.GetValue(HeaderProperty); }
+            set { this.SetValue(HeaderProperty, value); }
+        }
+
+        /// <summary>The caption shown: the Header, else the field name.</summary>
+        public object HeaderCaption => this.Header ?? this.FieldName;
     }
 
     public abstract class ColumnBase : BaseColumn
@@ -55,6 +71,8 @@ namespace DevExpress.Xpf.Grid
         }
 
         public string FilterString { get; set; }
+
+        public MultiSelectMode SelectionMode { get; set; }
 
         public IList SelectedItems { get; set; } = new ObservableCollection<object>();
 
@@ -151,6 +169,9 @@ namespace DevExpress.Xpf.Grid
 
     public class TreeListView : DataViewBase
     {
+        public string KeyFieldName { get; set; }
+
+        public string ParentFieldName { get; set; }
     }
 
     public class TableView : DataViewBase

@@ -25,6 +25,19 @@ namespace EasyDirect.UI.PH.Helpers
             set => SetValue(SelectedTreeItemsProperty, value);
         }
 
+        /// <summary>
+        /// The static accessor pair lets XAML set the property on a tree list.
+        /// </summary>
+        public static ObservableCollectionCore<object> GetSelectedTreeItems(DependencyObject d)
+        {
+            return (ObservableCollectionCore<object>)d.GetValue(SelectedTreeItemsProperty);
+        }
+
+        public static void SetSelectedTreeItems(DependencyObject d, ObservableCollectionCore<object> value)
+        {
+            d.SetValue(SelectedTreeItemsProperty, value);
+        }
+
         private static void OnCollectionChanged(DependencyObject d,DependencyPropertyChangedEventArgs e)
         {
             // Targets that are not a TreeListControl are ignored.
