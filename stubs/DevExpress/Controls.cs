@@ -154,8 +154,11 @@ namespace DevExpress.Xpf.Editors.Native
 
 namespace DevExpress.Xpf.Charts
 {
+    [ContentProperty("Diagram")]
     public class ChartControl : Control
     {
+        public Diagram Diagram { get; set; }
+
         /// <summary>Redraws the chart from its data (the stand-in draws nothing).</summary>
         public void UpdateData()
         {
@@ -181,6 +184,87 @@ namespace DevExpress.Xpf.Charts
             encoder.Frames.Add(BitmapFrame.Create(bitmap));
             encoder.Save(stream);
         }
+    }
+
+    public abstract class Diagram : FrameworkContentElement
+    {
+    }
+
+    [ContentProperty("Series")]
+    public class XYDiagram2D : Diagram
+    {
+        public AxisY2D AxisY { get; set; }
+
+        public ObservableCollection<Series> Series { get; } = new ObservableCollection<Series>();
+    }
+
+    public class AxisY2D : FrameworkContentElement
+    {
+        public Range WholeRange { get; set; }
+
+        public ObservableCollection<ConstantLine> ConstantLinesInFront { get; } = new ObservableCollection<ConstantLine>();
+    }
+
+    public class Range : FrameworkContentElement
+    {
+        public static readonly DependencyProperty MinValueProperty = DependencyProperty.Register(
+            "MinValue", typeof(object), typeof(Range));
+
+        public static readonly DependencyProperty MaxValueProperty = DependencyProperty.Register(
+            "MaxValue", typeof(object), typeof(Range));
+
+        public object MinValue
+        {
+            get { return this.GetValue(MinValueProperty); }
+            set { this.SetValue(MinValueProperty, value); }
+        }
+
+        public object MaxValue
+        {
+            get { return this.GetValue(MaxValueProperty); }
+            set { this.SetValue(MaxValueProperty, value); }
+        }
+    }
+
+    public class ConstantLine : FrameworkContentElement
+    {
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(
+            "Value", typeof(object), typeof(ConstantLine));
+
+        public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
+            "Visible", typeof(bool), typeof(ConstantLine), new PropertyMetadata(true));
+
+        public object Value
+        {
+            get { return this.GetValue(ValueProperty); }
+            set { this.SetValue(ValueProperty, value); }
+        }
+
+        public bool Visible
+        {
+            get { return (bool)this.GetValue(VisibleProperty); }
+            set { this.SetValue(VisibleProperty, value); }
+        }
+    }
+
+    public abstract class Series : FrameworkContentElement
+    {
+        public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
+            "DataSource", typeof(object), typeof(Series));
+
+        public object DataSource
+        {
+            get { return this.GetValue(DataSourceProperty); }
+            set { this.SetValue(DataSourceProperty, value); }
+        }
+
+        public string ArgumentDataMember { get; set; }
+
+        public string ValueDataMember { get; set; }
+    }
+
+    public class LineSeries2D : Series
+    {
     }
 
     public class CustomLegendItem
