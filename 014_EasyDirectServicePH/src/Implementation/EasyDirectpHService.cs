@@ -104,11 +104,16 @@ namespace EasyDirect.Service.PH.Implementation
                 "instrumentType is unknown");
 
             // Progress events are only forwarded while the add runs. The handler is attached and
-            // removed around the call, so an exception from the core leaves it attached and later
-            // progress events go to all connection subscribers.
+            // removed around the call, also when the core throws.
             this.coreEngine.ReportProgressChanged += this.OnReportProgressChanged;
-            this.coreEngine.AddInstrument(instrumentConfigurationDto, instrumentType);
-            this.coreEngine.ReportProgressChanged -= this.OnReportProgressChanged;
+            try
+            {
+                this.coreEngine.AddInstrument(instrumentConfigurationDto, instrumentType);
+            }
+            finally
+            {
+                this.coreEngine.ReportProgressChanged -= this.OnReportProgressChanged;
+            }
         }
 
         public void UpdateInstrument(InstrumentConfigurationDto instrumentConfigurationDto)
@@ -126,11 +131,16 @@ namespace EasyDirect.Service.PH.Implementation
             ContractChecks.Requires<EasyDirectFatalException>(!instrumentId.Equals(Guid.Empty),
                 "instrumentId is empty");
 
-            // Same attach, call, detach pattern as AddInstrument, with the same behaviour when the
-            // core call throws.
+            // Same attach, call, detach pattern as AddInstrument, also when the core call throws.
             this.coreEngine.ReportProgressChanged += this.OnReportProgressChanged;
-            this.coreEngine.DeleteInstrument(instrumentId);
-            this.coreEngine.ReportProgressChanged -= this.OnReportProgressChanged;
+            try
+            {
+                this.coreEngine.DeleteInstrument(instrumentId);
+            }
+            finally
+            {
+                this.coreEngine.ReportProgressChanged -= this.OnReportProgressChanged;
+            }
         }
 
         public void ConnectInstrument(Guid instrumentId)
@@ -169,8 +179,14 @@ namespace EasyDirect.Service.PH.Implementation
             // Same attach, call, detach pattern; confirming a detected instrument reports its
             // progress to the connection subscribers.
             this.coreEngine.ReportProgressChanged += this.OnReportProgressChanged;
-            this.coreEngine.InstrumentConfirmation(instrumentConfigurationDto, isConfirmed);
-            this.coreEngine.ReportProgressChanged -= this.OnReportProgressChanged;
+            try
+            {
+                this.coreEngine.InstrumentConfirmation(instrumentConfigurationDto, isConfirmed);
+            }
+            finally
+            {
+                this.coreEngine.ReportProgressChanged -= this.OnReportProgressChanged;
+            }
         }
 
         public IEnumerable<DeviceInfo> FetchUsbInstrumentsList()
