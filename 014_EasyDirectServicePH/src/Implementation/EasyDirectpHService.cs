@@ -336,6 +336,8 @@ namespace EasyDirect.Service.PH.Implementation
             // check the contract
             ContractChecks.Requires<EasyDirectFatalException>(data != null,
                 "data is null");
+
+            this.coreEngine.UpdateInstrumentData(data);
         }
 
         public void DeleteInstrumentData(IEnumerable<Guid> instrumentDataIds)

@@ -205,6 +205,7 @@ namespace EasyDirect.Framework.PH.BussinessLogic
         public void UpdateInstrumentData(BaseInstrumentDataDto data)
         {
             ContractChecks.Requires<EasyDirectFatalException>(data != null, "data is null");
+            this.instrumentDataDao.UpdateInstrumentData((PhBaseInstrumentData)DtoMapper.PhInstrumentDataConverter.ConvertToPhInstrumentData(data));
         }
 
         /// <summary>
