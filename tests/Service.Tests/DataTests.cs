@@ -35,11 +35,7 @@ namespace EasyDirect.Tests.Service
         [Fact]
         public void StoredDataIsFetchedThroughTheStreamServiceWithFiltersAndDeleted()
         {
-            var instrument = this.Instrument("SevenCompact S220", "B3000002");
-            var added = this.AddInstrument(instrument, PhInstrumentType.SevenCompact);
-            this.Client.SubscribeInstrumentData(added.InstrumentId);
-            instrument.Print(PhMeasurementPrintout);
-            Callback.Next(this.Callback.Data);
+            var added = this.AddAndStoreMeasurement("B3000002");
 
             var all = ReadData(ServiceHostFixture.Fetch().FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph));
             var stored = Assert.IsType<MeasurementInstrumentDataDto>(Assert.Single(all));
@@ -53,6 +49,35 @@ namespace EasyDirect.Tests.Service
 
             this.Client.DeleteInstrumentData(new[] { stored.InstrumentDataId });
             Assert.Empty(ReadData(ServiceHostFixture.Fetch().FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph)));
+        }
+
+        [Fact]
+        public void ChangedSampleIdAndCommentOfAStoredRowAreStored()
+        {
+            var added = this.AddAndStoreMeasurement("B3000003");
+            var stored = (MeasurementInstrumentDataDto)Assert.Single(ReadData(ServiceHostFixture.Fetch().FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph)));
+
+            stored.SampleId = "Tank 7";
+            stored.SampleComment = "rinsed";
+            this.Client.UpdateInstrumentData(stored);
+
+            var changed = Assert.IsType<MeasurementInstrumentDataDto>(Assert.Single(ReadData(ServiceHostFixture.Fetch().FetchInstrumentData(added.InstrumentId, MeasurementTypes.Measurement, MeasurementModes.Ph))));
+            Assert.Equal("Tank 7", changed.SampleId);
+            Assert.Equal("rinsed", changed.SampleComment);
+            Assert.Equal("-45.6", changed.Result);
+        }
+
+        /// <summary>
+        /// Adds an instrument that prints one measurement and waits until the service has received it.
+        /// </summary>
+        private InstrumentConfigurationDto AddAndStoreMeasurement(string serial)
+        {
+            var instrument = this.Instrument("SevenCompact S220", serial);
+            var added = this.AddInstrument(instrument, PhInstrumentType.SevenCompact);
+            this.Client.SubscribeInstrumentData(added.InstrumentId);
+            instrument.Print(PhMeasurementPrintout);
+            Callback.Next(this.Callback.Data);
+            return added;
         }
 
         private static FilterParameters Filter(DateTime from, DateTime to)

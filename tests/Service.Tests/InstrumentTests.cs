@@ -1,6 +1,8 @@
 namespace EasyDirect.Tests.Service
 {
+    using System;
     using System.Linq;
+    using System.Threading;
     using EasyDirect.Common.Enums;
     using EasyDirect.PH.ServiceContracts.DataContracts;
     using EasyDirect.UI.PH.EasyDirectpHServiceReference;
@@ -35,6 +37,28 @@ namespace EasyDirect.Tests.Service
             this.Client.UpdateInstrument(listed);
             Assert.Equal("Lab bench", Callback.Next(this.Callback.Updated).Details.InstrumentFriendlyName);
             Assert.Equal("Lab bench", this.Client.FetchAllInstruments().Single(dto => dto.InstrumentId == added.InstrumentId).Details.InstrumentFriendlyName);
+        }
+
+        [Fact]
+        public void AddAfterARefusedAddIsReportedOnce()
+        {
+            var gone = this.Instrument("SevenCompact S220", "B1000006");
+            var refused = EthernetConfiguration(gone);
+            gone.Dispose();
+            // Mono's client cannot read the refusal's fault: it waits out its timeout and its session
+            // breaks, so the refused add goes over a session of its own.
+            var other = ServiceHostFixture.CreateClient(new Callback());
+            other.InnerChannel.OperationTimeout = TimeSpan.FromSeconds(10);
+            Assert.ThrowsAny<Exception>(() => other.AddInstrument(refused, PhInstrumentType.SevenCompact));
+            other.Abort();
+
+            this.AddInstrument(this.Instrument("SevenCompact S220", "B1000007"), PhInstrumentType.SevenCompact);
+
+            // Each notice comes on its own task; a repeated one would come along with the first.
+            Thread.Sleep(1000);
+            var notices = this.Callback.Progress.ToArray();
+            Assert.Single(notices, progress => progress.ProgressState == ProgressStates.InstrumentDetected);
+            Assert.Single(notices, progress => progress.ProgressState == ProgressStates.InstrumentAdded);
         }
 
         [Fact]
