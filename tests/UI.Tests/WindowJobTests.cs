@@ -242,5 +242,49 @@ namespace UI.Tests
             Assert.Equal(@"\\?\hid#vid_fff0&pid_2200", usb.DevicePath);
             Assert.Equal(0x2200, usb.ProductId);
         }
+
+        /// <summary>
+        /// The instrument commands follow the state each instrument reports while it is connected (025's
+        /// instruments): Pro2Go, Seven2Go Pro and SevenExcellence rest in Ready, the SevenDirect and the
+        /// printout families in Disconnecting.
+        /// </summary>
+        [Fact]
+        public void ConnectedInstrumentsCanBeDisconnectedAndASevenDirectSynced()
+        {
+            Guid Instrument(string type, ConnectionStates state)
+            {
+                var instrumentId = Guid.NewGuid();
+                service.Instruments.Add(new InstrumentConfigurationDto { InstrumentId = instrumentId, Details = new InstrumentDetailsDto { InstrumentType = type, InstrumentData = type, CurrentConnectionState = state } });
+                return instrumentId;
+            }
+
+            var pro2Go = Instrument("Pro2Go pH", ConnectionStates.Ready);
+            var sevenDirect = Instrument("SevenDirect SD20", ConnectionStates.Disconnecting);
+            AssetViewModel assets = null;
+            App.OnUi(() =>
+            {
+                Main.CurrentConfigurationViewModel = null;
+                Main.ShowInstrument.Execute(null);
+                assets = (AssetViewModel)Main.CurrentConfigurationViewModel;
+                assets.InstrumentWindowLoadedCommand.Execute(null);
+            });
+            Until(() => assets.Instruments?.Any(i => i.InstrumentId == sevenDirect) == true, "the instrument list");
+
+            bool Enabled(System.Windows.Input.ICommand command, Guid instrumentId)
+            {
+                bool enabled = false;
+                App.OnUi(() =>
+                {
+                    assets.SelectedInstrumentConfigurationDto = assets.Instruments.Single(i => i.InstrumentId == instrumentId);
+                    enabled = command.CanExecute(null);
+                });
+                return enabled;
+            }
+
+            Assert.True(Enabled(Main.DisconnectInstrument, pro2Go));
+            Assert.False(Enabled(Main.ManualSyncCommand, pro2Go));
+            Assert.True(Enabled(Main.DisconnectInstrument, sevenDirect));
+            Assert.True(Enabled(Main.ManualSyncCommand, sevenDirect));
+        }
     }
 }
