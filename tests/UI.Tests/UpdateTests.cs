@@ -46,10 +46,12 @@ namespace UI.Tests
                 server.Start();
                 var serving = new Thread(() =>
                 {
-                    // The update description first, then the setup.
-                    foreach (byte[] body in new[] { description, setup })
+                    // The update description first, then the setup; any other path gets nothing.
+                    for (int request = 0; request < 2; request++)
                     {
                         var context = server.GetContext();
+                        string path = context.Request.Url.AbsolutePath;
+                        byte[] body = path == "/EasyDirectpHUpdate.xml" ? description : path == "/" + setupName ? setup : new byte[0];
                         context.Response.ContentLength64 = body.Length;
                         context.Response.OutputStream.Write(body, 0, body.Length);
                         context.Response.Close();
