@@ -70,7 +70,16 @@ namespace DevExpress.Xpf.Grid
             set { this.SetValue(ItemsSourceProperty, value); }
         }
 
+        public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register(
+            "FilterCriteria", typeof(CriteriaOperator), typeof(DataControlBase));
+
         public string FilterString { get; set; }
+
+        public CriteriaOperator FilterCriteria
+        {
+            get { return (CriteriaOperator)this.GetValue(FilterCriteriaProperty); }
+            set { this.SetValue(FilterCriteriaProperty, value); }
+        }
 
         public MultiSelectMode SelectionMode { get; set; }
 
@@ -125,7 +134,15 @@ namespace DevExpress.Xpf.Grid
 
         public TreeListView View { get; set; }
 
+        public TreeListControl()
+        {
+            this.ColumnProvider = new GridControlColumnProvider { Columns = this.Columns };
+        }
+
         public ObservableCollection<TreeListColumn> Columns { get; } = new ObservableCollection<TreeListColumn>();
+
+        /// <summary>The columns, for a search control's ColumnProvider.</summary>
+        public GridControlColumnProviderBase ColumnProvider { get; }
 
         protected void OnSelectionChanged(TreeListSelectionChangedEventArgs args)
         {
@@ -192,11 +209,15 @@ namespace DevExpress.Xpf.Grid
         public IList Columns { get; set; } = new List<object>();
     }
 
-    /// <summary>Search box of a grid; derived controls build FilterCriteria from SearchText.</summary>
+    public class GridControlColumnProvider : GridControlColumnProviderBase
+    {
+    }
+
+    /// <summary>Search box of a grid; derived controls build FilterCriteria from SearchText and the ColumnProvider.</summary>
     public class GridSearchControl : Control
     {
         public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register(
-            "SearchText", typeof(string), typeof(GridSearchControl), new PropertyMetadata(null, OnSearchTextChanged));
+            "SearchText", typeof(string), typeof(GridSearchControl), new PropertyMetadata(null, OnSearchInputChanged));
 
         public string SearchText
         {
@@ -204,15 +225,29 @@ namespace DevExpress.Xpf.Grid
             set { this.SetValue(SearchTextProperty, value); }
         }
 
-        public object ColumnProvider { get; set; }
+        public static readonly DependencyProperty ColumnProviderProperty = DependencyProperty.Register(
+            "ColumnProvider", typeof(object), typeof(GridSearchControl), new PropertyMetadata(null, OnSearchInputChanged));
 
-        public CriteriaOperator FilterCriteria { get; set; }
+        public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register(
+            "FilterCriteria", typeof(CriteriaOperator), typeof(GridSearchControl));
+
+        public object ColumnProvider
+        {
+            get { return this.GetValue(ColumnProviderProperty); }
+            set { this.SetValue(ColumnProviderProperty, value); }
+        }
+
+        public CriteriaOperator FilterCriteria
+        {
+            get { return (CriteriaOperator)this.GetValue(FilterCriteriaProperty); }
+            set { this.SetValue(FilterCriteriaProperty, value); }
+        }
 
         protected virtual void UpdateFilterCriteria()
         {
         }
 
-        private static void OnSearchTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        private static void OnSearchInputChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             ((GridSearchControl)d).UpdateFilterCriteria();
         }
