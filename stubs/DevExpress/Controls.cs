@@ -159,6 +159,8 @@ namespace DevExpress.Xpf.Charts
     {
         public Diagram Diagram { get; set; }
 
+        public ObservableCollection<Title> Titles { get; } = new ObservableCollection<Title>();
+
         /// <summary>Redraws the chart from its data (the stand-in draws nothing).</summary>
         public void UpdateData()
         {
@@ -193,16 +195,101 @@ namespace DevExpress.Xpf.Charts
     [ContentProperty("Series")]
     public class XYDiagram2D : Diagram
     {
+        public static readonly DependencyProperty EnableAxisXNavigationProperty = DependencyProperty.Register(
+            "EnableAxisXNavigation", typeof(bool), typeof(XYDiagram2D));
+
+        public static readonly DependencyProperty EnableAxisYNavigationProperty = DependencyProperty.Register(
+            "EnableAxisYNavigation", typeof(bool), typeof(XYDiagram2D));
+
         public AxisY2D AxisY { get; set; }
 
         public ObservableCollection<Series> Series { get; } = new ObservableCollection<Series>();
+
+        /// <summary>Whether the user may zoom and scroll the X axis.</summary>
+        public bool EnableAxisXNavigation
+        {
+            get { return (bool)this.GetValue(EnableAxisXNavigationProperty); }
+            set { this.SetValue(EnableAxisXNavigationProperty, value); }
+        }
+
+        /// <summary>Whether the user may zoom and scroll the Y axis.</summary>
+        public bool EnableAxisYNavigation
+        {
+            get { return (bool)this.GetValue(EnableAxisYNavigationProperty); }
+            set { this.SetValue(EnableAxisYNavigationProperty, value); }
+        }
     }
 
     public class AxisY2D : FrameworkContentElement
     {
+        public AxisTitle Title { get; set; }
+
         public Range WholeRange { get; set; }
 
+        public ObservableCollection<Strip> Strips { get; } = new ObservableCollection<Strip>();
+
         public ObservableCollection<ConstantLine> ConstantLinesInFront { get; } = new ObservableCollection<ConstantLine>();
+    }
+
+    /// <summary>Text shown by a chart title or an axis title.</summary>
+    public abstract class TitleBase : FrameworkContentElement
+    {
+        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register(
+            "Content", typeof(object), typeof(TitleBase));
+
+        public object Content
+        {
+            get { return this.GetValue(ContentProperty); }
+            set { this.SetValue(ContentProperty, value); }
+        }
+    }
+
+    public class Title : TitleBase
+    {
+    }
+
+    public class AxisTitle : TitleBase
+    {
+    }
+
+    /// <summary>Band of an axis between two values, filled with a brush.</summary>
+    public class Strip : FrameworkContentElement
+    {
+        public static readonly DependencyProperty MinLimitProperty = DependencyProperty.Register(
+            "MinLimit", typeof(object), typeof(Strip));
+
+        public static readonly DependencyProperty MaxLimitProperty = DependencyProperty.Register(
+            "MaxLimit", typeof(object), typeof(Strip));
+
+        public static readonly DependencyProperty BrushProperty = DependencyProperty.Register(
+            "Brush", typeof(Brush), typeof(Strip));
+
+        public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
+            "Visible", typeof(bool), typeof(Strip), new PropertyMetadata(true));
+
+        public object MinLimit
+        {
+            get { return this.GetValue(MinLimitProperty); }
+            set { this.SetValue(MinLimitProperty, value); }
+        }
+
+        public object MaxLimit
+        {
+            get { return this.GetValue(MaxLimitProperty); }
+            set { this.SetValue(MaxLimitProperty, value); }
+        }
+
+        public Brush Brush
+        {
+            get { return (Brush)this.GetValue(BrushProperty); }
+            set { this.SetValue(BrushProperty, value); }
+        }
+
+        public bool Visible
+        {
+            get { return (bool)this.GetValue(VisibleProperty); }
+            set { this.SetValue(VisibleProperty, value); }
+        }
     }
 
     public class Range : FrameworkContentElement
@@ -252,6 +339,12 @@ namespace DevExpress.Xpf.Charts
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
             "DataSource", typeof(object), typeof(Series));
 
+        public static readonly DependencyProperty ValueDataMemberProperty = DependencyProperty.Register(
+            "ValueDataMember", typeof(string), typeof(Series));
+
+        public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
+            "Visible", typeof(bool), typeof(Series), new PropertyMetadata(true));
+
         public object DataSource
         {
             get { return this.GetValue(DataSourceProperty); }
@@ -260,10 +353,27 @@ namespace DevExpress.Xpf.Charts
 
         public string ArgumentDataMember { get; set; }
 
-        public string ValueDataMember { get; set; }
+        public string ValueDataMember
+        {
+            get { return (string)this.GetValue(ValueDataMemberProperty); }
+            set { this.SetValue(ValueDataMemberProperty, value); }
+        }
+
+        /// <summary>Member of each data item that gives its point's colour.</summary>
+        public string ColorDataMember { get; set; }
+
+        public bool Visible
+        {
+            get { return (bool)this.GetValue(VisibleProperty); }
+            set { this.SetValue(VisibleProperty, value); }
+        }
     }
 
     public class LineSeries2D : Series
+    {
+    }
+
+    public class BarSideBySideSeries2D : Series
     {
     }
 

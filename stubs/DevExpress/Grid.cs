@@ -135,7 +135,17 @@ namespace DevExpress.Xpf.Grid
 
     public class GridControl : DataControlBase
     {
+        /// <summary>The selected rows, a list XAML binds to the view model's (the stand-in only stores it).</summary>
+        public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register(
+            "SelectedItems", typeof(IList), typeof(GridControl), new PropertyMetadata(null, (d, e) => ((DataControlBase)d).SelectedItems = (IList)e.NewValue));
+
         public TableView View { get; set; }
+
+        public new IList SelectedItems
+        {
+            get { return base.SelectedItems; }
+            set { this.SetValue(SelectedItemsProperty, value); }
+        }
 
         public ObservableCollection<GridColumn> Columns { get; } = new ObservableCollection<GridColumn>();
     }
