@@ -96,7 +96,7 @@ namespace EasyDirect.UI.PH.Helpers
         /// <returns>List of chart types</returns>
         public static List<FormatEnumHelper> GetChartTypes()
         {
-            return new List<FormatEnumHelper>() { new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0402, Value= ChartTypes.BarChart },new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0403, Value= ChartTypes.LineChart } };
+            return new List<FormatEnumHelper>() { new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0403, Value= ChartTypes.BarChart },new FormatEnumHelper() {Text= LocalizationServiceInstance.Resources.Resource0402, Value= ChartTypes.LineChart } };
         }
 
         /// <summary>
