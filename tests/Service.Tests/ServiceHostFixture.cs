@@ -7,6 +7,7 @@ namespace EasyDirect.Tests.Service
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.Threading;
+    using System.Threading.Tasks;
     using EasyDirect.UI.PH.EasyDirectpHServiceReference;
     using EasyDirect.UI.PH.EasyDirectpHStreamServiceReference;
     using Xunit;
@@ -62,9 +63,7 @@ namespace EasyDirect.Tests.Service
 
         internal static EasyDirectpHServiceClient CreateClient(Callback callback)
         {
-            var client = new EasyDirectpHServiceClient(new InstanceContext(callback), ServiceBinding(), new EndpointAddress("net.tcp://localhost:" + ServicePort + "/EasyDirectpHService"));
-            client.Open();
-            return client;
+            return Opened(() => new EasyDirectpHServiceClient(new InstanceContext(callback), ServiceBinding(), new EndpointAddress("net.tcp://localhost:" + ServicePort + "/EasyDirectpHService")));
         }
 
         /// <summary>
@@ -76,7 +75,26 @@ namespace EasyDirect.Tests.Service
             var binding = new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue, TransferMode = TransferMode.Streamed };
             binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
             binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
-            return new EasyDirectpHStreamServiceClient(binding, new EndpointAddress("net.tcp://localhost:" + StreamServicePort + "/EasyDirectpHStreamService"));
+            return Opened(() => new EasyDirectpHStreamServiceClient(binding, new EndpointAddress("net.tcp://localhost:" + StreamServicePort + "/EasyDirectpHStreamService")));
+        }
+
+        /// <summary>
+        /// Opens a new client. Mono's net.tcp listener drops a new connection from the same client port as a
+        /// session it still holds (it doesn't notice that an earlier test aborted that session), and Mono's
+        /// client then waits for the listener's answer without a timeout. So an open that hangs is given up
+        /// and made again from another port.
+        /// </summary>
+        private static T Opened<T>(Func<T> create)
+            where T : ICommunicationObject
+        {
+            var client = create();
+            if (Task.Run(() => client.Open()).Wait(TimeSpan.FromSeconds(15)))
+            {
+                return client;
+            }
+
+            client.Abort();
+            return Opened(create);
         }
 
         public void Dispose()
