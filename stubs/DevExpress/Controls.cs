@@ -231,6 +231,19 @@ namespace DevExpress.Xpf.Charts
         public ObservableCollection<ConstantLine> ConstantLinesInFront { get; } = new ObservableCollection<ConstantLine>();
     }
 
+    /// <summary>Part of a chart that can be hidden.</summary>
+    public abstract class ChartElement : FrameworkContentElement
+    {
+        public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
+            "Visible", typeof(bool), typeof(ChartElement), new PropertyMetadata(true));
+
+        public bool Visible
+        {
+            get { return (bool)this.GetValue(VisibleProperty); }
+            set { this.SetValue(VisibleProperty, value); }
+        }
+    }
+
     /// <summary>Text shown by a chart title or an axis title.</summary>
     public abstract class TitleBase : FrameworkContentElement
     {
@@ -253,7 +266,7 @@ namespace DevExpress.Xpf.Charts
     }
 
     /// <summary>Band of an axis between two values, filled with a brush.</summary>
-    public class Strip : FrameworkContentElement
+    public class Strip : ChartElement
     {
         public static readonly DependencyProperty MinLimitProperty = DependencyProperty.Register(
             "MinLimit", typeof(object), typeof(Strip));
@@ -263,9 +276,6 @@ namespace DevExpress.Xpf.Charts
 
         public static readonly DependencyProperty BrushProperty = DependencyProperty.Register(
             "Brush", typeof(Brush), typeof(Strip));
-
-        public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
-            "Visible", typeof(bool), typeof(Strip), new PropertyMetadata(true));
 
         public object MinLimit
         {
@@ -283,12 +293,6 @@ namespace DevExpress.Xpf.Charts
         {
             get { return (Brush)this.GetValue(BrushProperty); }
             set { this.SetValue(BrushProperty, value); }
-        }
-
-        public bool Visible
-        {
-            get { return (bool)this.GetValue(VisibleProperty); }
-            set { this.SetValue(VisibleProperty, value); }
         }
     }
 
@@ -313,37 +317,25 @@ namespace DevExpress.Xpf.Charts
         }
     }
 
-    public class ConstantLine : FrameworkContentElement
+    public class ConstantLine : ChartElement
     {
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(
             "Value", typeof(object), typeof(ConstantLine));
-
-        public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
-            "Visible", typeof(bool), typeof(ConstantLine), new PropertyMetadata(true));
 
         public object Value
         {
             get { return this.GetValue(ValueProperty); }
             set { this.SetValue(ValueProperty, value); }
         }
-
-        public bool Visible
-        {
-            get { return (bool)this.GetValue(VisibleProperty); }
-            set { this.SetValue(VisibleProperty, value); }
-        }
     }
 
-    public abstract class Series : FrameworkContentElement
+    public abstract class Series : ChartElement
     {
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
             "DataSource", typeof(object), typeof(Series));
 
         public static readonly DependencyProperty ValueDataMemberProperty = DependencyProperty.Register(
             "ValueDataMember", typeof(string), typeof(Series));
-
-        public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
-            "Visible", typeof(bool), typeof(Series), new PropertyMetadata(true));
 
         public object DataSource
         {
@@ -361,12 +353,6 @@ namespace DevExpress.Xpf.Charts
 
         /// <summary>Member of each data item that gives its point's colour.</summary>
         public string ColorDataMember { get; set; }
-
-        public bool Visible
-        {
-            get { return (bool)this.GetValue(VisibleProperty); }
-            set { this.SetValue(VisibleProperty, value); }
-        }
     }
 
     public class LineSeries2D : Series

@@ -81,9 +81,22 @@ namespace DevExpress.Xpf.Grid
             set { this.SetValue(FilterCriteriaProperty, value); }
         }
 
+        /// <summary>The selected rows, a list XAML may bind to the view model's (the stand-in only stores it).</summary>
+        public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register(
+            "SelectedItems", typeof(IList), typeof(DataControlBase));
+
+        protected DataControlBase()
+        {
+            this.SelectedItems = new ObservableCollection<object>();
+        }
+
         public MultiSelectMode SelectionMode { get; set; }
 
-        public IList SelectedItems { get; set; } = new ObservableCollection<object>();
+        public IList SelectedItems
+        {
+            get { return (IList)this.GetValue(SelectedItemsProperty); }
+            set { this.SetValue(SelectedItemsProperty, value); }
+        }
 
         public object SelectedItem { get; set; }
 
@@ -152,17 +165,7 @@ namespace DevExpress.Xpf.Grid
 
     public class GridControl : DataControlBase
     {
-        /// <summary>The selected rows, a list XAML binds to the view model's (the stand-in only stores it).</summary>
-        public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register(
-            "SelectedItems", typeof(IList), typeof(GridControl), new PropertyMetadata(null, (d, e) => ((DataControlBase)d).SelectedItems = (IList)e.NewValue));
-
         public TableView View { get; set; }
-
-        public new IList SelectedItems
-        {
-            get { return base.SelectedItems; }
-            set { this.SetValue(SelectedItemsProperty, value); }
-        }
 
         public ObservableCollection<GridColumn> Columns { get; } = new ObservableCollection<GridColumn>();
     }
