@@ -212,10 +212,10 @@ namespace EasyDirect.Common.Exceptions
         public void OnDeserialization(object sender)
         {
             // An exception built with no failures, for example by the parameterless constructor,
-            // can be thrown locally, but it fails here when it is deserialized.
-            if (this.failures == null || this.failures.Count == 0)
+            // holds an empty list, which is accepted here. Only a missing list is rejected.
+            if (this.failures == null)
             {
-                throw new SerializationException("The number of failures, that is stored in the current instance cannot be 0.");
+                throw new SerializationException("The failures that are stored in the current instance cannot be null.");
             }
         } 
         #endregion
