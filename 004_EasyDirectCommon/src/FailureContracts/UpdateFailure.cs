@@ -24,8 +24,8 @@ namespace EasyDirect.Common.FailureContracts
         /// <param name="computerName">Name of the computer.</param>
         public UpdateFailure(UpdateFailureType failureType, string computerName)
         {
-            // The computer name becomes the Identifier. In this class only FailureType carries a
-            // DataMember attribute.
+            // The computer name becomes the Identifier. In this class FailureType and Identifier
+            // carry a DataMember attribute.
             this.FailureType = failureType;
             this.Identifier = computerName;
         }
@@ -36,6 +36,7 @@ namespace EasyDirect.Common.FailureContracts
         /// Gets the component identifier.
         /// </summary>
         /// <value>The identifier.</value>
+        [DataMember]
         public string Identifier { get; private set; }
 
         /// <summary>
