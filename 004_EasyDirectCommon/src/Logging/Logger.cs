@@ -101,7 +101,7 @@ namespace EasyDirect.Common.Logging
         [Conditional("DEBUG")]
         public static void Trace(string message, params object[] toLog)
         {
-            if (EasyDirectLogger.Logger.IsEnabledFor(LogLevel.Trace))
+            if (EasyDirectLogger.Logger.Repository.Threshold <= LogLevel.Trace)
             {
                 // Trace and Debug never attach the stack trace, keeping these frequent entries
                 // short.
@@ -118,7 +118,7 @@ namespace EasyDirect.Common.Logging
         [Conditional("DEBUG")]
         public static void Debug(string message, params object[] toLog)
         {
-            if (EasyDirectLogger.Logger.IsEnabledFor(LogLevel.Debug))
+            if (EasyDirectLogger.Logger.Repository.Threshold <= LogLevel.Debug)
             {
                 Log(LogLevel.Debug, !IncludeStackTrace, message, toLog);
             }
@@ -131,7 +131,7 @@ namespace EasyDirect.Common.Logging
         /// <param name="toLog">The arguments of the message, if present will replace the message in a string.format style.</param>
         public static void LogVerbose(string message, params object[] toLog)
         {
-            if (EasyDirectLogger.Logger.IsEnabledFor(LogLevel.Verbose))
+            if (EasyDirectLogger.Logger.Repository.Threshold <= LogLevel.Verbose)
             {
                 // Verbose and higher levels always attach the current stack trace as the
                 // StackTrace property.
@@ -146,7 +146,7 @@ namespace EasyDirect.Common.Logging
         /// <param name="toLog">The arguments of the message, if present will replace the message in a string.format style.</param>
         public static void LogInfo(string message, params object[] toLog)
         {
-            if (EasyDirectLogger.Logger.IsEnabledFor(LogLevel.Info))
+            if (EasyDirectLogger.Logger.Repository.Threshold <= LogLevel.Info)
             {
                 Log(LogLevel.Info, IncludeStackTrace, message, toLog);
             }
@@ -159,7 +159,7 @@ namespace EasyDirect.Common.Logging
         /// <param name="toLog">The arguments of the message, if present will replace the message in a string.format style.</param>
         public static void LogNotice(string message, params object[] toLog)
         {
-            if (EasyDirectLogger.Logger.IsEnabledFor(LogLevel.Notice))
+            if (EasyDirectLogger.Logger.Repository.Threshold <= LogLevel.Notice)
             {
                 Log(LogLevel.Notice, IncludeStackTrace, message, toLog);
             }
@@ -172,7 +172,7 @@ namespace EasyDirect.Common.Logging
         /// <param name="toLog">The arguments of the message, if present will replace the message in a string.format style.</param>
         public static void LogWarning(string message, params object[] toLog)
         {
-            if (EasyDirectLogger.Logger.IsEnabledFor(LogLevel.Warn))
+            if (EasyDirectLogger.Logger.Repository.Threshold <= LogLevel.Warn)
             {
                 Log(LogLevel.Warn, IncludeStackTrace, message, toLog);
             }
@@ -185,7 +185,7 @@ namespace EasyDirect.Common.Logging
         /// <param name="toLog">The arguments of the message, if present will replace the message in a string.format style.</param>
         public static void LogError(string message, params object[] toLog)
         {
-            if (EasyDirectLogger.Logger.IsEnabledFor(LogLevel.Error))
+            if (EasyDirectLogger.Logger.Repository.Threshold <= LogLevel.Error)
             {
                 Log(LogLevel.Error, IncludeStackTrace, message, toLog);
             }
