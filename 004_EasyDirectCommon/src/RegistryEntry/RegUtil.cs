@@ -250,9 +250,12 @@ namespace EasyDirect.Common.RegistryEntry
                                         if (subkey4 != null)
                                         {
                                             var portName = subkey4.GetValue("PortName");
-                                            // A Device Parameters key without PortName throws
-                                            // NullReferenceException here.
-                                            portList.Add(portName.ToString());
+                                            // A Device Parameters key without PortName is
+                                            // skipped.
+                                            if (portName != null)
+                                            {
+                                                portList.Add(portName.ToString());
+                                            }
                                         }
                                     }
                                 }
