@@ -32,12 +32,17 @@ namespace EasyDirect.Common.Utility
                 return false;
             }
 
-            // Inherited and explicit rules are both read, and rules for every identity are
-            // considered, not just those of the current process token.
+            // Inherited and explicit rules are both read, and only rules for the current process
+            // identity or its groups are considered.
             var accessRules = directorySecurity.GetAccessRules(true, true, typeof(SecurityIdentifier));
 
             foreach (FileSystemAccessRule dacl in accessRules)
             {
+                if (!AppliesToCurrentIdentity(dacl.IdentityReference))
+                {
+                    continue;
+                }
+
                 if ((FileSystemRights.Write & dacl.FileSystemRights) == FileSystemRights.Write)
                 {
                     if (dacl.AccessControlType == AccessControlType.Allow)
@@ -80,6 +85,11 @@ namespace EasyDirect.Common.Utility
 
             foreach (FileSystemAccessRule rule in rules)
             {
+                if (!AppliesToCurrentIdentity(rule.IdentityReference))
+                {
+                    continue;
+                }
+
                 if ((FileSystemRights.Write & rule.FileSystemRights) == FileSystemRights.Write)
                 {
                     if (rule.AccessControlType == AccessControlType.Allow)
@@ -183,6 +193,14 @@ namespace EasyDirect.Common.Utility
             {
                 // Every exception, including a bad path, maps to false.
                 return false;
+            }
+        }
+
+        private static bool AppliesToCurrentIdentity(IdentityReference identity)
+        {
+            using (var current = WindowsIdentity.GetCurrent())
+            {
+                return identity.Equals(current.User) || (current.Groups != null && current.Groups.Contains(identity));
             }
         }
     }
