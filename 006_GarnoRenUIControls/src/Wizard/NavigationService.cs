@@ -215,7 +215,14 @@ namespace EasyDirect.UI.Controls.Wizard
                     // The invariant culture makes string-to-number conversion independent of the
                     // user's locale, e.g. "1.5" to double gives 1.5 everywhere; any conversion
                     // failure yields default(T).
-                    return (T)Convert.ChangeType(navigationVariables[variableKey], typeof(T), CultureInfo.InvariantCulture);
+                    var value = navigationVariables[variableKey];
+                    if (value is T)
+                    {
+                        return (T)value;
+                    }
+
+                    var targetType = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+                    return (T)Convert.ChangeType(value, targetType, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
