@@ -181,11 +181,15 @@ namespace EasyDirect.PH.BusinessObjects
 
     public override object Clone()
     {
-      // DevicePath, InstrumentId, timeouts and prefix are not copied.
+      // The prefix is not copied.
       return new UsbSettings
       {
+        InstrumentId = InstrumentId,
         ProductId = ProductId,
         VendorId = VendorId,
+        DevicePath = DevicePath,
+        ReadTimeout = ReadTimeout,
+        WriteTimeout = WriteTimeout,
         EndOfLine = EndOfLine
       };
     }
