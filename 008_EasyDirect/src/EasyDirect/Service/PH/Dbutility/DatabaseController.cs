@@ -180,31 +180,40 @@ namespace EasyDirect.Service.PH.Dbutility
                     var query = "ALTER DATABASE " + QuoteIdentifier(databaseName) + " SET SINGLE_USER WITH ROLLBACK IMMEDIATE";
                     command.CommandText = query;
                     command.ExecuteNonQuery();
-                    var publicPath = Environment.GetEnvironmentVariable("Public");
-                    // The folder comes from the Public environment variable. The backup is written
-                    // by the SQL Server service, so that account needs write access there.
-                    var backupfolderPath = string.Format(CultureInfo.InvariantCulture, "{0}\\{1}\\{2}", publicPath, "Vendor Instruments", "EasyDirect");
-
-                    if (!System.IO.Directory.Exists(backupfolderPath))
+                    try
                     {
-                        System.IO.Directory.CreateDirectory(backupfolderPath);
+                        var publicPath = Environment.GetEnvironmentVariable("Public");
+                        // The folder comes from the Public environment variable. The backup is written
+                        // by the SQL Server service, so that account needs write access there.
+                        var backupfolderPath = string.Format(CultureInfo.InvariantCulture, "{0}\\{1}\\{2}", publicPath, "Vendor Instruments", "EasyDirect");
+
+                        if (!System.IO.Directory.Exists(backupfolderPath))
+                        {
+                            System.IO.Directory.CreateDirectory(backupfolderPath);
+                        }
+
+                        var date = DateTime.Now;
+                        // Fields are not zero-padded. Day 5, month 3, 14:07:09 gives
+                        // "_5_3_yyyy_14_7_9", so names are unique only to the second.
+                        var timestamp = string.Format(CultureInfo.InvariantCulture, "_{0}_{1}_{2}_{3}_{4}_{5}", date.Day, date.Month, date.Year, date.Hour, date.Minute, date.Second);
+                        var backupFile = backupfolderPath + "\\" + databaseName + timestamp + ".bak";
+
+                        query = "BACKUP DATABASE " + QuoteIdentifier(databaseName) + " TO DISK = " + QuoteLiteral(backupFile);
+                        command.CommandText = query;
+                        command.ExecuteNonQuery();
+
+                        // Runs only if the backup above succeeded, since a failure throws before
+                        // reaching the drop.
+                        query = "DROP DATABASE " + QuoteIdentifier(databaseName);
+                        command.CommandText = query;
+                        command.ExecuteNonQuery();
                     }
-
-                    var date = DateTime.Now;
-                    // Fields are not zero-padded. Day 5, month 3, 14:07:09 gives
-                    // "_5_3_yyyy_14_7_9", so names are unique only to the second.
-                    var timestamp = string.Format(CultureInfo.InvariantCulture, "_{0}_{1}_{2}_{3}_{4}_{5}", date.Day, date.Month, date.Year, date.Hour, date.Minute, date.Second);
-                    var backupFile = backupfolderPath + "\\" + databaseName + timestamp + ".bak";
-
-                    query = "BACKUP DATABASE " + QuoteIdentifier(databaseName) + " TO DISK = " + QuoteLiteral(backupFile);
-                    command.CommandText = query;
-                    command.ExecuteNonQuery();
-
-                    // Runs only if the backup above succeeded, since a failure throws before
-                    // reaching the drop.
-                    query = "DROP DATABASE " + QuoteIdentifier(databaseName);
-                    command.CommandText = query;
-                    command.ExecuteNonQuery();
+                    catch
+                    {
+                        command.CommandText = "ALTER DATABASE " + QuoteIdentifier(databaseName) + " SET MULTI_USER";
+                        command.ExecuteNonQuery();
+                        throw;
+                    }
                 }
             }
         }
