@@ -32,9 +32,9 @@ namespace EasyDirectpHCustomAction
 
                     using (Record progressRecord = new Record(3))
                     {
-                        // Type 2 increments the bar by field 2; the 4 used here and its effect
-                        // rest on the installer's Progress message rules.
-                        progressRecord[1] = 4; // Increment Progress by a value
+                        // Type 2 increments the bar by field 2, following the installer's
+                        // Progress message rules.
+                        progressRecord[1] = 2; // Increment Progress by a value
                         progressRecord[2] = currentValue; // by current value
                         progressRecord[3] = 0;
 
