@@ -164,9 +164,9 @@ namespace EasyDirect.UI.PH.Print
                     // Unhook the old settings object before replacing it so the discarded instance
                     // stops refreshing this preview.
                     HeaderFooterSettings.OnNotifyPropetyChanged -= OnNotifyPropetyChanged;
-                    // DeSerializeConfig returns null when the file does not exist. The ForEach
-                    // calls below then throw on the null settings.
-                    HeaderFooterSettings = DeSerializeConfig(filePath);
+                    // DeSerializeConfig returns null when the file does not exist, so empty
+                    // settings are used instead.
+                    HeaderFooterSettings = DeSerializeConfig(filePath) ?? new PrintHeaderFooterSettings();
 
                     // Date, time and instrument values are not saved literally. They are
                     // recomputed here from the current clock and instrument, so a reopened layout
@@ -517,7 +517,7 @@ namespace EasyDirect.UI.PH.Print
                     // Default layouts cannot be overwritten, so they go through Save As instead.
                     // If that dialog is cancelled, or the name is a duplicate, isEdited stays true
                     // and the close is cancelled.
-                    if (SelectedLayout.IsDefaultLayout)
+                    if (SelectedLayout == null || SelectedLayout.IsDefaultLayout)
                     {
                         ExecuteSaveasCommand();
                         obj.Cancel = isEdited;
