@@ -126,6 +126,7 @@ namespace EasyDirect.UI.PH.ServiceProxy
             catch (FaultException ex)
             {
                 Console.WriteLine(ex.ToString());
+                throw;
             }
         }
 
@@ -336,6 +337,7 @@ namespace EasyDirect.UI.PH.ServiceProxy
             catch (FaultException ex)
             {
                 Console.WriteLine(ex.ToString());
+                throw;
             }
         }
 
@@ -468,6 +470,7 @@ namespace EasyDirect.UI.PH.ServiceProxy
                 // The handler is removed before reconnecting so that faults on the old channel
                 // during the loop do not start a second reconnect loop.
                 currentCallbackClient.InnerChannel.Faulted -= WcfServiceFaulted;
+                currentCallbackClient.InnerChannel.Closed -= WcfServiceClosed;
 
                 // Connection Reestablishment.
 

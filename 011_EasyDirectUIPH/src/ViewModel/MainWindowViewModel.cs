@@ -1271,7 +1271,15 @@ namespace EasyDirect.UI.PH.ViewModel
                                 if (instrumentConfigurationDto != null)
                                 {
                                     instrumentConfigurationDto.Details.InstrumentFriendlyName = strFriendlyName;
-                                    wcfConsumerinstance.UpdateInstrument(instrumentConfigurationDto);
+                                    try
+                                    {
+                                        wcfConsumerinstance.UpdateInstrument(instrumentConfigurationDto);
+                                    }
+                                    catch (FaultException f)
+                                    {
+                                        dialogService.ShowMessageBox(this, mainWindowHelper.GetErrorMessageFromException(f), Resources.Resource0001,
+                                            MessageBoxButton.OK, MessageBoxImage.Error, defaultResult: MessageBoxResult.None);
+                                    }
                                 }
                             }
                         }
@@ -1324,8 +1332,8 @@ namespace EasyDirect.UI.PH.ViewModel
         }
 
         /// <summary>
-        /// Deletes on a worker thread. Only the busy flag is cleared afterwards; an exception from
-        /// DeleteInstrument ends up in the completion arguments, which are not read here.
+        /// Deletes on a worker thread. Afterwards the busy flag is cleared, and an exception from
+        /// DeleteInstrument, found in the completion arguments, is shown.
         /// </summary>
         private void RemoveInstrument(Guid instrumentId)
         {
@@ -1338,9 +1346,15 @@ namespace EasyDirect.UI.PH.ViewModel
                 wcfConsumerinstance.DeleteInstrument(instrumentId);
             };
 
-            worker.RunWorkerCompleted += (_, _) =>
+            worker.RunWorkerCompleted += (_, e) =>
             {
                 IsBusy = false;
+                if (e.Error != null)
+                {
+                    Logger.LogError(e.Error);
+                    dialogService.ShowMessageBox(this, e.Error is FaultException f ? mainWindowHelper.GetErrorMessageFromException(f) : e.Error.Message,
+                        Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, defaultResult: MessageBoxResult.None);
+                }
             };
             worker.RunWorkerAsync();
         }
