@@ -15,7 +15,7 @@ namespace EasyDirect.UI.PH.Utility
             {
                 // The date goes through a string and is parsed back with the same culture, then
                 // formatted with the configured pattern.
-                return DateTime.Parse(value.ToString(), culture).ToString(ConfigurationHelper.DateTimePattern, culture);
+                return DateTime.Parse(((DateTime)value).ToString(culture), culture).ToString(ConfigurationHelper.DateTimePattern, culture);
             }
 
             return value;
