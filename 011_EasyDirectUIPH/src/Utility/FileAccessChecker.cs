@@ -36,6 +36,10 @@ namespace EasyDirect.UI.PH.Utility
             {
                 return false;
             }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
 
         private static bool IsFileWritable(string path)
