@@ -20,8 +20,8 @@ namespace EasyDirect.UI.PH.View.Calibration
             InitializeComponent();
             // The key passed here selects which saved layout and filter set this tab uses.
             this.tabViewHelper = new TabViewHelper("DoCalibration");
-            // Subscribed in the constructor but removed on grid Unloaded, so a grid reloaded after
-            // unloading no longer follows language changes.
+            // Subscribed in the constructor, removed on grid Unloaded and attached again on grid Loaded,
+            // so a grid reloaded after unloading still follows language changes.
             LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         }
 
@@ -42,6 +42,8 @@ namespace EasyDirect.UI.PH.View.Calibration
 
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
+            LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += LocalizationChanged;
             this.tabViewHelper.OnGridControlLoaded(sender, e);
             // Hands the helper to the layout selector only when the DataContext is a
             // BaseTabViewModal; otherwise layout selection has no helper from this view.
