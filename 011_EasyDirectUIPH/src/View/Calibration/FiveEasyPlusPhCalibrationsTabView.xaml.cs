@@ -52,6 +52,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationServiceInstance_PropertyChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationServiceInstance_PropertyChanged;
 
             // Without a BaseTabViewModal DataContext, the layout selector gets no helper for this
             // tab.
