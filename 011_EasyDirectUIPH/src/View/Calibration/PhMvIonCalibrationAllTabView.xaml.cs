@@ -50,6 +50,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
 
             // Hands the layout helper to the view model only when the DataContext is a
             // BaseTabViewModal.
