@@ -48,13 +48,15 @@ public partial class FiveEasyPlusConductivityMeasurementsTabView : UserControl
 
     private void OnGridControlUnLoaded(object sender, RoutedEventArgs e)
     {
-        // Undoes the constructor subscription. Nothing subscribes again after a later Loaded.
+        // Undoes the constructor subscription. A later Loaded subscribes again.
         LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
     }
 
     private void OnGridControlLoaded(object sender, RoutedEventArgs e)
     {
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         // The pattern match leaves the layout selector untouched when DataContext is null or
         // another type.
         if (this.DataContext is BaseTabViewModal vm)
