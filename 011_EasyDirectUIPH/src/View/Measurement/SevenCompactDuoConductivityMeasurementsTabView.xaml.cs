@@ -33,7 +33,7 @@ namespace EasyDirect.UI.PH.View.Measurement
             InitializeComponent();
             // The key passed here picks which set of stored layouts and filters this tab reads and
             // writes, shared with every view using the same key.
-            this.tabViewHelper = new TabViewHelper("PhMeasurement");
+            this.tabViewHelper = new TabViewHelper("ConductivityMeasurement");
             // The static localization service keeps this view alive through the handler until
             // Unloaded removes it.
             CyreNia.Localization.LocalizationService.Instance.PropertyChanged += LocalizationChanged;
