@@ -179,10 +179,10 @@ namespace EasyDirect.UI.PH.ViewModel
         {
             IsBusy = false;
 
-            if (e.Cancelled)
+            if (e.Error != null || e.Cancelled)
             {
                 dialogService.ShowMessageBox(this,
-                                                stringErrorMsg,
+                                                e.Error != null ? e.Error.Message : stringErrorMsg,
                                                 Resources.Resource0001,
                                                 MessageBoxButton.OK,
                                                 MessageBoxImage.Hand,
@@ -350,10 +350,10 @@ namespace EasyDirect.UI.PH.ViewModel
         {
             IsBusy = false;
 
-            if (e.Cancelled)
+            if (e.Error != null || e.Cancelled)
             {
                 dialogService.ShowMessageBox(this,
-                                                stringErrorMsg,
+                                                e.Error != null ? e.Error.Message : stringErrorMsg,
                                                 Resources.Resource0001,
                                                 MessageBoxButton.OK,
                                                 MessageBoxImage.Hand,
