@@ -212,6 +212,11 @@ namespace EasyDirect.UI.PH.ViewModel
             {
                 _ = this.dialogService.ShowMessageBox(this, this.stringErrorMsg, string.Empty, MessageBoxButton.OK, MessageBoxImage.None, MessageBoxResult.None);
             }
+            else if (e.Error != null)
+            {
+                this.Logger.LogError(e.Error);
+                _ = this.dialogService.ShowMessageBox(this, e.Error.Message, string.Empty, MessageBoxButton.OK, MessageBoxImage.None, MessageBoxResult.None);
+            }
         }
 
         private void LoadInstruments(object sender, DoWorkEventArgs evtArgs)
