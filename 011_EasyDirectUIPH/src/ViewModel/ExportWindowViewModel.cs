@@ -123,10 +123,11 @@ namespace EasyDirect.UI.PH.ViewModel
                 return;
             }
 
-            // The folder and write checks run on the parent of the chosen path. For a file that is
-            // its folder; for a folder path it is the folder above it. A root path yields null,
-            // and Directory.Exists returns false for it, so the "not found" message is shown.
-            string exportFolder = System.IO.Path.GetDirectoryName(this.ExportFileOrFolderPath);
+            // The folder and write checks run on the folder that receives the export. For a file
+            // that is its parent folder; in all-instruments mode it is the chosen folder itself.
+            string exportFolder = this.ExportAllInstrumentData
+                ? this.ExportFileOrFolderPath
+                : System.IO.Path.GetDirectoryName(this.ExportFileOrFolderPath);
             if (!System.IO.Directory.Exists(exportFolder))
             {
                 this.dialogService.ShowMessageBox(
