@@ -188,6 +188,11 @@ namespace EasyDirect.UI.PH.ViewModel
 
         private void ExecuteSaveCommand()
         {
+            if (this.selectedLayout == null)
+            {
+                return;
+            }
+
             LayoutTabViewHelper.SaveGridControlLayout(this.selectedLayout.FilePath);
             this.Messenger.Send(new RefreshLayouts(this.instrumentType, this.measurementMode, this.measurementType));
         }
@@ -201,7 +206,7 @@ namespace EasyDirect.UI.PH.ViewModel
             MessageBoxResult result = EasyDirectMessageBox.Show(Application.Current.MainWindow, Resources.Resource0279, Resources.Resource0001, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No);
             if (result == MessageBoxResult.Yes)
             {
-                if (File.Exists(this.selectedLayout.FilePath))
+                if (this.selectedLayout != null && File.Exists(this.selectedLayout.FilePath))
                 {
                     File.Delete(this.selectedLayout.FilePath);
                     var layout = selectedLayout;
