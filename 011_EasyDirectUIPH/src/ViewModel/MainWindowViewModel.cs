@@ -1014,6 +1014,15 @@ namespace EasyDirect.UI.PH.ViewModel
                 return;
             }
 
+            if (e.Error != null)
+            {
+                IsBusy = false;
+                Logger.LogError(e.Error);
+                dialogService.ShowMessageBox(this, e.Error.Message, Resources.Resource0001,
+                    MessageBoxButton.OK, MessageBoxImage.Error, defaultResult: MessageBoxResult.None);
+                return;
+            }
+
             var dataIHsOfDeletedData = e.Result as List<Guid>;
             if (dataIHsOfDeletedData != null && CurrentConfigurationViewModel != null &&
                 currentConfigurationViewModel is MeasurementViewModel)
@@ -1468,14 +1477,21 @@ namespace EasyDirect.UI.PH.ViewModel
 
 
         /// <summary>
-        /// Only a CurrentCulture change is handled. The service language is updated without the
+        /// Only a CurrentCulture change is handled. The service language is updated with the same
         /// try/catch used in the constructor, then the selected tab's status text is refreshed.
         /// </summary>
         private void OnPropertyChanged(object sender, PropertyChangedEventArgs args)
         {
             if (string.Compare(args.PropertyName, nameof(LocalizationService.CurrentCulture), StringComparison.Ordinal) == 0)
             {
-                wcfConsumerinstance.ChangeLocalization(LocalizationService.CurrentCulture.ToString());
+                try
+                {
+                    wcfConsumerinstance.ChangeLocalization(LocalizationService.CurrentCulture.ToString());
+                }
+                catch (Exception e)
+                {
+                    Logger.LogError("Error when trying to change language in service.", e);
+                }
                 if (CurrentConfigurationViewModel != null)
                 {
                     if (CurrentConfigurationViewModel is MeasurementViewModel viewModel)
