@@ -61,57 +61,63 @@ namespace EasyDirect.UI.PH.ViewModel
             // Reset before loading so that OnDataReceivedEvent waits until the complete list is in
             // place and does not add to a list that is about to be replaced.
             this.FetchDataDone.Reset();
-            List<MultiMethodMeasurementDataDto> result = new List<MultiMethodMeasurementDataDto>();
-
-            IEnumerable<BaseInstrumentDataDto> data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, this.MeasurementMode);
-            BaseInstrumentDataDto[] dataArray = data as BaseInstrumentDataDto[] ?? data.ToArray();
-            if (dataArray.Any())
+            try
             {
-                result.AddRange(dataArray.Select(CastToMultiMeasurementDataDto()));
+                List<MultiMethodMeasurementDataDto> result = new List<MultiMethodMeasurementDataDto>();
+
+                IEnumerable<BaseInstrumentDataDto> data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, this.MeasurementMode);
+                BaseInstrumentDataDto[] dataArray = data as BaseInstrumentDataDto[] ?? data.ToArray();
+                if (dataArray.Any())
+                {
+                    result.AddRange(dataArray.Select(CastToMultiMeasurementDataDto()));
+                }
+
+                // Automatic and Intrinsic results are shown together. Automatic also pulls in
+                // Intrinsic and StringAndEmission data, and Intrinsic also pulls in Automatic data.
+                // The live filter in OnDataReceivedEvent has to match this grouping.
+                if (this.MeasurementMode == MeasurementModes.Automatic)
+                {
+                    data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.Intrinsic);
+                    BaseInstrumentDataDto[] dataArrayI = data as BaseInstrumentDataDto[] ?? data.ToArray();
+                    if (dataArrayI.Any())
+                    {
+                        result.AddRange(dataArrayI.Select(CastToMultiMeasurementDataDto()));
+                    }
+
+                    data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.StringAndEmission);
+                    BaseInstrumentDataDto[] dataArrayS = data as BaseInstrumentDataDto[] ?? data.ToArray();
+                    if (dataArrayS.Any())
+                    {
+                        result.AddRange(dataArrayS.Select(CastToMultiMeasurementDataDto()));
+                    }
+                }            
+                else if (this.MeasurementMode == MeasurementModes.Intrinsic)
+                {
+                    data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.Automatic);
+                    BaseInstrumentDataDto[] dataArrayA = data as BaseInstrumentDataDto[] ?? data.ToArray();
+                    if (dataArrayA.Any())
+                    {
+                        result.AddRange(dataArrayA.Select(CastToMultiMeasurementDataDto()));
+                    }
+                }
+
+                // The collection is replaced, not cleared, so earlier entries are all dropped and the
+                // new list replaces them in one step.
+                this.Measurements = new ObservableCollection<MultiMethodMeasurementDataDto>(result);
+                // The old RealTimeSource is disposed before the new one is bound, so only one source
+                // stays attached.
+                this.TreeDataSource?.Dispose();
+                // whenever we create a new data source we must assign a DataSource property, too
+                this.TreeDataSource = new RealTimeSource
+                {
+                    DataSource = this.Measurements
+                };
+
             }
-
-            // Automatic and Intrinsic results are shown together. Automatic also pulls in
-            // Intrinsic and StringAndEmission data, and Intrinsic also pulls in Automatic data.
-            // The live filter in OnDataReceivedEvent has to match this grouping.
-            if (this.MeasurementMode == MeasurementModes.Automatic)
+            finally
             {
-                data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.Intrinsic);
-                BaseInstrumentDataDto[] dataArrayI = data as BaseInstrumentDataDto[] ?? data.ToArray();
-                if (dataArrayI.Any())
-                {
-                    result.AddRange(dataArrayI.Select(CastToMultiMeasurementDataDto()));
-                }
-
-                data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.StringAndEmission);
-                BaseInstrumentDataDto[] dataArrayS = data as BaseInstrumentDataDto[] ?? data.ToArray();
-                if (dataArrayS.Any())
-                {
-                    result.AddRange(dataArrayS.Select(CastToMultiMeasurementDataDto()));
-                }
-            }            
-            else if (this.MeasurementMode == MeasurementModes.Intrinsic)
-            {
-                data = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.Automatic);
-                BaseInstrumentDataDto[] dataArrayA = data as BaseInstrumentDataDto[] ?? data.ToArray();
-                if (dataArrayA.Any())
-                {
-                    result.AddRange(dataArrayA.Select(CastToMultiMeasurementDataDto()));
-                }
+                this.FetchDataDone.Set();
             }
-
-            // The collection is replaced, not cleared, so earlier entries are all dropped and the
-            // new list replaces them in one step.
-            this.Measurements = new ObservableCollection<MultiMethodMeasurementDataDto>(result);
-            // The old RealTimeSource is disposed before the new one is bound, so only one source
-            // stays attached.
-            this.TreeDataSource?.Dispose();
-            // whenever we create a new data source we must assign a DataSource property, too
-            this.TreeDataSource = new RealTimeSource
-            {
-                DataSource = this.Measurements
-            };
-
-            this.FetchDataDone.Set();
         }
 
         /// <summary>
@@ -283,7 +289,8 @@ namespace EasyDirect.UI.PH.ViewModel
                 {
                     sameMeasurementmode = instrumentDataDto.MeasurementMode.Equals(MeasurementModes.Automatic) ||
                                           instrumentDataDto.MeasurementMode.Equals(MeasurementModes.Intrinsic) ||
-                                          instrumentDataDto.MeasurementMode.Equals(MeasurementModes.StringAndEmission);
+                                          (MeasurementMode.Equals(MeasurementModes.Automatic) &&
+                                           instrumentDataDto.MeasurementMode.Equals(MeasurementModes.StringAndEmission));
                 }
                 Thread.Sleep(1);
                 // Blocks this handler for up to 30 seconds while FetchData runs. Once the timeout
@@ -294,16 +301,16 @@ namespace EasyDirect.UI.PH.ViewModel
                     instrumentDataDto.MeasurementType == MeasurementTypes.Measurement &&
                     sameMeasurementmode)
                 {
-                    if (!Measurements.Any(dto=> dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                    MultiMethodMeasurementDataDto measurmentDTO = CastToMultiMeasurementDataDto()(instrumentDataDto);
+                    // The check and the add are marshalled to the UI thread because the bound
+                    // ObservableCollection must be read and changed only there.
+                    DispatcherHelper.UIDispatcher.Invoke(() =>
                     {
-                        MultiMethodMeasurementDataDto measurmentDTO = CastToMultiMeasurementDataDto()(instrumentDataDto);
-                        // The add is marshalled to the UI thread because the bound
-                        // ObservableCollection must be changed only there.
-                        DispatcherHelper.UIDispatcher.Invoke(() =>
+                        if (!Measurements.Any(dto=> dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
                         {
                             this.Measurements.Add(measurmentDTO);
-                        });
-                    }
+                        }
+                    });
                 }
             }
         }
