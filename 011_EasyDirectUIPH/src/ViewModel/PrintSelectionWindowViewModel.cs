@@ -73,7 +73,6 @@ namespace EasyDirect.UI.PH.ViewModel
 
         private bool CanExecuteOkCommand()
         {
-            this.dialogResult = false;
             return true;
         }
 
