@@ -61,33 +61,38 @@ namespace EasyDirect.UI.PH.ViewModel
             // Reset holds OnDataReceivedEvent at its wait until the reload below finishes, and Set
             // releases it.
             FetchDataDone.Reset();
-
-            var verifications = new List<VerificationInstrumentDataDto>();
-            // Verification records are fetched once for each of these four modes and merged into
-            // one list.
-            var measurementModes = new List<MeasurementModes> { MeasurementModes.Sp, MeasurementModes.Sr, MeasurementModes.Ltr, MeasurementModes.Sqr };
-
-            foreach (var measurementMode in measurementModes)
+            try
             {
-                var verification = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, measurementMode);
-                // Reuses the result if it is already an array, so the sequence is enumerated only
-                // once.
-                var phBaseInstrumentDataDtos = verification as BaseInstrumentDataDto[] ?? verification.ToArray();
-                if (phBaseInstrumentDataDtos.Any())
+                var verifications = new List<VerificationInstrumentDataDto>();
+                // Verification records are fetched once for each of these four modes and merged into
+                // one list.
+                var measurementModes = new List<MeasurementModes> { MeasurementModes.Sp, MeasurementModes.Sr, MeasurementModes.Ltr, MeasurementModes.Sqr };
+
+                foreach (var measurementMode in measurementModes)
                 {
-                    verifications.AddRange(phBaseInstrumentDataDtos.Cast<VerificationInstrumentDataDto>());
+                    var verification = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, measurementMode);
+                    // Reuses the result if it is already an array, so the sequence is enumerated only
+                    // once.
+                    var phBaseInstrumentDataDtos = verification as BaseInstrumentDataDto[] ?? verification.ToArray();
+                    if (phBaseInstrumentDataDtos.Any())
+                    {
+                        verifications.AddRange(phBaseInstrumentDataDtos.Cast<VerificationInstrumentDataDto>());
+                    }
                 }
+
+                // A new collection is built rather than the old one refilled, so the tree source below
+                // must be rebuilt to follow it.
+                Verifications = new ObservableCollection<VerificationInstrumentDataDto>(verifications);
+
+                // The previous RealTimeSource still wraps the old collection, so it is disposed before
+                // being replaced.
+                TreeDataSource?.Dispose();
+                TreeDataSource = new RealTimeSource { DataSource = Verifications };
             }
-
-            // A new collection is built rather than the old one refilled, so the tree source below
-            // must be rebuilt to follow it.
-            Verifications = new ObservableCollection<VerificationInstrumentDataDto>(verifications);
-
-            // The previous RealTimeSource still wraps the old collection, so it is disposed before
-            // being replaced.
-            TreeDataSource?.Dispose();
-            TreeDataSource = new RealTimeSource { DataSource = Verifications };
-            FetchDataDone.Set();
+            finally
+            {
+                FetchDataDone.Set();
+            }
         }
 
         public override List<Guid> GetSelectedInstrumentDataIds()
@@ -212,15 +217,17 @@ namespace EasyDirect.UI.PH.ViewModel
                 // instrument id), is a verification, has a mode other than None, and is not
                 // already listed by InstrumentDataId.
                 if (((instrumentDataDto.InstrumentId == InstrumentId || InstrumentId == Guid.Empty) &&
-                     instrumentDataDto.MeasurementType == MeasurementTypes.Verification && measurementMode) &&
-                    !Verifications.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                     instrumentDataDto.MeasurementType == MeasurementTypes.Verification && measurementMode))
                 {
                     var verificationDto = (VerificationInstrumentDataDto)instrument;
-                    // Verifications feeds the bound tree, so it is changed only on the UI
+                    // Verifications feeds the bound tree, so it is read and changed only on the UI
                     // dispatcher; Invoke blocks this handler until the add is done.
                     UI.Common.Helper.DispatcherHelper.UIDispatcher.Invoke(() =>
                     {
-                        Verifications.Add(verificationDto);
+                        if (!Verifications.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                        {
+                            Verifications.Add(verificationDto);
+                        }
                     });
                 }
             }
