@@ -41,8 +41,8 @@ namespace EasyDirect.Framework.Database
             {
                 // When an entry assembly exists, every call builds a fresh context on the default
                 // database and the caller owns and disposes it; otherwise, as under some test
-                // hosts, the injected context is returned, so a using block around it disposes the
-                // shared instance.
+                // hosts, the injected context is returned and stays owned by this dao, which
+                // disposes it.
                 return (Assembly.GetEntryAssembly() != null) ? new MainDatabaseContext("EasyDirectpHDB") : mainDatabaseContext;
             }
         }
@@ -70,7 +70,8 @@ namespace EasyDirect.Framework.Database
                 return validationResults;
             }
 
-            using (MainDatabaseContext dbContext = DatabaseContext)
+            MainDatabaseContext dbContext = DatabaseContext;
+            using (dbContext != mainDatabaseContext ? dbContext : null)
             {
                 using (DbContextTransaction transaction = dbContext.Database.BeginTransaction())
                 {
@@ -137,7 +138,8 @@ namespace EasyDirect.Framework.Database
                 return validationResults;
             }
 
-            using (MainDatabaseContext dbContext = DatabaseContext)
+            MainDatabaseContext dbContext = DatabaseContext;
+            using (dbContext != mainDatabaseContext ? dbContext : null)
             {
                 using (DbContextTransaction transaction = dbContext.Database.BeginTransaction())
                 {
@@ -213,7 +215,8 @@ namespace EasyDirect.Framework.Database
 
         public IEnumerable<PHBusinessObject.InstrumentConfiguration> GetAllInstrumentConfigurations()
         {
-            using (MainDatabaseContext dbContext = DatabaseContext)
+            MainDatabaseContext dbContext = DatabaseContext;
+            using (dbContext != mainDatabaseContext ? dbContext : null)
             {
                 // UV instruments are always left out of the full list; they can still be fetched
                 // through the overload that filters by type. Results are untracked and
@@ -225,7 +228,8 @@ namespace EasyDirect.Framework.Database
 
         public IEnumerable<PHBusinessObject.InstrumentConfiguration> GetAllInstrumentConfigurations(InstrumentType instrumentType)
         {
-            using (MainDatabaseContext dbContext = DatabaseContext)
+            MainDatabaseContext dbContext = DatabaseContext;
+            using (dbContext != mainDatabaseContext ? dbContext : null)
             {
                 // Returns an empty list when no configuration of the given type exists; ordering
                 // by creation time keeps the list stable between calls.
@@ -235,7 +239,8 @@ namespace EasyDirect.Framework.Database
 
         public void DeleteInstrumentConfiguration(Guid instrumentId)
         {
-            using (MainDatabaseContext dbContext = DatabaseContext)
+            MainDatabaseContext dbContext = DatabaseContext;
+            using (dbContext != mainDatabaseContext ? dbContext : null)
             {
                 // The related rows are loaded so they can be removed explicitly along with the
                 // configuration; an unknown id is silently ignored and no transaction is opened.
