@@ -131,14 +131,14 @@ namespace TELVANOR.Localization.WPF
         {
             string identifierValue = string.Empty;
             // The node keeps the original name as its key. The comment is kept only if a
-            // "Comment=" part exists, otherwise it becomes empty.
+            // "Comment=" part exists or it has no "key=value" parts, otherwise it becomes empty.
             string commentValue = name;
             string commentField = string.Empty;
             // The comment format is "&"-separated parts of "key=value", for example
             // "Identifier=BTN_OK&Comment=OK button". It gives identifier "BTN_OK" and comment "OK
-            // button". A single part is not parsed at all.
+            // button". A single part is parsed the same way.
             string[] commentEntries = comment.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
-            if (commentEntries.Length > 1)
+            if (commentEntries.Length > 0)
             {
                 try
                 {
@@ -156,6 +156,10 @@ namespace TELVANOR.Localization.WPF
                     if (dictionaryCommentEntries.ContainsKey("Comment"))
                     {
                         commentField = dictionaryCommentEntries["Comment"];
+                    }
+                    else if (dictionaryCommentEntries.Count == 0)
+                    {
+                        commentField = comment;
                     }
                 }
                 catch (IndexOutOfRangeException)
