@@ -11,7 +11,7 @@ namespace EasyDirect.Service.PH.DataContracts
     [DataContract]
     public class NotifyProgress
     {
-        private readonly IFailure[] failures;
+        private IFailure[] failures;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="NotifyProgress"/> class.
@@ -44,6 +44,11 @@ namespace EasyDirect.Service.PH.DataContracts
             get
             {
                 return this.failures;
+            }
+
+            private set
+            {
+                this.failures = value == null ? new IFailure[] { } : new List<IFailure>(value).ToArray();
             }
         }
     }
