@@ -283,11 +283,10 @@ namespace EasyDirect.Service.PH.Implementation
                     }
                 }
             }
-            else
+            else if (callbackInstance != null)
             {
-                // The first subscriber for an instrument creates its list. This path does not hook
-                // the channel Faulted or Closed events and does not check the callback for null,
-                // so a null callback can be stored here.
+                // The first subscriber for an instrument creates its list and hooks the channel
+                // Faulted and Closed events.
                 lock (LockerInstrumentDataArrived)
                 {
                     this.instrumentDataArrivedClientList.Add(instrumentId,
@@ -295,6 +294,7 @@ namespace EasyDirect.Service.PH.Implementation
                                             {
                                                 callbackInstance
                                             });
+                    this.SubscribeClientFaultHandling();
                 }
             }
         }
@@ -392,11 +392,10 @@ namespace EasyDirect.Service.PH.Implementation
         private void OnReportProgressChanged(object sender, ProgressNotifyEventArgs args)
         {
             // notify all subscribers
-            foreach (INotificationpHCallBack callbackInstance in this.instrumentConnectionChangedClientList)
+            foreach (INotificationpHCallBack callbackInstance in this.GetConnectionChangedClients())
             {
                 // Each callback runs on its own task so one slow or broken client does not block
-                // the core event. The list is enumerated without a lock, so a concurrent subscribe
-                // or unsubscribe can make the foreach throw.
+                // the core event. A copy of the list taken under the lock is enumerated.
                 Task.Run(() =>
                     callbackInstance.NotifyProgressChanged(
                         new NotifyProgress(args.Operation, args.ProgressState, args.Failure)));
@@ -406,7 +405,7 @@ namespace EasyDirect.Service.PH.Implementation
         private void OnNewInstrumentDetected(object sender, NewInstrumentDetectedEventArgs args)
         {
             // notify all subscribers
-            foreach (INotificationpHCallBack callbackInstance in this.instrumentConnectionChangedClientList)
+            foreach (INotificationpHCallBack callbackInstance in this.GetConnectionChangedClients())
             {
                 Task.Run(() => callbackInstance.ConfirmDetectedNewInstrument(args.DetectedInstrumentConfiguration));
             }
@@ -415,7 +414,7 @@ namespace EasyDirect.Service.PH.Implementation
         private void OnInstrumentConnectionChanged(object sender, InstrumentConfigurationEventArgs args)
         {
             // notify all subscribers
-            foreach (INotificationpHCallBack callbackInstance in this.instrumentConnectionChangedClientList)
+            foreach (INotificationpHCallBack callbackInstance in this.GetConnectionChangedClients())
             {
                 Task.Run(() => callbackInstance.InstrumentConnectionChanged(args.InstrumentConfigurationDto));
             }
@@ -429,16 +428,19 @@ namespace EasyDirect.Service.PH.Implementation
             if (baseInstrumentData != null)
             {
                 Guid instrumentId = baseInstrumentData.InstrumentId;
-                if (this.instrumentDataArrivedClientList.ContainsKey(instrumentId))
+                lock (LockerInstrumentDataArrived)
                 {
-                    List<INotificationpHCallBack> instrumentDataClientList = this.instrumentDataArrivedClientList[instrumentId];
-
-                    if (instrumentDataClientList != null)
+                    if (this.instrumentDataArrivedClientList.ContainsKey(instrumentId))
                     {
-                        // notify all subscribers
-                        foreach (INotificationpHCallBack callbackInstance in instrumentDataClientList)
+                        List<INotificationpHCallBack> instrumentDataClientList = this.instrumentDataArrivedClientList[instrumentId];
+
+                        if (instrumentDataClientList != null)
                         {
-                            Task.Run(() => callbackInstance.DataReceived(args.PhInstrumentDatas));
+                            // notify all subscribers
+                            foreach (INotificationpHCallBack callbackInstance in instrumentDataClientList)
+                            {
+                                Task.Run(() => callbackInstance.DataReceived(args.PhInstrumentDatas));
+                            }
                         }
                     }
                 }
@@ -448,7 +450,7 @@ namespace EasyDirect.Service.PH.Implementation
         private void OnInstrumentAdded(object sender, InstrumentConfigurationEventArgs args)
         {
             // notify all subscribers
-            foreach (INotificationpHCallBack callbackInstance in this.instrumentConnectionChangedClientList)
+            foreach (INotificationpHCallBack callbackInstance in this.GetConnectionChangedClients())
             {
                 Task.Run(() => callbackInstance.NotifyInstrumentAdded(args.InstrumentConfigurationDto));
             }
@@ -457,7 +459,7 @@ namespace EasyDirect.Service.PH.Implementation
         private void OnInstrumentDeleted(object sender, InstrumentConfigurationEventArgs args)
         {
             // notify all subscribers
-            foreach (INotificationpHCallBack callbackInstance in this.instrumentConnectionChangedClientList)
+            foreach (INotificationpHCallBack callbackInstance in this.GetConnectionChangedClients())
             {
                 Task.Run(() => callbackInstance.NotifyInstrumentDeleted(args.InstrumentConfigurationDto));
             }
@@ -466,7 +468,7 @@ namespace EasyDirect.Service.PH.Implementation
         private void OnAutoExportStatusChanged(object sender, EasyDirect.PH.ServiceContracts.EventArguments.AutoExportStatusEventArgs args)
         {
             //Notify all subscribers
-            foreach (INotificationpHCallBack callbackInstance in this.instrumentConnectionChangedClientList)
+            foreach (INotificationpHCallBack callbackInstance in this.GetConnectionChangedClients())
             {
                 Task.Run(() => callbackInstance.NotifyAutoExportStatusChanged(args.AutoExportStatus));
             }
@@ -475,7 +477,7 @@ namespace EasyDirect.Service.PH.Implementation
         private void OnInstrumentUpdated(object sender, InstrumentConfigurationEventArgs args)
         {
             // notify all subscribers
-            foreach (INotificationpHCallBack callbackInstance in this.instrumentConnectionChangedClientList)
+            foreach (INotificationpHCallBack callbackInstance in this.GetConnectionChangedClients())
             {
                 Task.Run(() => callbackInstance.NotifyInstrumentUpdated(args.InstrumentConfigurationDto));
             }
@@ -492,6 +494,14 @@ namespace EasyDirect.Service.PH.Implementation
             // A callback that is not a communication object counts as inactive.
             return communicationObject != null
                    && communicationObject.State == CommunicationState.Opened;
+        }
+
+        private INotificationpHCallBack[] GetConnectionChangedClients()
+        {
+            lock (LockerInstrumentConnectionChanged)
+            {
+                return this.instrumentConnectionChangedClientList.ToArray();
+            }
         }
 
         private void SubscribeClientFaultHandling()
