@@ -18,6 +18,8 @@ namespace EasyDirect.Service.PH.Implementation
     [System.ServiceModel.ServiceBehavior(InstanceContextMode = System.ServiceModel.InstanceContextMode.Single, ConcurrencyMode = System.ServiceModel.ConcurrencyMode.Multiple)]
     public class EasyDirectpHStreamService : IEasyDirectpHStreamService
     {
+        private static XmlSerializer cachedSerializer;
+
         private readonly IPhCoreEngine coreEngine;
 
         public EasyDirectpHStreamService(IPhCoreEngine coreEngineInstance)
@@ -68,7 +70,7 @@ namespace EasyDirect.Service.PH.Implementation
                 typeof(VerificationInstrumentDataDto)
             };
 
-            var serializer = new XmlSerializer(typeof(ObservableCollection<BaseInstrumentDataDto>), knownTypes);
+            var serializer = cachedSerializer ?? (cachedSerializer = new XmlSerializer(typeof(ObservableCollection<BaseInstrumentDataDto>), knownTypes));
 
             // The writer must be disposed before the file is reopened, so the XML is fully flushed
             // when streaming starts.
@@ -78,8 +80,8 @@ namespace EasyDirect.Service.PH.Implementation
             }
 
             // The file is opened read-only and streamed to the client rather than loaded into
-            // memory.
-            return File.OpenRead(path);
+            // memory. It is deleted when the stream is closed.
+            return new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, FileOptions.DeleteOnClose);
         }
     }
 }
