@@ -476,9 +476,9 @@ namespace EasyDirect.Framework.Communication.HardwareLink
             if (exception != null)
             {
                 Logger.LogError(exception);
-                // This throw runs on the thread that completed the write, not on the caller's
-                // thread, and sendDone stays unsignalled.
-                throw exception;
+                // The failure is only logged on the thread that completed the write, and sendDone
+                // is signalled so the waiting caller is released.
+                sendDone.Set();
             }
         }
 
@@ -493,7 +493,7 @@ namespace EasyDirect.Framework.Communication.HardwareLink
         ///     for every character response from the device.  I.e. while we are reading, there is additional
         ///     characters coming in but we will be able to read them in this call.
         /// 
-        /// 2.  We will catch the errors but still throw exceptions to set the stack.
+        /// 2.  We will catch and log the errors below; they are not rethrown on the event thread.
         ///
         ///     InvalidOperationException
         ///     ArgumentOutOfRangeException
@@ -554,7 +554,6 @@ namespace EasyDirect.Framework.Communication.HardwareLink
             if (exception != null)
             {
                 Logger.LogError(exception);
-                throw exception;
             }
         }
 
