@@ -327,9 +327,9 @@ namespace EasyDirect.Framework.Communication.HardwareLink
             {
                 try
                 {
-                    // The state object passed is this.usbClient, not the usbclient argument.
+                    // The state object passed is the usbclient argument.
                     // SendCallback ends the write on the state object.
-                    usbclient.BeginWrite(data, 0, data.Length, new AsyncCallback(this.SendCallback), this.usbClient);
+                    usbclient.BeginWrite(data, 0, data.Length, new AsyncCallback(this.SendCallback), usbclient);
                     retStatus = true;
                 }
                 catch (System.IO.IOException ex)
@@ -386,7 +386,6 @@ namespace EasyDirect.Framework.Communication.HardwareLink
             {
                 IUsb portStream = ar.AsyncState as IUsb;
                 portStream.EndWrite(ar); // handle any exceptions that might have occurred
-                sendDone.Set(); // complete the wait
             }
             catch (ArgumentNullException ex)
             {
@@ -412,11 +411,15 @@ namespace EasyDirect.Framework.Communication.HardwareLink
                                                     "\". The stream is closed or an internal error has occurred.",
                                                     ex);
             }
+            finally
+            {
+                sendDone.Set(); // complete the wait
+            }
 
             if (exception != null)
             {
+                // The failure is only logged on the thread that completed the write.
                 Logger.LogError(exception);
-                throw exception;
             }
         }
 
@@ -426,7 +429,7 @@ namespace EasyDirect.Framework.Communication.HardwareLink
         /// <param name="sender">The events sender.</param>
         /// <param name="args">The data received event arguments.</param>
         /// <remarks>
-        /// We will catch the errors but still throw exceptions to set the stack.
+        /// We will catch and log the errors below; they are not rethrown on the event thread.
         ///
         ///     InvalidOperationException
         ///     ArgumentOutOfRangeException
@@ -480,7 +483,6 @@ namespace EasyDirect.Framework.Communication.HardwareLink
             if (exception != null)
             {
                 Logger.LogError(exception);
-                throw exception;
             }
         }
 
