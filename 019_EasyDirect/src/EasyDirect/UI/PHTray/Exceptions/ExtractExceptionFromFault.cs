@@ -42,9 +42,8 @@ namespace EasyDirect.UI.PHTray.Exceptions
 
                     #region FailureFault
 
-                    // The detail is deserialized again on each GetDetail call. The null check
-                    // guards only the connectivity list, so ValidationFailures is read only when
-                    // connectivity failures are present.
+                    // The detail is deserialized again on each GetDetail call. Each failure list
+                    // has its own null check and is read independently of the other.
                     if (messageFault.GetDetail<FailureFault>().ConnectivityFailures != null)
                     {
                         foreach (var failure in messageFault.GetDetail<FailureFault>().ConnectivityFailures)
@@ -96,7 +95,10 @@ namespace EasyDirect.UI.PHTray.Exceptions
                             }
                         }
 
-                        // ValidationFailures is enumerated without its own null check.
+                    }
+
+                    if (messageFault.GetDetail<FailureFault>().ValidationFailures != null)
+                    {
                         foreach (var failure in messageFault.GetDetail<FailureFault>().ValidationFailures)
                         {
                             switch (failure.FailureType)
