@@ -532,6 +532,7 @@ namespace EasyDirect.UI.PHTray
                 // reconnect loop runs. The handlers are attached to the new proxy only after it
                 // has opened.
                 proxy.InnerChannel.Faulted -= this.WcfServiceFaulted;
+                proxy.InnerChannel.Closed -= this.WcfServiceClosed;
                 // This loop retries until a new proxy reaches Opened, sleeping about 2 seconds per
                 // attempt. It has no attempt limit, so it blocks the thread that raised Faulted
                 // for as long as the service stays unreachable.
@@ -628,6 +629,14 @@ namespace EasyDirect.UI.PHTray
                         // box.
                         DispatcherHelper.UIDispatcher.BeginInvoke(new System.Action(() => { this.dialogService.ShowMessageBoxFromTray(this.stringErrorMsg, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK); })).Wait();
                     }
+                }
+                catch (CommunicationException e)
+                {
+                    this.Logger.LogError(e);
+                }
+                catch (TimeoutException e)
+                {
+                    this.Logger.LogError(e);
                 }
             });
 
