@@ -87,25 +87,32 @@ public partial class MainWindow
             notifyIcon.ContextMenu.Popup += (s, e) =>
             {
                 // try change language
-                if (File.Exists(configFile))
+                try
                 {
-                    // Null resolvers stop the document from fetching external entities or DTDs.
-                    var configDocument = new XmlDocument { XmlResolver = null };
-                    using (TextReader textReader = new StreamReader(configFile, System.Text.Encoding.UTF8))
-                    using (var reader = XmlReader.Create(textReader, new XmlReaderSettings() { XmlResolver = null }))
+                    if (File.Exists(configFile))
                     {
-                        configDocument.Load(reader);
-                        var node = configDocument.SelectSingleNode("//EasyDirectpHUsersConfiguration/OptionsConfiguration/SelectedLanguage");
-                        var language = node != null ? node.InnerText : string.Empty;
-                        // A missing node or empty value leaves the current culture as it is.
-                        if (!string.IsNullOrEmpty(language))
+                        // Null resolvers stop the document from fetching external entities or DTDs.
+                        var configDocument = new XmlDocument { XmlResolver = null };
+                        using (TextReader textReader = new StreamReader(configFile, System.Text.Encoding.UTF8))
+                        using (var reader = XmlReader.Create(textReader, new XmlReaderSettings() { XmlResolver = null }))
                         {
-                            // An unknown culture name throws here inside the Popup handler and is
-                            // not caught.
-                            LocalizationService.Instance.CurrentCulture = new CultureInfo(language);
-                            openMenu.Text = LocalizationService.Instance.Resources.Resource0005;
+                            configDocument.Load(reader);
+                            var node = configDocument.SelectSingleNode("//EasyDirectpHUsersConfiguration/OptionsConfiguration/SelectedLanguage");
+                            var language = node != null ? node.InnerText : string.Empty;
+                            // A missing node or empty value leaves the current culture as it is.
+                            if (!string.IsNullOrEmpty(language))
+                            {
+                                // An unknown culture name throws here inside the Popup handler and is
+                                // logged below.
+                                LocalizationService.Instance.CurrentCulture = new CultureInfo(language);
+                                openMenu.Text = LocalizationService.Instance.Resources.Resource0005;
+                            }
                         }
                     }
+                }
+                catch (Exception ex)
+                {
+                    Logger.LogError(ex);
                 }
             };
             notifyIcon.ContextMenu.MenuItems.Add(openMenu);
