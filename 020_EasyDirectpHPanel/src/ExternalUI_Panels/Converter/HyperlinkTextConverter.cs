@@ -32,6 +32,7 @@ namespace ExternalUI_Panels.Converter
             // This throws if values[1] is null. values[0] must be a TextBlock, or the Add calls
             // below throw.
             var text = values[1].ToString();
+            textBlock.Inlines.Clear();
 
             // The last group is greedy, so a string has at most one match. Any later anchor tags
             // end up in textAfterLink as literal text.
