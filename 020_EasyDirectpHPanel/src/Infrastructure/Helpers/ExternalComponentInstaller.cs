@@ -253,15 +253,15 @@ namespace EasyDirectpH_Panel.Infrastructure.Helpers
                                             service.ServiceName));
                             service.Start();
                             // Waits up to 5 seconds. A timeout throws
-                            // System.ServiceProcess.TimeoutException, which this catch does not
-                            // handle.
+                            // System.ServiceProcess.TimeoutException, which this catch also
+                            // handles.
                             service.WaitForStatus(
                                     ServiceControllerStatus.Running,
                                     new TimeSpan(0, 0, 0, 5));
                             Trace.WriteLine("OK");
                             break;
                         }
-                        catch (InvalidOperationException ex)
+                        catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException)
                         {
                             var w32Exception = ex.InnerException as System.ComponentModel.Win32Exception;
                             if (w32Exception != null)
