@@ -127,7 +127,7 @@ namespace EasyDirectpH_Panel.Infrastructure.Helpers
             foreach (var file in files)
             {
                 // Proceed only if extension fits
-                if (file.Extension.Length - 1 == extLength)
+                if (file.Extension.Length == (extLength == 0 ? 0 : extLength + 1))
                 {
                     var filename = file.Name;
 
