@@ -199,15 +199,24 @@ namespace EasyDirectpH_Panel.Infrastructure.PrintControl
         /// <param name="printDocument">The <see cref="PrintDocument" /> instance.</param>
         public void PrintRtf(PrintDocument printDocument)
         {
-            // Handlers are added on every call and never removed, so printing through the same
-            // PrintDocument twice runs each handler twice per event.
+            // Handlers are added for this call only and removed once printing finishes, so printing
+            // through the same PrintDocument again does not run them twice per event.
             printDocument.BeginPrint += PrintDocument_BeginPrint;
             printDocument.EndPrint   += PrintDocument_EndPrint;
             printDocument.PrintPage  += PrintDocument_PrintPage;
 
-            // Print runs BeginPrint, then PrintPage once per page while HasMorePages is true, then
-            // EndPrint.
-            printDocument.Print();
+            try
+            {
+                // Print runs BeginPrint, then PrintPage once per page while HasMorePages is true, then
+                // EndPrint.
+                printDocument.Print();
+            }
+            finally
+            {
+                printDocument.BeginPrint -= PrintDocument_BeginPrint;
+                printDocument.EndPrint   -= PrintDocument_EndPrint;
+                printDocument.PrintPage  -= PrintDocument_PrintPage;
+            }
         }
 
         /// <summary>
