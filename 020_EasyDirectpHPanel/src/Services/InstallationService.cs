@@ -253,7 +253,7 @@ namespace EasyDirectpH_Panel.Services
             {
                 installationSettings.LastInstallError = Resources.Resource0055;
                 this.navigationService.InstallFailed();
-                return false;
+                return true;
             }
             catch (ArgumentException)
             {
