@@ -254,8 +254,8 @@ namespace EasyDirect.UI.Charts.DataProcessingLogic
 
                 // A semicolon in SlopePercentage marks an entry that holds several results. Such
                 // an entry is never plotted. Its detail records, matched by ChildInstrumentDataId,
-                // are plotted in its place. This throws if SlopePercentage is null.
-                bool isResult1Available = calibrationDataDto.SlopePercentage.Contains(";");
+                // are plotted in its place. A null SlopePercentage counts as a single result.
+                bool isResult1Available = calibrationDataDto.SlopePercentage?.Contains(";") == true;
                 var chartDataItem = new ChartDataItem
                 {
                     XaxisValue = junction--,
