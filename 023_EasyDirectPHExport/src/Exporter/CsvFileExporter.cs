@@ -481,14 +481,22 @@ namespace EasyDirect.PH.Export.Exporter
         private string GetRow(IEnumerable<object> parameters)
         {
             // Every value, the last included, is followed by a delimiter, so each line ends with
-            // one; values are written as is, with no quoting or escaping of delimiters or line
-            // breaks.
+            // one; values holding the delimiter, a quote or a line break are quoted, with inner
+            // quotes doubled.
             string rowValue = string.Empty;
+            string delimiter = this.configuration.CsvDelimiter ?? string.Empty;
             foreach (var parameter in parameters)
             {
                 if (parameter != null)
                 {
-                    rowValue += parameter?.ToString() +
+                    string value = parameter.ToString() ?? string.Empty;
+                    if ((delimiter.Length > 0 && value.Contains(delimiter)) ||
+                        value.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0)
+                    {
+                        value = "\"" + value.Replace("\"", "\"\"") + "\"";
+                    }
+
+                    rowValue += value +
                                        this.configuration.CsvDelimiter;
                 }
                 else
