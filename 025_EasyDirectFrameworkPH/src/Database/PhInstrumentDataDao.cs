@@ -241,15 +241,20 @@ namespace EasyDirect.Framework.PH.Database
         public IEnumerable<ValidationResult> AddInstrumentData(IEnumerable<PhBaseInstrumentData> instrumentDatas)
         {
             ContractChecks.Requires<EasyDirectFatalException>(instrumentDatas != null, "instrumentData is null");
-            // The whole collection is validated as one object, so only attributes declared on the
-            // collection type are checked, not those on each item.
+            // Each item is validated against all of its property attributes, and the collection
+            // itself is validated as one object.
             var instrumentDataAggregateContext =
                 new ValidationContext(instrumentDatas, null, null);
             var instrumentDataValidationResults =
                 new List<ValidationResult>();
+            foreach (var instrumentData in instrumentDatas)
+            {
+                Validator.TryValidateObject(instrumentData, new ValidationContext(instrumentData, null, null),
+                    instrumentDataValidationResults, true);
+            }
             // Without the validateAllProperties flag only Required attributes are evaluated.
             if (!Validator.TryValidateObject(instrumentDatas, instrumentDataAggregateContext,
-                instrumentDataValidationResults))
+                instrumentDataValidationResults) || instrumentDataValidationResults.Any())
             {
                 // Invalid input returns the results without opening a context or a transaction, so
                 // nothing is written.
