@@ -243,9 +243,13 @@ namespace EasyDirect.Framework.PH.Instruments
                 }
             }
 
-            // The firmware version is never compared, only overwritten, so a firmware update does
-            // not fail verification.
-            InstrumentConfig.Details.InstrumentSoftwareVersion = deviceSw;
+            // The firmware version is never compared, only overwritten by a non-empty reply, so a
+            // firmware update does not fail verification.
+            if (!string.IsNullOrEmpty(deviceSw))
+            {
+                InstrumentConfig.Details.InstrumentSoftwareVersion = deviceSw;
+            }
+
             return !string.IsNullOrEmpty(deviceSw);
         }
 
