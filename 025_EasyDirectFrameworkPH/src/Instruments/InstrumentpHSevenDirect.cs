@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using EasyDirect.Common.Configuration;
 using EasyDirect.Common.Exceptions;
+using EasyDirect.Common.Logging;
 using EasyDirect.Common.SanityChecks;
 using EasyDirect.Framework.Common.EventArguments;
 using EasyDirect.Framework.Common.InstrumentDataLogging;
@@ -300,7 +301,16 @@ namespace EasyDirect.Framework.PH.Instruments
                         {
                             if (dataToParse != null)
                             {
-                                this.ParseData(dataToParse);
+                                try
+                                {
+                                    this.ParseData(dataToParse);
+                                }
+                                catch (Exception exception)
+                                {
+                                    // A failure for one response is logged and skips only that
+                                    // response; the loop keeps handling later data.
+                                    Logger.LogError(exception);
+                                }
                             }
                         }
                     }
