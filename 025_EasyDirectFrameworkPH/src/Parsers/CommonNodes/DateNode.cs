@@ -16,9 +16,15 @@ namespace EasyDirect.Framework.PH.Parsers.CommonNodes
             NameValueCollection dataCollection = null;
             if (RegexParser.ParseReceivedResult(receivedResult, DateRegex, out dataCollection) && dataCollection != null && dataCollection.Count >= 2)
             {
-                // DateTime.Parse with invariant culture reads "05/01/2024" month first and throws
+                // DateTime.TryParse with invariant culture reads "05/01/2024" month first and fails
                 // on text it cannot parse.
-                parsedData.MeasurementData.MeasurementDateTime = DateTime.Parse(dataCollection.Get(1), CultureInfo.InvariantCulture);
+                DateTime measurementDateTime;
+                if (!DateTime.TryParse(dataCollection.Get(1), CultureInfo.InvariantCulture, DateTimeStyles.None, out measurementDateTime))
+                {
+                    return new EmptyNode();
+                }
+
+                parsedData.MeasurementData.MeasurementDateTime = measurementDateTime;
                 parsedData.CalibrationData.MeasurementDateTime = parsedData.MeasurementData.MeasurementDateTime;
                 return this.NextNodeSelector();
             }
