@@ -21,8 +21,8 @@ namespace EasyDirect.Framework.PH.Parsers.CommonNodes
                     parsedData.MeasurementData.OffsetForRelmV = matcheDataCollection.Get(1);
                     // Parsing uses the invariant culture, so a comma decimal fails and both mV
                     // fields are cleared.
-                    if (double.TryParse(parsedData.MeasurementData.Result, NumberStyles.Any, CultureInfo.InvariantCulture, out var result) &&
-                        double.TryParse(parsedData.MeasurementData.OffsetForRelmV, NumberStyles.Any, CultureInfo.InvariantCulture, out var offset))
+                    if (double.TryParse(parsedData.MeasurementData.Result, NumberStyles.Float, CultureInfo.InvariantCulture, out var result) &&
+                        double.TryParse(parsedData.MeasurementData.OffsetForRelmV, NumberStyles.Float, CultureInfo.InvariantCulture, out var offset))
                     {
                         parsedData.MeasurementData.ResultInmV = (result + offset).ToString(CultureInfo.InvariantCulture);
                         parsedData.MeasurementData.ResultInmVUnit = "mV";
