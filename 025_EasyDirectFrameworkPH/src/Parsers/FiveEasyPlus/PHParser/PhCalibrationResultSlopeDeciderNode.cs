@@ -24,7 +24,7 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser
         /// <summary>
         /// The slope regex string.
         /// </summary>
-        private const string SlopeRegex = @"^(?<SLOPE1>(?i:Slope\s*(?<ID>\d)))\s*(?<VALUE>[0-9]+)\s*(?<UNIT>[^\d]*)$";
+        private const string SlopeRegex = @"^(?<SLOPE1>(?i:Slope\s*(?<ID>\d)(?!\d)))\s*(?<VALUE>[0-9]+)\s*(?<UNIT>[^\d]*)$";
 
         /// <summary>
         /// The temperature calibration capture regex string.
@@ -70,9 +70,9 @@ namespace EasyDirect.Framework.PH.Parsers.FiveEasyPlus.PHParser
                 return NextNodeSelector();
             }
 
-            // SlopeRegex is tried after the mV pattern but before SlopePercentageRegex; "Slope 95
-            // %" has no digit next to the word only if whitespace splits it, so order decides
-            // which pattern claims a line.
+            // SlopeRegex is tried after the mV pattern but before SlopePercentageRegex; its ID is
+            // a single digit not followed by another digit, so "Slope 95 %" falls through to the
+            // percentage pattern.
             if (RegexParser.ParseReceivedResult(receivedResult, SlopeRegex, out nameValueCollection)
                 && nameValueCollection != null
                 && nameValueCollection.Count >= 4)
