@@ -48,9 +48,9 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
                     // The device counts from 1 and the list from 0, so "B3: 10.01 pH" becomes
                     // index 2.
                     int currentBufferID = Convert.ToInt32(nameValueCollection.Get("ID").Trim(), CultureInfo.InvariantCulture) - 1;
-                    // A strict less-than check appends the buffer. An ID with an existing slot
+                    // A less-or-equal check appends the buffer. An ID with an existing slot
                     // overwrites that slot below.
-                    if (parsedData.BufferValueSets.Count < currentBufferID)
+                    if (parsedData.BufferValueSets.Count <= currentBufferID)
                     {
                         CalibrationInstrumentData bufferInfo = new CalibrationInstrumentData
                         {
