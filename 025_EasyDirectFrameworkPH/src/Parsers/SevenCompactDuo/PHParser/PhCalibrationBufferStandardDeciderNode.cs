@@ -60,9 +60,9 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo.PHParser
                     // The device numbers buffers from 1 and the list is zero-based. For example,
                     // "B2: 7.00 pH" gives ID 2, which becomes index 1.
                     int currentBufferID = Convert.ToInt32(nameValueCollection.Get("ID").Trim(), CultureInfo.InvariantCulture) - 1;
-                    // A strict less-than check appends the buffer. An ID that already has a slot
+                    // A less-or-equal check appends the buffer. An ID that already has a slot
                     // overwrites that slot in the branch below.
-                    if (parsedData.BufferValueSets.Count < currentBufferID)
+                    if (parsedData.BufferValueSets.Count <= currentBufferID)
                     {
                         CalibrationInstrumentData bufferInfo = new CalibrationInstrumentData
                         {
