@@ -15,7 +15,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompactDuo.PHParser
         /// <summary>
         /// Slope regular expression
         /// </summary>
-        private const string SlopeRegex = "^(?<SLOPE_ABS>(?i:slope:))\\s*" + "(?<SLOPEVAL>[+-]?\\d*[.]\\d*|[+-]?\\d*)" + "(?<Unit>.*)";
+        private const string SlopeRegex = "^(?<SLOPE_ABS>(?i:slope:))\\s*" + "(?<SLOPEVAL>[+-]?\\d*[\\.,]\\d*|[+-]?\\d*)" + "(?<Unit>.*)";
 
         /// <summary>
         /// Slope regular expression
