@@ -98,7 +98,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.BCVResults
                 }
 
                 index = 0;
-                foreach (OUPData item2 in result.follow)
+                foreach (OUPData item2 in result.follow ?? new OUPData[0])
                 {
                     // Set as soon as the follow collection has any entry, even if no entry passes
                     // the filters below.
