@@ -14,7 +14,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
             switch (decimalResult.state)
             {
                 case EDecimalResultState.eDecimalResultState_Valid:
-                    result = decimalResult.value.ToString();
+                    result = decimalResult.value.Value;
                     break;
                 case EDecimalResultState.eDecimalResultState_NaN:
                     result = string.Empty;
@@ -23,8 +23,8 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
                     result = "INF";
                     break;
             }
-            // ToString of double.NaN under the current culture gives "NaN", so a Valid state
-            // holding NaN still ends up empty.
+            // The value is the XML text, which always uses the invariant "." separator; a Valid
+            // state holding "NaN" still ends up empty.
             result = result == "NaN" ? string.Empty : result;
             parsedData.MultiMethodMeasurementData.Result = result;
             parsedData.MultiMethodMeasurementData.ResultUnit = parsedData.DecimalUnitString;
