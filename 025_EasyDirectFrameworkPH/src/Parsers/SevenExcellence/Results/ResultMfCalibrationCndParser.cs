@@ -57,7 +57,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
                         Temperature = ResultValueHelper.NotAnNumberToEmpty(
                                         ResultValueHelper.ConvertTemperature(
                                             resultMfCalibratioCnd.sensorCalPoints.temp.Value.ToString(CultureInfo.InvariantCulture),
-                                            GetUnit.CommonUnit(resultMfCalibratioCnd.sensorCalPoints.stdUnit))),
+                                            parsedData.TemperatureUnit)),
                         TemperatureUnit = parsedData.TemperatureUnit
                     };
 
