@@ -62,7 +62,9 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
                     BarometricPressure = parsedData.MultiMethodMeasurementData.BarometricPressure,
                     BarometricPressureUnit = parsedData.BarometricPressureUnit,
                     Temperature = ResultValueHelper.NotAnNumberToEmpty(ResultValueHelper.ConvertTemperature(objCustDOCalPointData.temp.Value, parsedData.TemperatureUnit)),
-                    TemperatureUnit = parsedData.TemperatureUnit
+                    TemperatureUnit = parsedData.TemperatureUnit,
+                    CellConstanstResultmV = ResultValueHelper.NotAnNumberToEmpty(objCustDOCalPointData.rawValue.Value),
+                    CellConstanstResultmVUnit = parsedData.OffSetUnit
                 };
 
                 // The point's raw value, with NaN mapped to empty, is compared numerically with
