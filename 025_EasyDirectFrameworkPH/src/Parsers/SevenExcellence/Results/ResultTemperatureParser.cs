@@ -52,6 +52,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Results
             // Interim and non-measurement results are stored as interval readings. Any other
             // quality marks the message as a final result.
             if (decimalResult.resultQuality == EResultQuality.eNotAMeasurement_None
+                || decimalResult.resultQuality == EResultQuality.eDraftValue
                 || decimalResult.resultQuality == EResultQuality.eDraftValue_Stable)
             {
                 ProcessDraftValue(decimalResult, ref parsedData);
