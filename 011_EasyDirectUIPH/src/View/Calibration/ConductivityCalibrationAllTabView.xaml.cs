@@ -21,8 +21,8 @@ namespace EasyDirect.UI.PH.View.Calibration
             // Shares the "ConductivityCalibration" key with the FiveEasyPlus conductivity tab, so
             // both use the same saved layout settings.
             this.tabViewHelper = new TabViewHelper("ConductivityCalibration");
-            // Subscribed in the constructor but removed on grid Unloaded, so a grid reloaded after
-            // unloading no longer follows language changes.
+            // Subscribed in the constructor, removed on grid Unloaded and attached again on grid
+            // Loaded, so a grid reloaded after unloading still follows language changes.
             LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         }
 
@@ -44,6 +44,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += LocalizationChanged;
             // Hands the helper to the layout selector only when the DataContext is a
             // BaseTabViewModal; otherwise layout selection has no helper from this view.
             if (DataContext is BaseTabViewModal viewModal)

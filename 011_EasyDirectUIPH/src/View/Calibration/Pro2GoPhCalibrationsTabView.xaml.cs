@@ -55,6 +55,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= LocalizationServiceInstance_PropertyChanged;
+            LocalizationService.Instance.PropertyChanged += LocalizationServiceInstance_PropertyChanged;
             if (DataContext is BaseTabViewModal vm)
             {
                 vm.GridLayoutSelectorViewModel.LayoutTabViewHelper = tabViewHelper;

@@ -52,6 +52,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += LocalizationChanged;
             if (DataContext is ViewModel.BaseTabViewModal baseTabViewModal)
             {
                 baseTabViewModal.GridLayoutSelectorViewModel.LayoutTabViewHelper = tabViewHelper;

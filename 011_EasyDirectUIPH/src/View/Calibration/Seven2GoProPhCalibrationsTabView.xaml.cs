@@ -56,6 +56,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationServiceInstance_PropertyChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationServiceInstance_PropertyChanged;
 
             // The helper is wired only when the DataContext is a BaseTabViewModal.
             if (this.DataContext is BaseTabViewModal viewModel)

@@ -59,6 +59,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += LocalizationChanged;
             if (DataContext is BaseTabViewModal vm)
             {
                 vm.GridLayoutSelectorViewModel.LayoutTabViewHelper = tabViewHelper;

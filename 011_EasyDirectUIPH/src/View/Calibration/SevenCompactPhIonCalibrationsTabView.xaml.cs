@@ -60,6 +60,8 @@ public partial class SevenCompactPhIonCalibrationsTabView : UserControl
     private void OnGridControlLoaded(object sender, RoutedEventArgs e)
     {
         tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationServiceInstance_PropertyChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationServiceInstance_PropertyChanged;
 
         // If DataContext is not yet a BaseTabViewModal, the selector never gets this helper.
         if (this.DataContext is BaseTabViewModal baseTabVm)

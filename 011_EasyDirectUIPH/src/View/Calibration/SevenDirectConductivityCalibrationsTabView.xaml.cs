@@ -56,6 +56,8 @@ public partial class SevenDirectConductivityCalibrationsTabView : UserControl
         // The XAML declares no DockLayoutManager here, so OnShowingDockHints and
         // DockLayoutManager_Loaded are not wired from it.
         tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         
         if (this.DataContext is BaseTabViewModal baseTabVm)
         {

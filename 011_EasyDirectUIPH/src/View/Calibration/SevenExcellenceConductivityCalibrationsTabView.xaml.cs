@@ -49,6 +49,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= LocalizationServiceInstance_PropertyChanged;
+            LocalizationService.Instance.PropertyChanged += LocalizationServiceInstance_PropertyChanged;
             if (DataContext is ViewModel.BaseTabViewModal baseTabViewModal)
             {
                 baseTabViewModal.GridLayoutSelectorViewModel.LayoutTabViewHelper = tabViewHelper;

@@ -55,6 +55,8 @@ namespace EasyDirect.UI.PH.View.Calibration
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationServiceInstance_PropertyChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationServiceInstance_PropertyChanged;
 
             // The DataContext may not be a BaseTabViewModal yet. In that case the layout helper is
             // not wired, and the grid still loads.

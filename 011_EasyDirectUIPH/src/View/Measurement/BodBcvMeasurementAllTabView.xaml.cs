@@ -56,6 +56,8 @@ public partial class BodBcvMeasurementAllTabView : UserControl
     private void OnGridControlLoaded(object sender, RoutedEventArgs e)
     {
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         // Skipped when DataContext is null or not a BaseTabViewModal, so the layout selector gets
         // no helper.
         if (this.DataContext is BaseTabViewModal vm)

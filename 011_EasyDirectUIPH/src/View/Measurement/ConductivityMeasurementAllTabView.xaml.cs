@@ -56,6 +56,8 @@ public partial class ConductivityMeasurementAllTabView : UserControl
     private void OnGridControlLoaded(object sender, RoutedEventArgs e)
     {
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         // When DataContext is null or not a BaseTabViewModal, no helper is given to the layout
         // selector.
         if (this.DataContext is BaseTabViewModal vm)

@@ -54,6 +54,8 @@ public partial class DOMeasurementAllTabView : UserControl
     private void OnGridControlLoaded(object sender, RoutedEventArgs e)
     {
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         // With a null or other DataContext, the layout selector is left without this helper.
         if (this.DataContext is BaseTabViewModal vm)
         {

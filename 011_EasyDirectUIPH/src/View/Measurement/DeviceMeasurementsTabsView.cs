@@ -41,8 +41,8 @@ public partial class SevenExcellenceDoMeasurementsTabView : UserControl
         this.tabViewHelper = new TabViewHelper("DoMeasurement");
 
         // The service is a shared singleton, so this subscription keeps the tab reachable until
-        // OnGridControlUnLoaded detaches it. Only this constructor attaches the handler, so a tab
-        // that is unloaded and then loaded again no longer follows language changes.
+        // OnGridControlUnLoaded detaches it. OnGridControlLoaded attaches it again, so a tab that
+        // is unloaded and then loaded again still follows language changes.
         Localization.LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
     }
     #endregion
@@ -70,8 +70,7 @@ public partial class SevenExcellenceDoMeasurementsTabView : UserControl
     /// <param name="e">The event arguments.</param>
     private void OnGridControlUnLoaded(object sender, RoutedEventArgs e)
     {
-        // This is the only place the localization handler is removed; keep it matched with the
-        // subscription in the constructor.
+        // Removes the handler that the constructor or OnGridControlLoaded attached.
         Localization.LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
     }
 
@@ -85,6 +84,8 @@ public partial class SevenExcellenceDoMeasurementsTabView : UserControl
         // The helper takes the grid from the Loaded event first, so the layout selector below only
         // receives a helper that already knows its grid.
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        Localization.LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+        Localization.LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
         // If the DataContext is null or not a BaseTabViewModal, the layout selector is not given
         // this tab's helper.
         if (this.DataContext is BaseTabViewModal viewModel)
@@ -190,6 +191,8 @@ public partial class Seven2GoProDoMeasurementsTabView : UserControl
     {
         // The helper gets the grid before it is handed to the layout selector.
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        Localization.LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+        Localization.LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
         // Without a BaseTabViewModal DataContext, the selector keeps whatever helper it had
         // before.
         if (this.DataContext is BaseTabViewModal viewModel)
@@ -291,6 +294,8 @@ public partial class SevenExcellencePhMeasurementsTabView : UserControl
     {
         // The helper gets the grid before it is handed to the layout selector.
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        Localization.LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+        Localization.LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
         // Without a BaseTabViewModal DataContext, the selector keeps whatever helper it had
         // before.
         if (this.DataContext is BaseTabViewModal viewModel)
@@ -392,6 +397,8 @@ public partial class Seven2GoProPhMeasurementsTabView : UserControl
     {
         // The helper gets the grid before it is handed to the layout selector.
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        Localization.LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+        Localization.LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
         // Without a BaseTabViewModal DataContext, the selector keeps whatever helper it had
         // before.
         if (this.DataContext is BaseTabViewModal viewModel)
@@ -493,6 +500,8 @@ public partial class FiveEasyPlusPhMeasurementsTabView : UserControl
     {
         // The helper gets the grid before it is handed to the layout selector.
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        Localization.LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+        Localization.LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
         // Without a BaseTabViewModal DataContext, the selector keeps whatever helper it had
         // before.
         if (this.DataContext is BaseTabViewModal viewModel)

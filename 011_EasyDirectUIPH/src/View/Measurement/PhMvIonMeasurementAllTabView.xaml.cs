@@ -58,6 +58,8 @@ namespace EasyDirect.UI.PH.View.Measurement
         {
             // Layout user changes
             tabViewHelper.OnGridControlLoaded(sender, e);
+            CyreNia.Localization.LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+            CyreNia.Localization.LocalizationService.Instance.PropertyChanged += LocalizationChanged;
 
             // Set ViewModel property
             if (this.DataContext is BaseTabViewModal viewModel)

@@ -49,6 +49,8 @@ namespace EasyDirect.UI.PH.View.Measurement
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
             if (this.DataContext is BaseTabViewModal viewModal)
             {
                 // Registers this grid's helper with the layout selector. The link is skipped when

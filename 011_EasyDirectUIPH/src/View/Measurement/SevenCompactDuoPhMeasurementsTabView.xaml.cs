@@ -47,6 +47,8 @@ namespace EasyDirect.UI.PH.View.Measurement
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
             if (this.DataContext is BaseTabViewModal viewModal)
             {
                 // Links the layout selector to this grid's helper. This happens only when

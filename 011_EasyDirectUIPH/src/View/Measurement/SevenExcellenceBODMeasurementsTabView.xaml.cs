@@ -47,6 +47,8 @@ namespace EasyDirect.UI.PH.View.Measurement
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
             if (this.DataContext is BaseTabViewModal viewModal)
             {
                 // Hands this grid's helper to the layout selector, but only when DataContext is a

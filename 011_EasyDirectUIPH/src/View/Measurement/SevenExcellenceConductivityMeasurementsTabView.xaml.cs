@@ -48,6 +48,8 @@ namespace EasyDirect.UI.PH.View.Measurement
         private void OnGridControlLoaded(object sender, RoutedEventArgs e)
         {
             this.tabViewHelper.OnGridControlLoaded(sender, e);
+            LocalizationService.Instance.PropertyChanged -= this.LocalizationChanged;
+            LocalizationService.Instance.PropertyChanged += this.LocalizationChanged;
             if (this.DataContext is BaseTabViewModal viewModal)
             {
                 // Lets the layout selector drive this grid's layout. Nothing is linked unless

@@ -48,13 +48,15 @@ public partial class SevenDirectPhVerificationTabView : UserControl
 
     private void OnGridControlUnLoaded(object sender, RoutedEventArgs e)
     {
-        // Removes the handler added in the constructor. Nothing adds it again if the grid reloads.
+        // Removes the handler added in the constructor. Loaded adds it again if the grid reloads.
         LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
     }
 
     private void OnGridControlLoaded(object sender, RoutedEventArgs e)
     {
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         // With a null or other DataContext, the layout selector is not linked to this helper.
         if (this.DataContext is BaseTabViewModal vm)
         {

@@ -54,6 +54,8 @@ public partial class VerificationAllTabView : UserControl
     private void OnGridControlLoaded(object sender, RoutedEventArgs e)
     {
         this.tabViewHelper.OnGridControlLoaded(sender, e);
+        LocalizationService.Instance.PropertyChanged -= LocalizationChanged;
+        LocalizationService.Instance.PropertyChanged += LocalizationChanged;
         // The layout selector gets this helper only when a BaseTabViewModal is the DataContext.
         if (this.DataContext is BaseTabViewModal vm)
         {
