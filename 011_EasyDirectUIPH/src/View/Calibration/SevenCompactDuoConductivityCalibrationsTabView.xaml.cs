@@ -23,9 +23,9 @@ namespace EasyDirect.UI.PH.View.Calibration
         public SevenCompactDuoConductivityCalibrationsTabView()
         {
             InitializeComponent();
-            // Uses the "PhCalibration" key, so this tab shares its stored layout with the pH
-            // calibration tabs.
-            tabViewHelper = new TabViewHelper("PhCalibration");
+            // Uses the "ConductivityCalibration" key, so this tab shares its stored layout with
+            // the conductivity calibration tabs.
+            tabViewHelper = new TabViewHelper("ConductivityCalibration");
             // Stays subscribed until the tree list unloads; the singleton service holds this view
             // until then.
             LocalizationService.Instance.PropertyChanged +=
