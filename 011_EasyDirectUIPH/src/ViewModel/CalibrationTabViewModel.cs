@@ -144,62 +144,67 @@ namespace EasyDirect.UI.PH.ViewModel
 
         /// <summary>
         /// Resets FetchDataDone first so live results arriving during the reload wait for the new
-        /// Calibrations list. The signal is set only when the fetch completes; if a service call
-        /// throws, it stays reset and incoming data waits out the full timeout.
+        /// Calibrations list. The signal is set again when the fetch ends, also when a service
+        /// call throws.
         /// </summary>
         public sealed override void FetchData(IWCFConsumer wcfConsumer)
         {
             FetchDataDone.Reset();
-
-            // fetches ALL the instrument datas from the server db of a particular type - goodish, but could bomb out when the number of test results gets very large
-            List<CalibrationInstrumentDataDto> instrumentDataDtos = new List<CalibrationInstrumentDataDto>();
-
-            IEnumerable<BaseInstrumentDataDto> dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementMode);
-            BaseInstrumentDataDto[] dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
-            if (dtoArray.Any())
+            try
             {
-                // The cast throws InvalidCastException if the service returns any item that is not
-                // a CalibrationInstrumentDataDto.
-                instrumentDataDtos.AddRange(dtoArray.Cast<CalibrationInstrumentDataDto>());
-            }
+                // fetches ALL the instrument datas from the server db of a particular type - goodish, but could bomb out when the number of test results gets very large
+                List<CalibrationInstrumentDataDto> instrumentDataDtos = new List<CalibrationInstrumentDataDto>();
 
-            // Based on mode fetching data for both buffer mode.
-            if (MeasurementMode == MeasurementModes.BufferSet)
-            {
-                dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.BufferSetCheck);
-                dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
+                IEnumerable<BaseInstrumentDataDto> dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementMode);
+                BaseInstrumentDataDto[] dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
                 if (dtoArray.Any())
                 {
+                    // The cast throws InvalidCastException if the service returns any item that is not
+                    // a CalibrationInstrumentDataDto.
                     instrumentDataDtos.AddRange(dtoArray.Cast<CalibrationInstrumentDataDto>());
                 }
 
-                dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.BufferSetCheckSwing);
-                dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
-                if (dtoArray.Any())
+                // Based on mode fetching data for both buffer mode.
+                if (MeasurementMode == MeasurementModes.BufferSet)
                 {
-                    instrumentDataDtos.AddRange(dtoArray.Cast<CalibrationInstrumentDataDto>());
+                    dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.BufferSetCheck);
+                    dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
+                    if (dtoArray.Any())
+                    {
+                        instrumentDataDtos.AddRange(dtoArray.Cast<CalibrationInstrumentDataDto>());
+                    }
+
+                    dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.BufferSetCheckSwing);
+                    dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
+                    if (dtoArray.Any())
+                    {
+                        instrumentDataDtos.AddRange(dtoArray.Cast<CalibrationInstrumentDataDto>());
+                    }
                 }
+                else if (MeasurementMode == MeasurementModes.BufferSetCheck)
+                {
+                    dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.BufferSet);
+                    dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
+                    if (dtoArray.Any())
+                    {
+                        instrumentDataDtos.AddRange(dtoArray.Cast<CalibrationInstrumentDataDto>());
+                    }
+                }
+
+                // A new collection replaces the old one, so anything holding the previous Calibrations
+                // instance stops seeing updates; TreeDataSource is rebuilt below for that reason.
+                Calibrations = new ObservableCollection<CalibrationInstrumentDataDto>(instrumentDataDtos);
+
+                // The old RealTimeSource is disposed before being replaced so it stops tracking the
+                // discarded collection.
+                TreeDataSource?.Dispose();
+                TreeDataSource = new RealTimeSource() { DataSource = Calibrations };
+
             }
-            else if (MeasurementMode == MeasurementModes.BufferSetCheck)
+            finally
             {
-                dtos = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.BufferSet);
-                dtoArray = dtos as BaseInstrumentDataDto[] ?? dtos.ToArray();
-                if (dtoArray.Any())
-                {
-                    instrumentDataDtos.AddRange(dtoArray.Cast<CalibrationInstrumentDataDto>());
-                }
+                FetchDataDone.Set();
             }
-
-            // A new collection replaces the old one, so anything holding the previous Calibrations
-            // instance stops seeing updates; TreeDataSource is rebuilt below for that reason.
-            Calibrations = new ObservableCollection<CalibrationInstrumentDataDto>(instrumentDataDtos);
-
-            // The old RealTimeSource is disposed before being replaced so it stops tracking the
-            // discarded collection.
-            TreeDataSource?.Dispose();
-            TreeDataSource = new RealTimeSource() { DataSource = Calibrations };
-
-            FetchDataDone.Set();
         }
 
         /// <summary>
@@ -379,13 +384,18 @@ namespace EasyDirect.UI.PH.ViewModel
                 // An empty InstrumentId accepts data from any instrument. The InstrumentDataId
                 // check drops results that FetchData already loaded, so a calibration reported
                 // both ways appears once.
-                if ((instrumentDataDto.InstrumentId == InstrumentId || InstrumentId == Guid.Empty) && instrumentDataDto.MeasurementType == MeasurementTypes.Calibration && measurementModeMatches
-                    && !Calibrations.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                if ((instrumentDataDto.InstrumentId == InstrumentId || InstrumentId == Guid.Empty) && instrumentDataDto.MeasurementType == MeasurementTypes.Calibration && measurementModeMatches)
                 {
                     CalibrationInstrumentDataDto calibrationDTO = (CalibrationInstrumentDataDto)instrumentDataDto;
-                    // Calibrations is bound to the grid, so the add is marshalled to the UI
-                    // thread; Invoke blocks this callback until the add has run.
-                    DispatcherHelper.UIDispatcher.Invoke(() => { Calibrations.Add(calibrationDTO); });
+                    // Calibrations is bound to the grid, so the check and the add are marshalled
+                    // to the UI thread; Invoke blocks this callback until the add has run.
+                    DispatcherHelper.UIDispatcher.Invoke(() =>
+                    {
+                        if (!Calibrations.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                        {
+                            Calibrations.Add(calibrationDTO);
+                        }
+                    });
                 }
             }
         }

@@ -101,56 +101,61 @@ namespace EasyDirect.UI.PH.ViewModel
             // Reset blocks OnDataReceivedEvent until the new collection is built, so live records
             // are not added to a list about to be replaced.
             this.FetchDataDone.Reset();
-
-            var measurementInstrumentData = new List<MeasurementInstrumentDataDto>();
-
-            var instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, this.MeasurementMode);
-            var baseInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
-            if (baseInstrumentDataDtos.Any())
+            try
             {
-                measurementInstrumentData.AddRange(baseInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
-            }
+                var measurementInstrumentData = new List<MeasurementInstrumentDataDto>();
 
-            // Curve mode also shows PRecipe and Q records; PRecipe mode also shows Curve records,
-            // but not Q. Records arrive in fetch order, own mode first.
-            if (this.MeasurementMode == MeasurementModes.CurveMeasurement)
-            {
-                instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.PRecipeMeasurement);
-                var measurementInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
-                if (measurementInstrumentDataDtos.Any())
+                var instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, this.MeasurementMode);
+                var baseInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
+                if (baseInstrumentDataDtos.Any())
                 {
-                    measurementInstrumentData.AddRange(measurementInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
+                    measurementInstrumentData.AddRange(baseInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
                 }
 
-                instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.QMeasurement);
-                measurementInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
-                if (measurementInstrumentDataDtos.Any())
+                // Curve mode also shows PRecipe and Q records; PRecipe mode also shows Curve records,
+                // but not Q. Records arrive in fetch order, own mode first.
+                if (this.MeasurementMode == MeasurementModes.CurveMeasurement)
                 {
-                    measurementInstrumentData.AddRange(measurementInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
+                    instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.PRecipeMeasurement);
+                    var measurementInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
+                    if (measurementInstrumentDataDtos.Any())
+                    {
+                        measurementInstrumentData.AddRange(measurementInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
+                    }
+
+                    instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.QMeasurement);
+                    measurementInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
+                    if (measurementInstrumentDataDtos.Any())
+                    {
+                        measurementInstrumentData.AddRange(measurementInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
+                    }
                 }
+                else if (this.MeasurementMode == MeasurementModes.PRecipeMeasurement)
+                {
+                    instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.CurveMeasurement);
+                    var measurementInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
+                    if (measurementInstrumentDataDtos.Any())
+                    {
+                        measurementInstrumentData.AddRange(measurementInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
+                    }
+                }
+
+                // A new collection replaces the old one, so anything bound to the previous instance no
+                // longer sees updates.
+                this.Measurements = new ObservableCollection<MeasurementInstrumentDataDto>(measurementInstrumentData);
+
+                // The previous RealTimeSource is disposed before being replaced so it stops tracking
+                // the discarded collection.
+                this.TreeDataSource?.Dispose();
+                this.TreeDataSource = new RealTimeSource { DataSource = this.Measurements };
+
+                // Set even when all fetches return nothing; an exception above leaves it reset and
+                // live data then waits the full timeout.
             }
-            else if (this.MeasurementMode == MeasurementModes.PRecipeMeasurement)
+            finally
             {
-                instrumentDatas = wcfConsumer.FetchInstrumentData(this.InstrumentId, this.MeasurementType, MeasurementModes.CurveMeasurement);
-                var measurementInstrumentDataDtos = instrumentDatas as BaseInstrumentDataDto[] ?? instrumentDatas.ToArray();
-                if (measurementInstrumentDataDtos.Any())
-                {
-                    measurementInstrumentData.AddRange(measurementInstrumentDataDtos.Cast<MeasurementInstrumentDataDto>());
-                }
+                this.FetchDataDone.Set();
             }
-
-            // A new collection replaces the old one, so anything bound to the previous instance no
-            // longer sees updates.
-            this.Measurements = new ObservableCollection<MeasurementInstrumentDataDto>(measurementInstrumentData);
-
-            // The previous RealTimeSource is disposed before being replaced so it stops tracking
-            // the discarded collection.
-            this.TreeDataSource?.Dispose();
-            this.TreeDataSource = new RealTimeSource { DataSource = this.Measurements };
-
-            // Set even when all fetches return nothing; an exception above leaves it reset and
-            // live data then waits the full timeout.
-            this.FetchDataDone.Set();
         }
 
         /// <summary>
@@ -282,12 +287,18 @@ namespace EasyDirect.UI.PH.ViewModel
                 if ((instrumentDataDto.InstrumentId == this.InstrumentId ||
                     this.InstrumentId == Guid.Empty) &&
                     phBaseInstrumentDataDto.MeasurementType == MeasurementTypes.Measurement &&
-                    isCorrectMeasurementMode &&
-                    !this.Measurements.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                    isCorrectMeasurementMode)
                 {
                     var measurmentDTO = (MeasurementInstrumentDataDto)instrumentDataDto;
-                    // Invoke is synchronous, so the next record's duplicate check sees this add.
-                    UI.Common.Helper.DispatcherHelper.UIDispatcher.Invoke(() => { this.Measurements.Add(measurmentDTO); });
+                    // The check and the add run together on the UI thread, and Invoke is
+                    // synchronous, so the next record's duplicate check sees this add.
+                    UI.Common.Helper.DispatcherHelper.UIDispatcher.Invoke(() =>
+                    {
+                        if (!this.Measurements.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                        {
+                            this.Measurements.Add(measurmentDTO);
+                        }
+                    });
                 }
             }
         }

@@ -130,42 +130,48 @@ namespace EasyDirect.UI.PH.ViewModel
             // Cleared first so that OnDataReceivedEvent waits while Calibrations is being rebuilt,
             // and set again only after the new collection and tree source are in place.
             FetchDataDone.Reset();
-            var resData = new List<MultiMethodCalibrationDataDto>();
-            var instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementMode);
-            var baseInstrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
-            if (baseInstrumentDataDtos.Any()) resData.AddRange(baseInstrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
-            // A Selective tab also shows Automatic and Manual records, and an Automatic tab also
-            // shows Selective records, so their lists are merged here in that order.
-            if (MeasurementMode == MeasurementModes.Selective)
+            try
             {
-                instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.Automatic);
-                var instrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
-                if (instrumentDataDtos.Any())
+                var resData = new List<MultiMethodCalibrationDataDto>();
+                var instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementMode);
+                var baseInstrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
+                if (baseInstrumentDataDtos.Any()) resData.AddRange(baseInstrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
+                // A Selective tab also shows Automatic and Manual records, and an Automatic tab also
+                // shows Selective records, so their lists are merged here in that order.
+                if (MeasurementMode == MeasurementModes.Selective)
                 {
-                    resData.AddRange(instrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
+                    instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.Automatic);
+                    var instrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
+                    if (instrumentDataDtos.Any())
+                    {
+                        resData.AddRange(instrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
+                    }
+                    instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.Manual);
+                    instrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
+                    if (instrumentDataDtos.Any())
+                    {
+                        resData.AddRange(instrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
+                    }
                 }
-                instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.Manual);
-                instrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
-                if (instrumentDataDtos.Any())
+                else if (MeasurementMode == MeasurementModes.Automatic)
                 {
-                    resData.AddRange(instrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
+                    instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.Selective);
+                    var instrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
+                    if (instrumentDataDtos.Any())
+                    {
+                        resData.AddRange(instrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
+                    }
                 }
+                // Calibrations is replaced, not cleared, and the old RealTimeSource is disposed before
+                // a new one wraps the new collection, so the tree never stays bound to the old list.
+                Calibrations = new ObservableCollection<MultiMethodCalibrationDataDto>(resData);
+                TreeDataSource?.Dispose();
+                TreeDataSource = new RealTimeSource { DataSource = Calibrations };
             }
-            else if (MeasurementMode == MeasurementModes.Automatic)
+            finally
             {
-                instrumentdata = wcfConsumer.FetchInstrumentData(InstrumentId, MeasurementType, MeasurementModes.Selective);
-                var instrumentDataDtos = instrumentdata as BaseInstrumentDataDto[] ?? instrumentdata.ToArray();
-                if (instrumentDataDtos.Any())
-                {
-                    resData.AddRange(instrumentDataDtos.Select(CastToMultiCalibrationDataDto()));
-                }
+                FetchDataDone.Set();
             }
-            // Calibrations is replaced, not cleared, and the old RealTimeSource is disposed before
-            // a new one wraps the new collection, so the tree never stays bound to the old list.
-            Calibrations = new ObservableCollection<MultiMethodCalibrationDataDto>(resData);
-            TreeDataSource?.Dispose();
-            TreeDataSource = new RealTimeSource { DataSource = Calibrations };
-            FetchDataDone.Set();
         }
 
         /// <summary>
@@ -350,15 +356,20 @@ namespace EasyDirect.UI.PH.ViewModel
                 // records that are not calibrations, records from another mode, and records
                 // already listed, so repeated events add nothing twice.
                 if (instrumentDataDto.InstrumentId != InstrumentId && InstrumentId != Guid.Empty ||
-                    instrumentDataDto.MeasurementType != MeasurementTypes.Calibration || !measurementModeMatched ||
-                    Calibrations.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                    instrumentDataDto.MeasurementType != MeasurementTypes.Calibration || !measurementModeMatched)
                 {
                     continue;
                 }
                 var calibrationDTO = CastToMultiCalibrationDataDto().Invoke(instrumentDataDto);
-                // Calibrations is bound to the UI, so the add is marshalled through the dispatcher
-                // instead of being done on the event thread.
-                base.DispatcherHelperInstance.Invoke(() => Calibrations.Add(calibrationDTO));
+                // Calibrations is bound to the UI, so the duplicate check and the add are
+                // marshalled through the dispatcher instead of being done on the event thread.
+                base.DispatcherHelperInstance.Invoke(() =>
+                {
+                    if (!Calibrations.Any(dto => dto.InstrumentDataId.Equals(instrumentDataDto.InstrumentDataId)))
+                    {
+                        Calibrations.Add(calibrationDTO);
+                    }
+                });
             }
         }
     }
