@@ -38,8 +38,8 @@ namespace EasyDirect.Framework.PH.Database
         /// </summary>
         public PhInstrumentDbContext DatabaseContext {
             // Entry assembly is null when the code runs under a unit test host, so the injected
-            // test context is returned; otherwise every read of this property creates a new
-            // context, and each caller disposes the one it gets.
+            // test context is returned and stays with its owner; otherwise every read of this
+            // property creates a new context, and each caller disposes the one it gets.
             get { return Assembly.GetEntryAssembly() == null ? databaseTestContext : new PhInstrumentDbContext(); }
         }
 
@@ -107,7 +107,8 @@ namespace EasyDirect.Framework.PH.Database
             ContractChecks.Requires<EasyDirectFatalException>(!instrumentId.Equals(Guid.Empty),
                 "instrumentId is Empty");
 
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             {
                 return context.PhInstrumentDatas
                     .AsNoTracking()
@@ -137,7 +138,8 @@ namespace EasyDirect.Framework.PH.Database
             ContractChecks.Requires<EasyDirectFatalException>(filterParameters != null,
                 "filterParameters is null");
 
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             {
                 // A null filter expression means no filter applies, and the query then runs on the
                 // instrument, type and mode only.
@@ -198,7 +200,8 @@ namespace EasyDirect.Framework.PH.Database
             // using below reads the property again and gets its own instance.
             ContractChecks.Requires<EasyDirectFatalException>(DatabaseContext.Database != null,
                 "DatabaseContext.Database is null");
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             using (var transaction = context.Database.BeginTransaction())
             {
                 EasyDirectException dbException = null;
@@ -260,7 +263,8 @@ namespace EasyDirect.Framework.PH.Database
                 // nothing is written.
                 return instrumentDataValidationResults;
             }
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             using (var transaction = context.Database.BeginTransaction())
             {
                 EasyDirectException dbException = null;
@@ -332,7 +336,8 @@ namespace EasyDirect.Framework.PH.Database
             {
                 return instrumentDataValidationResults;
             }
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             using (var transaction = context.Database.BeginTransaction())
             {
                 EasyDirectException dbException = null;
@@ -390,7 +395,8 @@ namespace EasyDirect.Framework.PH.Database
         /// <param name="instrumentId">The instrument id.</param>
         public void DeleteInstrumentData(Guid instrumentId)
         {
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             {
                 // Rows are loaded before deleting because RemoveRange needs tracked entities;
                 // every matching row is loaded into memory first.
@@ -460,7 +466,8 @@ namespace EasyDirect.Framework.PH.Database
             // per query; 2500 ids take three passes (1000, 1000, 500).
             var pageSize = 1000;
             var skipCount = 0;
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             {
                 while (skipCount < totalCount)
                 {
@@ -533,7 +540,8 @@ namespace EasyDirect.Framework.PH.Database
         /// <param name="measurementType">Type of the measurement.</param>
         public void DeleteInstrumentData(Guid instrumentDataId, MeasurementTypes measurementType)
         {
-            using (var context = DatabaseContext)
+            var context = DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             {
                 // A record is removed only when both its id and measurement type match; a mismatch
                 // leaves it untouched without error.

@@ -75,7 +75,8 @@ namespace EasyDirect.Framework.PH.Database
             {
                 lock (DBLockObject)
                 {
-                    using (var context = this.DatabaseContext)
+                    var context = this.DatabaseContext;
+                    using (context != databaseTestContext ? context : null)
                     {
                         // The rows are read without change tracking. An object returned from here
                         // is detached, so edits to it are only stored by passing it back to
@@ -139,7 +140,8 @@ namespace EasyDirect.Framework.PH.Database
             // serialises database access across every instance of this class in the process.
             lock (DBLockObject)
             {
-                using (var context = this.DatabaseContext)
+                var context = this.DatabaseContext;
+                using (context != databaseTestContext ? context : null)
                 {
                     using (var transaction = context.Database.BeginTransaction())
                     {
@@ -224,7 +226,8 @@ namespace EasyDirect.Framework.PH.Database
             {
                 lock (DBLockObject)
                 {
-                    using (var context = this.DatabaseContext)
+                    var context = this.DatabaseContext;
+                    using (context != databaseTestContext ? context : null)
                     {
                         var queries = context.AutoExportStatusDatas.AsNoTracking();
                         // The status id is looked up directly, with no default-row fallback. The
@@ -277,7 +280,8 @@ namespace EasyDirect.Framework.PH.Database
             {
                 lock (DBLockObject)
                 {
-                    using (var context = this.DatabaseContext)
+                    var context = this.DatabaseContext;
+                    using (context != databaseTestContext ? context : null)
                     {
                         var queries = context.AutoExportStatusDatas.AsNoTracking();
                         // With several status rows for one instrument, FirstOrDefault returns one
@@ -329,7 +333,8 @@ namespace EasyDirect.Framework.PH.Database
             {
                 lock (DBLockObject)
                 {
-                    using (var context = this.DatabaseContext)
+                    var context = this.DatabaseContext;
+                    using (context != databaseTestContext ? context : null)
                     {
                         // ToList runs the query while the context is still open. Returning the
                         // bare query would fail once the using block disposes the context. The
@@ -380,7 +385,8 @@ namespace EasyDirect.Framework.PH.Database
 
             lock (DBLockObject)
             {
-                using (var context = this.DatabaseContext)
+                var context = this.DatabaseContext;
+                using (context != databaseTestContext ? context : null)
                 {
                     using (var transaction = context.Database.BeginTransaction())
                     {
@@ -456,7 +462,8 @@ namespace EasyDirect.Framework.PH.Database
         {
             // The record is found and removed through the same context. Removal needs an entity
             // tracked by that context, so the lookup here is not AsNoTracking.
-            using (var context = this.DatabaseContext)
+            var context = this.DatabaseContext;
+            using (context != databaseTestContext ? context : null)
             {
                 // Only the first matching record is removed. Any further records for the same
                 // instrument stay in place.
