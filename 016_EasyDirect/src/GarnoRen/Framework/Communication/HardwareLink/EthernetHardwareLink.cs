@@ -350,8 +350,8 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 
 		public bool EthSend(byte[] data) {
 			if(this.Send(socketClient, data)) {
-				// Waits with no timeout, so a send whose callback never fires or throws blocks the
-				// caller here.
+				// Waits with no timeout; SendCallback signals also when the send fails, so only a
+				// callback that never fires blocks the caller here.
 				sendDone.Wait();
 				sendDone.Reset();
 				return true;  //We sent something ok.
@@ -392,9 +392,6 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 			try {
 				ISocket socket = (ISocket)ar.AsyncState;
 				socket.EndSend(ar);
-
-				// Not reached when EndSend throws, so the waiting EthSend is not released in that
-				// case.
 				sendDone.Set(); // set ManualResetEvent as signaled
 			} catch(SocketException sex) {
 				ex = new EasyDirectException("Unable to write data to socket \"" + this.connectionParameters.IpAddress + ":" + this.connectionParameters.Port + "\". An error occurred when attempting to access the socket.", sex);
@@ -408,9 +405,9 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 
 			if(ex != null) {
 				Logger.LogError(ex);
-				// Thrown on the thread-pool thread that runs the callback, not to the caller of
-				// EthSend.
-				throw ex;
+				// The failure is only logged on the thread-pool thread that runs the callback, and
+				// the waiting EthSend is released.
+				sendDone.Set();
 			}
 		}
 
