@@ -196,7 +196,13 @@ namespace EasyDirect.Common.Utility
             }
         }
 
-        private static bool AppliesToCurrentIdentity(IdentityReference identity)
+        /// <summary>
+        /// Determines whether an access rule's identity is the current process identity or one of
+        /// its groups.
+        /// </summary>
+        /// <param name="identity">The identity of the rule.</param>
+        /// <returns>True, if the rule applies to the current process; otherwise false.</returns>
+        public static bool AppliesToCurrentIdentity(IdentityReference identity)
         {
             using (var current = WindowsIdentity.GetCurrent())
             {

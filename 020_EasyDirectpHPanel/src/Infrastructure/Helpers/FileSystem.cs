@@ -6,6 +6,7 @@ namespace EasyDirectpH_Panel.Infrastructure.Helpers
     using System.IO;
     using System.Security.AccessControl;
     using System.Security.Principal;
+    using EasyDirect.Common.Utility;
     using EasyDirectpH_Panel.Properties;
 
     /// <summary>
@@ -369,6 +370,12 @@ namespace EasyDirectpH_Panel.Infrastructure.Helpers
             foreach (FileSystemAccessRule
                 accessRule in rules)
             {
+                // Only rules for the current process identity or its groups count.
+                if (!AccessPermissionHelper.AppliesToCurrentIdentity(accessRule.IdentityReference))
+                {
+                    continue;
+                }
+
                 if ((FileSystemRights.Write &
                      accessRule.FileSystemRights) == FileSystemRights.Write)
                 {
