@@ -128,16 +128,18 @@ namespace EasyDirect.PH.BusinessObjects
 
     public override object Clone()
     {
-      // The copy gets the constructor's timeouts and prefix instead of this object's, and
-      // InstrumentId is not copied.
+      // The copy gets the constructor's prefix instead of this object's.
       return new SerialPortSettings()
       {
+        InstrumentId = InstrumentId,
         ComPort = ComPort,
         BaudRate = BaudRate,
         DataBits = DataBits,
         Parity = Parity,
         StopBit = StopBit,
         HandShakeMode = HandShakeMode,
+        ReadTimeout = ReadTimeout,
+        WriteTimeout = WriteTimeout,
         EndOfLine = EndOfLine
       };
     }
@@ -226,11 +228,15 @@ namespace EasyDirect.PH.BusinessObjects
 
     public override object Clone()
     {
+      // The prefix is not copied.
       return new EthernetSettings
       {
+        InstrumentId = InstrumentId,
         IpAddress = IpAddress,
         Port = Port,
         SourceEthernetCard = SourceEthernetCard,
+        ReadTimeout = ReadTimeout,
+        WriteTimeout = WriteTimeout,
         EndOfLine = EndOfLine
       };
     }
