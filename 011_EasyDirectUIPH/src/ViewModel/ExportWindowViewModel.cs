@@ -190,9 +190,7 @@ namespace EasyDirect.UI.PH.ViewModel
         /// </returns>
         private bool CanExecuteOkCommand()
         {
-            // Writes the field directly, so no change notification is raised. The command is
-            // always enabled.
-            this.dialogResult = false;
+            // The command is always enabled.
             return true;
         }
 
