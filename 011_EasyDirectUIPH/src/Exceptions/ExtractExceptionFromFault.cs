@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 
@@ -65,9 +66,9 @@ namespace EasyDirect.UI.PH.Exceptions
         /// </summary>
         private static string ExtractFailureExceptionMessage(MessageFault fault, string msg)
         {
-            // The detail is deserialized again for each failure list; a null list would throw
-            // here.
-            foreach (var connectivity in fault.GetDetail<FailureFault>().ConnectivityFailures)
+            // The detail is deserialized again for each failure list; a null list counts as
+            // empty.
+            foreach (var connectivity in fault.GetDetail<FailureFault>().ConnectivityFailures ?? new List<ConnectivityFailure>())
             {
                 // Failure types with no case here add nothing to the message.
                 switch (connectivity.FailureType)
@@ -107,7 +108,7 @@ namespace EasyDirect.UI.PH.Exceptions
                         break;
                 }
             }
-            foreach (var validation in fault.GetDetail<FailureFault>().ValidationFailures)
+            foreach (var validation in fault.GetDetail<FailureFault>().ValidationFailures ?? new List<ValidationFailure>())
             {
                 switch (validation.FailureType)
                 {
@@ -122,7 +123,7 @@ namespace EasyDirect.UI.PH.Exceptions
                         break;
                 }
             }
-            foreach (var update in fault.GetDetail<FailureFault>().UpdateFailures)
+            foreach (var update in fault.GetDetail<FailureFault>().UpdateFailures ?? new List<UpdateFailure>())
             {
                 switch (update.FailureType)
                 {
@@ -134,7 +135,7 @@ namespace EasyDirect.UI.PH.Exceptions
                         break;
                 }
             }
-            foreach (var sync in fault.GetDetail<FailureFault>().SyncFailures)
+            foreach (var sync in fault.GetDetail<FailureFault>().SyncFailures ?? new List<SyncFailure>())
             {
                 switch (sync.FailureType)
                 {
