@@ -13,7 +13,7 @@ namespace EasyDirect.Framework.PH.Parsers.CommonNodes
         /// The number part may be empty or just a point, so "Slope[%]: %" still matches with an
         /// empty value.
         /// </summary>
-        private const string SlopePercentageRegex = @"^(?<SLOPE>(?i:slope)\[%\]:)\s*(?<SLOPEVAL>[+-]?\d*[.]\d*|[+-]?\d*)\s*(?<Unit>%)";
+        private const string SlopePercentageRegex = @"^(?<SLOPE>(?i:slope)\[%\]:)\s*(?<SLOPEVAL>[+-]?\d*[\.,]\d*|[+-]?\d*)\s*(?<Unit>%)";
 
         internal override BaseNode ProcessAndReturnNextNode(string receivedResult, ParsedData parsedData)
         {

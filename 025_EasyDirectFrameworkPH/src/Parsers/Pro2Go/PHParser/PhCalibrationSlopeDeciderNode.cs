@@ -31,7 +31,7 @@ namespace EasyDirect.Framework.PH.Parsers.Pro2Go.PHParser
         /// <summary>
         /// The regex to identify whether it is a Slope 
         /// </summary>
-        private const string SlopeRegex = @"^(?<SLOPE_ABS>(?i:slope:))\s*(?<SLOPEVAL>[+-]?\d*[.]\d*|[+-]?\d*)(?<Unit>.*)";
+        private const string SlopeRegex = @"^(?<SLOPE_ABS>(?i:slope:))\s*(?<SLOPEVAL>[+-]?\d*[\.,]\d*|[+-]?\d*)(?<Unit>.*)";
 
         /// <summary>
         /// The buffer ID is a single digit, so only buffers 1 to 9 can take a slope through this

@@ -16,7 +16,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.DissolvedOxygenParser
         /// Captures the number after "slope[%]:", which is followed by a percent sign. The number
         /// may be an empty string.
         /// </summary>
-        private const string SlopePercentageRegex = @"^(?<SLOPE>(?i:slope)\[%\]:)\s*(?<SLOPEVAL>[+-]?\d*[.]\d*|[+-]?\d*)\s*(?<Unit>%)";
+        private const string SlopePercentageRegex = @"^(?<SLOPE>(?i:slope)\[%\]:)\s*(?<SLOPEVAL>[+-]?\d*[\.,]\d*|[+-]?\d*)\s*(?<Unit>%)";
 
         internal override BaseNode ProcessAndReturnNextNode(string receivedResult, ParsedData parsedData)
         {

@@ -19,7 +19,7 @@ namespace EasyDirect.Framework.PH.Parsers.Seven2GoParser.PHParser
         /// Matches a "Slope:" line; the value part may be empty, so a bare "Slope:" with only a
         /// unit still matches.
         /// </summary>
-        private const string SlopeRegex = "^(?<SLOPE_ABS>(?i:slope:))\\s*(?<SLOPEVAL>[+-]?\\d*[.]\\d*|[+-]?\\d*)(?<Unit>.*)";
+        private const string SlopeRegex = "^(?<SLOPE_ABS>(?i:slope:))\\s*(?<SLOPEVAL>[+-]?\\d*[\\.,]\\d*|[+-]?\\d*)(?<Unit>.*)";
 
         /// <summary>
         /// Matches a per-buffer slope line such as "S.(B1-B2): 98.5 %"; the digit captured as ID

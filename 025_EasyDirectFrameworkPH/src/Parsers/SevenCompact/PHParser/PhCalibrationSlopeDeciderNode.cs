@@ -17,7 +17,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenCompact.PHParser
 		/// SLOPEVAL may match an empty string or a lone ".", so a line reading just "Slope:" still
 		/// passes.
 		/// </summary>
-		private const string SlopeRegex = "^(?<SLOPE_ABS>(?i:slope:))\\s*(?<SLOPEVAL>[+-]?\\d*[.]\\d*|[+-]?\\d*)(?<Unit>.*)";
+		private const string SlopeRegex = "^(?<SLOPE_ABS>(?i:slope:))\\s*(?<SLOPEVAL>[+-]?\\d*[\\.,]\\d*|[+-]?\\d*)(?<Unit>.*)";
 		/// <summary>
 		/// Matches pair-slope lines like "S.(B1-B2): 98.5 %"; ID is the second buffer of the pair,
 		/// so the slope is stored on that buffer.
