@@ -93,6 +93,16 @@ namespace EasyDirect.Tests.Export
     }
 
     [Fact]
+    public void CsvExportQuotesAValueThatHoldsTheDelimiter()
+    {
+      var record = new MeasurementInstrumentDataDto { Result = "7.01", SampleId = "River, inlet" };
+      Export(ExportType.Csv, PhInstrumentType.SevenCompact, (MeasurementModes.Ph, MeasurementTypes.Measurement), Stamp(record, MeasurementModes.Ph, MeasurementTypes.Measurement));
+
+      string row = File.ReadAllLines(Directory.GetFiles(folder).Single(), Encoding.Unicode)[1];
+      Assert.Contains(",\"River, inlet\",", row);
+    }
+
+    [Fact]
     public void CalibrationChildrenFollowTheirParentOrderedByBufferValue()
     {
       var parent = Stamp(new CalibrationInstrumentDataDto { Slope = "98.5" }, MeasurementModes.Ph, MeasurementTypes.Calibration);

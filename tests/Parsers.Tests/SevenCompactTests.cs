@@ -71,6 +71,35 @@ namespace EasyDirect.Tests.Parsers
     }
 
     [Fact]
+    public void DuoPhCalibrationKeepsADecimalCommaSlope()
+    {
+      var batch = Assert.Single(Printout.Parse(
+        "SevenCompactDuo S213",
+        "05-Jan-2024",
+        "10:30",
+        "InLab Expert Pro",
+        "B123456789",
+        "SevenCompact Duo S213",
+        "B987654321",
+        "B1: 4.01 pH",
+        "mV1: 165.2 mV",
+        "Temp.1: 25.0 °C ATC",
+        "B2: 7.00 pH",
+        "mV2: -3.5 mV",
+        "Temp.2: 24.9 °C ATC",
+        "Slope: 98,5 %",
+        "Slope[%]: 98,5 %",
+        "Offset: -3.5 mV",
+        "Linear",
+        "Auto EP Strict",
+        "User 1"));
+
+      var calibration = Assert.IsType<CalibrationInstrumentData>(batch.Last());
+      Assert.Equal("4.01; 7.00", calibration.BufferStandardValue);
+      Assert.Equal("98,5", calibration.Slope);
+    }
+
+    [Fact]
     public void DuoConductivityIntervalRowsAreSavedWithTheirMeasurement()
     {
       var batch = Assert.Single(Printout.Parse(

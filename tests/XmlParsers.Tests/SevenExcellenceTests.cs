@@ -69,6 +69,25 @@ namespace EasyDirect.Tests.XmlParsers
   </ResultMessage>
 </Telegram>";
 
+    private const string DecimalResult =
+@"<Telegram xmlns=""LancePlatform"">
+  <ResultMessage>
+    <rackid>1</rackid>
+    <slotid>--</slotid>
+    <groupid>MEASTYPE1:MEASURE1</groupid>
+    <unitstring>mmol/L</unitstring>
+    <unit>0</unit>
+    <precision>2</precision>
+    <result>
+      <DecimalResult>
+        <timestamp>2024-03-05T10:15:42</timestamp>
+        <state>eDecimalResultState_Valid</state>
+        <value>12.5</value>
+      </DecimalResult>
+    </result>
+  </ResultMessage>
+</Telegram>";
+
     // A BCV method (method type code 11) with one blank bottle.
     private const string BcvMethod =
 @"<Telegram xmlns=""LancePlatform"">
@@ -168,9 +187,24 @@ namespace EasyDirect.Tests.XmlParsers
       Assert.Equal(new DateTime(2024, 3, 5, 10, 16, 0), measurement.MeasurementDateTime);
     }
     [Fact]
-    public void BcvBlankBottleIsStoredAsBodRecordAtTheEndOfTheMethod()
+    public void DecimalResultIsStoredWithItsValueAndUnit()
     {
-      var batch = Assert.Single(Telegrams.Parse(Model, BcvMethod, BcvBlankResult, EndOfMethod));
+      var batch = Assert.Single(Telegrams.Parse(Model, PhMethod, DecimalResult, EndOfMethod));
+
+      var measurement = Assert.IsType<MultiMethodMeasurementData>(Assert.Single(batch));
+      Assert.Equal("12.5", measurement.Result);
+      Assert.Equal("mmol/L", measurement.ResultUnit);
+    }
+
+    [Theory]
+    [InlineData("<follow />")]
+    [InlineData("")]
+    public void BcvBlankBottleIsStoredAsBodRecordAtTheEndOfTheMethod(string follow)
+    {
+      // A base-only result may carry no follow element at all.
+      var result = BcvBlankResult.Replace("<follow />", follow);
+
+      var batch = Assert.Single(Telegrams.Parse(Model, BcvMethod, result, EndOfMethod));
 
       var bottle = Assert.IsType<MultiMethodMeasurementData>(Assert.Single(batch));
       Assert.Equal(MeasurementModes.Bod, bottle.MeasurementMode);
