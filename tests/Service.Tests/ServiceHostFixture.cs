@@ -25,12 +25,12 @@ namespace EasyDirect.Tests.Service
             var testFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             var configuration = Path.GetFileName(testFolder);
             var root = testFolder;
-            while (!Directory.Exists(Path.Combine(root, "015_EasyDirectServicePHHost")))
+            while (!Directory.Exists(Path.Combine(root, "EasyDirect.Service.PH.Host")))
             {
                 root = Path.GetDirectoryName(root);
             }
 
-            var hostOutput = Path.Combine(root, "015_EasyDirectServicePHHost", "bin", configuration);
+            var hostOutput = Path.Combine(root, "EasyDirect.Service.PH.Host", "bin", configuration);
             this.Folder = Path.Combine(Path.GetTempPath(), "easydirect-service-" + Guid.NewGuid().ToString("N"));
             this.ServiceFolder = Path.Combine(this.Folder, "service");
             CopyFolder(hostOutput, this.ServiceFolder);
