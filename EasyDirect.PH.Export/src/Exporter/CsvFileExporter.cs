@@ -23,6 +23,11 @@ namespace EasyDirect.PH.Export.Exporter
     public class CsvFileExporter
     {
         /// <summary>
+        /// Besides the delimiter, a value holding one of these characters is quoted.
+        /// </summary>
+        private static readonly char[] CharactersToQuote = { '"', '\r', '\n' };
+
+        /// <summary>
         /// Event to notify export progress changed.
         /// </summary>
         public event EventHandler<ExportProgressEventArgs> ExportProgressChanged;
@@ -491,7 +496,7 @@ namespace EasyDirect.PH.Export.Exporter
                 {
                     string value = parameter.ToString() ?? string.Empty;
                     if ((delimiter.Length > 0 && value.Contains(delimiter)) ||
-                        value.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0)
+                        value.IndexOfAny(CharactersToQuote) >= 0)
                     {
                         value = "\"" + value.Replace("\"", "\"\"") + "\"";
                     }
