@@ -353,8 +353,8 @@ namespace EasyDirect.UI.PH.ViewModel
                 // processing goes on anyway.
                 FetchDataDone.Wait(TimeSpan.FromSeconds(30));
                 // Skips records for another instrument (unless this tab has no InstrumentId),
-                // records that are not calibrations, records from another mode, and records
-                // already listed, so repeated events add nothing twice.
+                // records that are not calibrations and records from another mode; records already
+                // listed are skipped on the dispatcher below, so repeated events add nothing twice.
                 if (instrumentDataDto.InstrumentId != InstrumentId && InstrumentId != Guid.Empty ||
                     instrumentDataDto.MeasurementType != MeasurementTypes.Calibration || !measurementModeMatched)
                 {
