@@ -44,14 +44,15 @@ namespace Tray.Tests
         public INotificationpHCallBack Subscriber { get; }
 
         /// <summary>
-        /// Runs the action and waits for the view model to raise PropertyChanged for the property.
+        /// Runs the action and waits for the view model to raise PropertyChanged for the property,
+        /// with the condition, if one is given, true when it is raised.
         /// </summary>
-        public bool RaisesChange(string propertyName, Action action)
+        public bool RaisesChange(string propertyName, Action action, Func<bool> condition = null)
         {
             var changed = new ManualResetEventSlim();
             PropertyChangedEventHandler handler = (s, e) =>
             {
-                if (e.PropertyName == propertyName)
+                if (e.PropertyName == propertyName && (condition == null || condition()))
                 {
                     changed.Set();
                 }

@@ -51,7 +51,12 @@ namespace Tray.Tests
         public void ConnectionCallbacksShowConnectedAndDisconnectedNotices()
         {
             var run = new TrayRun();
-            Assert.True(run.RaisesChange("Message", () => run.Subscriber.InstrumentConnectionChanged(Instrument(ConnectionStates.Connected))));
+
+            // ShowNotification makes the balloon visible last: wait for that, as the notice timer only hides it.
+            Assert.True(run.RaisesChange(
+                "BallonVisibility",
+                () => run.Subscriber.InstrumentConnectionChanged(Instrument(ConnectionStates.Connected)),
+                () => run.ViewModel.BallonVisibility == Visibility.Visible));
             Assert.Equal(string.Format(Texts.Resource0043, "Lab meter"), run.ViewModel.Message);
             Assert.Equal(InfoImage, run.ViewModel.ImagePath);
             Assert.Equal(Visibility.Visible, run.ViewModel.BallonVisibility);
