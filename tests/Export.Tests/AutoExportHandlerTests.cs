@@ -27,7 +27,10 @@ namespace EasyDirect.Tests.Export
   /// Auto export (025 AutoExportHandler over 023): what the service writes to the auto export folder when
   /// data arrives and on its schedule, and the status it saves and reports. The database and the session
   /// container are played by the fakes below; instrument types come from the real PhInstrumentFactory.
+  /// Not run beside ExportHandlerTests: the logger makes its folder below Public on its first use, and
+  /// that may be the folder Dispose deletes.
   /// </summary>
+  [Collection("Export")]
   public class AutoExportHandlerTests : IDisposable
   {
     private readonly string folder = Path.Combine(Path.GetTempPath(), "ed-autoexport-" + Guid.NewGuid().ToString("N"));

@@ -22,6 +22,7 @@ namespace EasyDirect.Tests.Export
   /// Manual and auto export (023): records of each kind written through ExportHandler to CSV and to an
   /// Excel workbook, read back from the files.
   /// </summary>
+  [Collection("Export")]
   public class ExportHandlerTests : IDisposable
   {
     private static readonly DateTime When = new DateTime(2024, 3, 5, 9, 7, 3);
