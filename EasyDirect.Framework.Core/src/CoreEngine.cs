@@ -369,7 +369,7 @@ namespace EasyDirect.Framework.Core
                 InstrumentBase newInstrument = this.InstrumentFactory.CreateInstrument(instrumentType, detectedInstrumentConfiguration);
                 
                 // Here verification runs before the duplicate check, the reverse of AddInstrument,
-                // so a duplicate device is still contacted once.
+                // so a duplicate device is still contacted once and then disconnected again.
                 if (!newInstrument.VerifyInstrument())
                 {
                     newInstrument.Disconnect();
@@ -378,6 +378,7 @@ namespace EasyDirect.Framework.Core
 
                 if (this.SessionContainer.IsInstrumentAlreadyConfigured(EasyDirect.Common.Enums.InstrumentType.InstrumentpH, detectedInstrumentConfiguration))
                 {
+                    newInstrument.Disconnect();
                     throw new FailureException(new ConnectivityFailure(ConnectivityFailureType.InstrumentAlreadyExits, string.Empty));
                 }
 
@@ -414,18 +415,16 @@ namespace EasyDirect.Framework.Core
             // To get Instrument name with default model number. eg: "Seven Compact S220" => "Seven Compact"
             string friendlyName = GetInstrumentNameWithModelNumber(instrumentData);
             
-            // A match needs the same InstrumentData and a stored name that equals the base name
-            // once its last two characters are cut off, which fits a name of the form base, space,
-            // one digit. Example: "X Y 3" with base "X Y" matches, while "X Y 12" does not,
-            // because cutting two characters leaves "X Y ".
-            IEnumerable<EasyDirect.PH.ServiceContracts.DataContracts.InstrumentConfigurationDto> instrumentsWithSameName = Instruments.Where(instrument => instrument.Details.InstrumentData == instrumentData && instrument.Details.InstrumentFriendlyName.Length >= 2 && instrument.Details.InstrumentFriendlyName.Substring(0, instrument.Details.InstrumentFriendlyName.Length - 2) == friendlyName);
+            // A match needs the same InstrumentData and a stored name of the form base, space,
+            // number. Example: "X Y 3" and "X Y 12" with base "X Y" both match.
+            IEnumerable<EasyDirect.PH.ServiceContracts.DataContracts.InstrumentConfigurationDto> instrumentsWithSameName = Instruments.Where(instrument => instrument.Details.InstrumentData == instrumentData && instrument.Details.InstrumentFriendlyName.StartsWith(friendlyName + " ", StringComparison.Ordinal));
             int count = 0;
             if (instrumentsWithSameName.Any())
             {
                 // The text after the base name is parsed. For "X Y 3" that is " 3", and
-                // int.TryParse accepts the leading space, giving 3. If parsing fails, count
-                // becomes 0. Only the last match in enumeration order is used.
-                int.TryParse(instrumentsWithSameName.Last().Details.InstrumentFriendlyName.Substring(friendlyName.Length), out count);
+                // int.TryParse accepts the leading space, giving 3. A name that does not parse
+                // counts as 0. The highest number is used, as the list comes in no fixed order.
+                count = instrumentsWithSameName.Max(instrument => int.TryParse(instrument.Details.InstrumentFriendlyName.Substring(friendlyName.Length), out int number) ? number : 0);
             }
 
             // With no match the result is base plus " 1". After "X Y 3" it is "X Y 4".

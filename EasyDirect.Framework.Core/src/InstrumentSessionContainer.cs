@@ -156,12 +156,11 @@ namespace EasyDirect.Framework.Core
 
             var instrumentconfiguration = instrumentBase.InstrumentConfig;
             // The configuration is saved first. Any validation result means the instrument is
-            // neither subscribed nor added to the session, and the caller gets no indication of
-            // this.
+            // neither subscribed nor added to the session, and the caller gets an exception.
             var validationResults = this.mainDatabaseDao.AddInstrumentConfiguration(instrumentconfiguration);
             if (validationResults.Any())
             {
-                return;
+                throw new EasyDirectException(@"The instrument configuration failed validation and was not saved :" + instrumentType);
             }
 
             instrumentBase.InstrumentConnectionChanged += this.OnInstrumentConnectionChanged;

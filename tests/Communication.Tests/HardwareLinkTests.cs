@@ -95,6 +95,35 @@ namespace EasyDirect.Tests.Communication
       }
     }
 
+    [Fact]
+    public void EthernetBinaryReplyArrivesWithOnlyTheBytesReceived()
+    {
+      var listener = new TcpListener(IPAddress.Loopback, 0);
+      listener.Start();
+      try
+      {
+        var settings = new EthernetSettings { IpAddress = "127.0.0.1", Port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString(), DataMode = EasyDirect.Common.Enums.DataMode.Binary };
+        using (IHardwareLink link = new HardwareLinkFactory().CreateHardwareLink(settings))
+        {
+          var received = new BlockingCollection<byte[]>();
+          link.TerminialResponseByteReceived += (sender, e) => received.Add(e.ResponseData.ToArray());
+          Assert.True(link.OpenPort());
+          using (TcpClient instrument = listener.AcceptTcpClient())
+          {
+            instrument.GetStream().Write(new byte[] { 7, 0, 3 }, 0, 3);
+            Assert.True(received.TryTake(out byte[] reply, Wait), "no reply arrived");
+            Assert.Equal(new byte[] { 7, 0, 3 }, reply);
+          }
+
+          link.ClosePort();
+        }
+      }
+      finally
+      {
+        listener.Stop();
+      }
+    }
+
     /// <summary>
     /// The serial link runs in a child mono process with the pty device stand-in preloaded, since
     /// Mono's SerialPort asks a pty for modem lines it lacks.

@@ -40,6 +40,27 @@ namespace EasyDirect.Tests.Service
         }
 
         [Fact]
+        public void NewInstrumentIsNumberedAfterTheHighestNumberInUse()
+        {
+            var first = this.AddInstrument(this.Instrument("SevenCompact S220", "B1000008"), PhInstrumentType.SevenCompact);
+            var second = this.AddInstrument(this.Instrument("SevenCompact S220", "B1000009"), PhInstrumentType.SevenCompact);
+            string name = first.Details.InstrumentFriendlyName;
+            Assert.EndsWith(" 1", name);
+            string baseName = name.Substring(0, name.Length - 2);
+
+            foreach (var (instrument, number) in new[] { (first, 9), (second, 10) })
+            {
+                var listed = this.Client.FetchAllInstruments().Single(dto => dto.InstrumentId == instrument.InstrumentId);
+                listed.Details.InstrumentFriendlyName = baseName + " " + number;
+                this.Client.UpdateInstrument(listed);
+                Callback.Next(this.Callback.Updated);
+            }
+
+            var third = this.AddInstrument(this.Instrument("SevenCompact S220", "B1000010"), PhInstrumentType.SevenCompact);
+            Assert.Equal(baseName + " 11", third.Details.InstrumentFriendlyName);
+        }
+
+        [Fact]
         public void AddAfterARefusedAddIsReportedOnce()
         {
             var gone = this.Instrument("SevenCompact S220", "B1000006");

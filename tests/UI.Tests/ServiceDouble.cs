@@ -26,7 +26,8 @@ namespace UI.Tests
         public string LastCulture;
         public Guid[] LastDeletedIds;
 
-        public InstrumentConfigurationDto[] FetchAllInstruments() { Calls.Add("FetchAllInstruments"); return Instruments.ToArray(); }
+        public Exception FetchFailure;
+        public InstrumentConfigurationDto[] FetchAllInstruments() { Calls.Add("FetchAllInstruments"); if (FetchFailure != null) throw FetchFailure; return Instruments.ToArray(); }
         public void AddInstrument(InstrumentConfigurationDto dto, PhInstrumentType instrumentType) { Calls.Add("AddInstrument " + instrumentType); Instruments.Add(dto); }
         public void UpdateInstrument(InstrumentConfigurationDto dto) { Calls.Add("UpdateInstrument"); Instruments.RemoveAll(i => i.InstrumentId == dto.InstrumentId); Instruments.Add(dto); }
         public void DeleteInstrument(Guid instrumentId) { Calls.Add("DeleteInstrument"); Instruments.RemoveAll(i => i.InstrumentId == instrumentId); }

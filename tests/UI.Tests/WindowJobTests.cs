@@ -97,6 +97,29 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void ALinkFailureWhileLoadingTheResultsIsShownAsAnError()
+        {
+            int boxes = App.Dialogs.Boxes.Count;
+            service.FetchFailure = new System.ServiceModel.CommunicationException("link down");
+            try
+            {
+                App.OnUi(() =>
+                {
+                    Main.CurrentConfigurationViewModel = null;
+                    Main.OpenMeasurementResultsCommand.Execute(null);
+                    ((MeasurementViewModel)Main.CurrentConfigurationViewModel).LoadedCommand.Execute(null);
+                });
+                Until(() => App.Dialogs.Boxes.Count > boxes, "the error message");
+            }
+            finally
+            {
+                service.FetchFailure = null;
+            }
+
+            Assert.Equal("link down", App.Dialogs.Boxes.Last());
+        }
+
+        [Fact]
         public void DeletingARowDeletesItAndItsChildrenInTheServiceAndTheTab()
         {
             var tab = MeasurementTabWithSelectedRow(out var parent, out var child);

@@ -186,6 +186,35 @@ namespace EasyDirect.Tests.XmlParsers
       Assert.Equal("Analyst", measurement.UserId);
       Assert.Equal(new DateTime(2024, 3, 5, 10, 16, 0), measurement.MeasurementDateTime);
     }
+    [Theory]
+    [InlineData("MFMeasureRecord")]
+    [InlineData("MFIntervalRecord")]
+    public void SubRecordOfAMeasureWithoutTopLevelParametersIsStillRead(string recordType)
+    {
+      var method = PhMethod.Replace(@"<mf type=""MFMeasureRecord"">
+      <param-list>
+        <param name=""M_MODULETYPE"" type=""int"">1</param>
+      </param-list>", @"<mf type=""" + recordType + @""">
+      <param-list />");
+
+      var measurement = Assert.IsType<MultiMethodMeasurementData>(Assert.Single(Assert.Single(Telegrams.Parse(Model, method, PhResult, EndOfMethod))));
+      Assert.Equal("InLab Expert Pro", measurement.SensorId);
+      Assert.Equal("Strict", measurement.EndpointCriteria);
+    }
+
+    [Fact]
+    public void SensorListedInASequenceOfADirectMeasureIsRead()
+    {
+      var method = PhMethod.Replace("MFMeasureRecord", "MFMeasureDirectRecord").Replace(
+        @"<param name=""M_SENSORNAME"" type=""string"">InLab Expert Pro</param>",
+        @"<param name=""M_SENSORS"" type=""sequence""><item><record type=""MFSensorRecord""><param-list>
+              <param name=""M_SENSORNAME"" type=""string"">InLab Expert Pro</param>
+            </param-list></record></item></param>");
+
+      var measurement = Assert.IsType<MultiMethodMeasurementData>(Assert.Single(Assert.Single(Telegrams.Parse(Model, method, PhResult, EndOfMethod))));
+      Assert.Equal("InLab Expert Pro", measurement.SensorId);
+    }
+
     [Fact]
     public void DecimalResultIsStoredWithItsValueAndUnit()
     {

@@ -8,6 +8,7 @@ using EasyDirect.Framework.Communication.Hardware;
 using EasyDirect.PH.BusinessObjects;
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
@@ -450,14 +451,13 @@ namespace EasyDirect.Framework.Communication.HardwareLink {
 				}
 				// Copy buffer
 				Array.Clear(this.sendData, 0, this.sendData.Length);
-				// The whole buffer is copied, so raw listeners get all 1024 bytes including stale
-				// zeros and must not rely on the array length.
 				this.response.CopyTo(this.sendData, 0);
 
 				if(this.connectionParameters.DataMode == DataMode.Binary) {
 					if(this.TerminialResponseByteReceived != null) {
+						// Raw listeners get only the bytes received, as from the serial link.
 						this.TerminialResponseByteReceived(this,
-							new TerminialResponseByteReceivedEventArgs(this.sendData, DateTime.Now));
+							new TerminialResponseByteReceivedEventArgs(this.sendData.Take(numOfBytesRecieved).ToArray(), DateTime.Now));
 					}
 				} else {
 					// Only the received count is parsed, so the zero padding beyond it is ignored.

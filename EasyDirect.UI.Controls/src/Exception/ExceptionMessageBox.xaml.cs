@@ -104,26 +104,26 @@ namespace EasyDirect.UI.Controls.Exception
 
         public static void Show(System.Exception e, string userExceptionMessage)
         {
-            var msgBox = new ExceptionMessageBox(e, userExceptionMessage);
-            
-            // Setting Owner fails with InvalidOperationException when the main window has never
-            // been shown; that failure is logged and the box opens without an owner.
-            if (Application.Current.MainWindow != null)
-            {
-                try
-                {
-                    msgBox.Owner = Application.Current.MainWindow;
-                }
-                catch (InvalidOperationException ex)
-                {
-                    Logger.LogError(ex);
-                }
-            }
-
-            // The box is created on the calling thread but shown through the application
-            // dispatcher, so callers from other threads still need the UI thread to own it.
+            // The box is created, owned and shown on the application dispatcher, so callers from
+            // other threads (an unhandled exception raised off the UI thread) get a box as well.
             Application.Current.Dispatcher.Invoke(new Action(() =>
             {
+                var msgBox = new ExceptionMessageBox(e, userExceptionMessage);
+                
+                // Setting Owner fails with InvalidOperationException when the main window has never
+                // been shown; that failure is logged and the box opens without an owner.
+                if (Application.Current.MainWindow != null)
+                {
+                    try
+                    {
+                        msgBox.Owner = Application.Current.MainWindow;
+                    }
+                    catch (InvalidOperationException ex)
+                    {
+                        Logger.LogError(ex);
+                    }
+                }
+
                 msgBox.ShowDialog();
             }));
         }

@@ -193,7 +193,8 @@ namespace EasyDirect.UI.PH.ViewModel
                 return;
             }
 
-            LayoutTabViewHelper.SaveGridControlLayout(this.selectedLayout.FilePath);
+            // A default layout is saved where it is restored from, below the private folder.
+            LayoutTabViewHelper.SaveGridControlLayout(this.selectedLayout.IsDefaultLayout ? EasyDirect.Common.Configuration.ConfigurationHelper.PrivateFolder + this.selectedLayout.FilePath : this.selectedLayout.FilePath);
             this.Messenger.Send(new RefreshLayouts(this.instrumentType, this.measurementMode, this.measurementType));
         }
 

@@ -407,14 +407,17 @@ namespace EasyDirect.UI.PH.ViewModel
 
         /// <summary>
         /// Raised on the thread that called RunWorkerAsync, the UI thread here, so it may show
-        /// dialogs directly. Busy state is cleared whether the export succeeded or was cancelled.
-        /// An exception thrown inside DoWork shows up in e.Error, which is not checked, so it is
-        /// still reported as completed.
+        /// dialogs directly. Busy state is cleared whether the export succeeded, failed or was
+        /// cancelled. An exception thrown inside DoWork shows up in e.Error and is shown as an error.
         /// </summary>
         private void ExportCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsNotBusy });
-            if (!e.Cancelled)
+            if (e.Error != null)
+            {
+                dialogService.ShowMessageBox(this, e.Error.Message, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+            }
+            else if (!e.Cancelled)
             {
                 StatusBarViewModel.StatusBarMessage = Resources.Resource0266;
                 dialogService.ShowMessageBox(this, Resources.Resource0266, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.OK);
@@ -505,10 +508,10 @@ namespace EasyDirect.UI.PH.ViewModel
 
         private void LoadInstrumentsInBackgroundCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            if (e.Cancelled || e.Error != null)
             {
                 Messenger.Send<LoadingMessenger>(new LoadingMessenger() { MessengerEnum = Enums.MessengerStates.IsNotBusy });
-                dialogService.ShowMessageBox(this, stringErrorMsg, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
+                dialogService.ShowMessageBox(this, e.Error?.Message ?? stringErrorMsg, Resources.Resource0001, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None);
             }
             else
             {
@@ -541,7 +544,7 @@ namespace EasyDirect.UI.PH.ViewModel
         /// Runs on a worker thread. The overall tab, with an empty Guid and type "All", always
         /// comes first, and one tab per instrument follows. If the service returns null, the result
         /// is empty and the existing tabs are discarded. Only FaultException is caught; other
-        /// exceptions reach e.Error in the completed handler, which does not inspect it.
+        /// exceptions reach e.Error, whose message the completed handler shows.
         /// </summary>
         private void LoadInstrumentsInBackground(object sender, DoWorkEventArgs evtArgs)
         {

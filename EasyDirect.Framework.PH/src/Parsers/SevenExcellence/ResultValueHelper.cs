@@ -138,14 +138,12 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence
         internal static string ConvertTemperature(string temperature, string temperatureUnit)
         {
             double tempValue;
-            // Parsed with the current culture and the result ignored; unparsable text becomes 0,
-            // so it converts to "32" when the target is °F.
-            double.TryParse(temperature, out tempValue);
             string convertedTempString;
 
-            // Only "°F" converts; any other unit returns the input unrounded. E.g. 25 gives 1.8 ×
+            // Only "°F" converts; any other unit, or text that does not parse as an invariant
+            // number (such as an empty value), returns the input unrounded. E.g. 25 gives 1.8 ×
             // 25 + 32 = 77.
-            if (temperatureUnit == "°F")
+            if (temperatureUnit == "°F" && double.TryParse(temperature, NumberStyles.Any, CultureInfo.InvariantCulture, out tempValue))
             {
                 double convertedTemp = (1.8 * tempValue) + 32;
                 convertedTempString = GetRoundedValue(convertedTemp.ToString(CultureInfo.InvariantCulture), 1);

@@ -131,8 +131,12 @@ namespace EasyDirectpH_Panel.Modules.ViewModels
                   }, Prism.Events.ThreadOption.BackgroundThread);
 
             // This is the default operation shown before the background check.
-            // LoadDatabaseOperation may replace it, but only in Upgrade mode.
-            this.DatabaseSettings.DatabaseOperation = DBOperation.Install;
+            // LoadDatabaseOperation may replace it, but only in Upgrade mode. In Repair mode the
+            // choice made on the maintenance page stays.
+            if (this.InstallationSettings.InstallationMode != InstallationMode.Repair)
+            {
+                this.DatabaseSettings.DatabaseOperation = DBOperation.Install;
+            }
 
             // dboperationloaded is still false here, so the page first shows the waiting text. The
             // feature list only appears once the database check completes.

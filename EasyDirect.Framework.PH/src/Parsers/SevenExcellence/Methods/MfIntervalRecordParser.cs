@@ -35,41 +35,43 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
                 foreach (param parameter in rec.paramlist)
                 {
                     this.ParseParameter(parameter, multiMethodParsedData, this.ParameterParser);
-                    // The sub-function loop sits inside the parameter loop, so it runs once for
-                    // every parameter of the record.
-                    for (int measurementCount = 0; measurementCount < rec.sflist.Length; measurementCount++)
-                    {
-                        // The multi-measurement flag is overwritten per sub-function, which
-                        // replaces the value set from MeasurementCount above.
-                        if (measurementCount > 0)
-                        {
-                            multiMethodParsedData.IsMultiMeasurementModeActive = true;
-                        }
-                        else
-                        {
-                            multiMethodParsedData.IsMultiMeasurementModeActive = false;
-                        }
+                }
 
-                        // Only the sub-function at the one-based position MeasureMentTypeNumber is
-                        // parsed.
-                        if (measurementCount + 1 == this.MeasureMentTypeNumber)
+                // The sub-function loop runs once, after the parameters of the record.
+                for (int measurementCount = 0; measurementCount < rec.sflist.Length; measurementCount++)
+                {
+                    // The multi-measurement flag is overwritten per sub-function, which
+                    // replaces the value set from MeasurementCount above.
+                    if (measurementCount > 0)
+                    {
+                        multiMethodParsedData.IsMultiMeasurementModeActive = true;
+                    }
+                    else
+                    {
+                        multiMethodParsedData.IsMultiMeasurementModeActive = false;
+                    }
+
+                    // Only the sub-function at the one-based position MeasureMentTypeNumber is
+                    // parsed.
+                    if (measurementCount + 1 == this.MeasureMentTypeNumber)
+                    {
+                        foreach (param sf in rec.sflist[measurementCount].paramlist)
                         {
-                            foreach (param sf in rec.sflist[measurementCount].paramlist)
+                            if (sf.type == pdk_datatypes.record || sf.type == pdk_datatypes.sequence)
                             {
-                                if (sf.type == pdk_datatypes.record || sf.type == pdk_datatypes.sequence)
+                                for (int measurementTypeCount = 0; measurementTypeCount < sf.Items.Length; measurementTypeCount++)
                                 {
-                                    for (int measurementTypeCount = 0; measurementTypeCount < sf.Items.Length; measurementTypeCount++)
+                                    // A record parameter holds its records directly, while the
+                                    // records of a sequence are wrapped in item objects.
+                                    foreach (param measurementRecord in (sf.Items[measurementTypeCount] as record ?? ((item)sf.Items[measurementTypeCount]).Item).paramlist)
                                     {
-                                        foreach (param measurementRecord in ((item)sf.Items[measurementTypeCount]).Item.paramlist)
-                                        {
-                                            this.ParseParameter(measurementRecord, multiMethodParsedData, this.ParameterParser);
-                                        }
+                                        this.ParseParameter(measurementRecord, multiMethodParsedData, this.ParameterParser);
                                     }
                                 }
-                                else
-                                {
-                                    this.ParseParameter(sf, multiMethodParsedData, this.ParameterParser);
-                                }
+                            }
+                            else
+                            {
+                                this.ParseParameter(sf, multiMethodParsedData, this.ParameterParser);
                             }
                         }
                     }

@@ -24,37 +24,36 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
                 foreach (var param in rec.paramlist)
                 {
                     ParseParameter(param, multiMethodParsedData, ParameterParser);
-                    // This subfield loop runs once for every top-level parameter, so the subfield
-                    // parameters of the selected type are passed on again for each entry in
-                    // paramlist.
-                    for (var i = 0; i < rec.sflist.Length; i++)
+                }
+
+                // The subfield parameters of the selected type are passed on once, after the
+                // top-level parameters.
+                for (var i = 0; i < rec.sflist.Length; i++)
+                {
+                    if (i > 0)
+                        multiMethodParsedData.IsMultiMeasurementModeActive = true;
+                    else
+                        multiMethodParsedData.IsMultiMeasurementModeActive = false;
+                    // MeasureMentTypeNumber is 1-based: a value of 2 selects sflist[1].
+                    if (i + 1 == MeasureMentTypeNumber)
                     {
-                        if (i > 0)
-                            multiMethodParsedData.IsMultiMeasurementModeActive = true;
-                        else
-                            multiMethodParsedData.IsMultiMeasurementModeActive = false;
-                        // MeasureMentTypeNumber is 1-based: a value of 2 selects sflist[1].
-                        if (i + 1 == MeasureMentTypeNumber)
+                        foreach (var param1 in rec.sflist[i].paramlist)
                         {
-                            foreach (var param1 in rec.sflist[i].paramlist)
+                            if (param1.type == pdk_datatypes.record || param1.type == pdk_datatypes.sequence)
                             {
-                                if (param1.type == pdk_datatypes.record || param1.type == pdk_datatypes.sequence)
+                                for (var j = 0; j < param1.Items.Length; j++)
                                 {
-                                    for (var j = 0; j < param1.Items.Length; j++)
+                                    // A record parameter holds its records directly, while the
+                                    // records of a sequence are wrapped in item objects.
+                                    foreach (var item in (param1.Items[j] as record ?? ((item)param1.Items[j]).Item).paramlist)
                                     {
-                                        // Here the items of a record or sequence are wrapped in
-                                        // item objects, unlike the direct-measure record, where
-                                        // they are cast straight to record.
-                                        foreach (var item in ((item)param1.Items[j]).Item.paramlist)
-                                        {
-                                            ParseParameter(item, multiMethodParsedData, ParameterParser);
-                                        }
+                                        ParseParameter(item, multiMethodParsedData, ParameterParser);
                                     }
                                 }
-                                else
-                                {
-                                    ParseParameter(param1, multiMethodParsedData, ParameterParser);
-                                }
+                            }
+                            else
+                            {
+                                ParseParameter(param1, multiMethodParsedData, ParameterParser);
                             }
                         }
                     }

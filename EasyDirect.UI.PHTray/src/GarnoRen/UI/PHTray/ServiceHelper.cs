@@ -18,12 +18,12 @@ public static class ServiceHelper
         {
             try
             {
-                // A stopped service blocks here with no timeout until something else brings it to
-                // Running.
+                // A stopped service is waited for at most 30 seconds until something else brings it
+                // to Running; a timeout throws and is logged, giving false.
                 if (controller.Status.Equals(ServiceControllerStatus.Stopped) ||
                     controller.Status.Equals(ServiceControllerStatus.StopPending))
                 {
-                    controller.WaitForStatus(ServiceControllerStatus.Running);
+                    controller.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                 }
 
                 // StartPending also counts as success, so callers may proceed before the service

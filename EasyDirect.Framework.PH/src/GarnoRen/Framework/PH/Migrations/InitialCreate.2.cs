@@ -31,53 +31,5 @@ namespace GarnoRen.Framework.PH.Migrations
         {
             get { return Resources.GetString("Target"); }
         }
-
-        public override void Up()
-        {
-            CreateTable(
-                "dbo.CaseProcessStep",
-                c => new
-                    {
-                        Guid = c.Guid(nullable: false),
-                        NoOfProcessingDays = c.Int(nullable: false),
-                        IsActive = c.Int(nullable: false),
-                        CaseTypeGuid = c.Guid(nullable: false),
-                        CreatedOn = c.DateTime(nullable: false),
-                        Deleted = c.String(),
-                        IPAddress = c.String(),
-                        Name = c.String(),
-                        Code = c.String(),
-                        CreatedByUserGuid = c.Guid(nullable: false),
-                        AccountGuidString = c.String(),
-                        UserGuidString = c.String(),
-                        SimulationGuidString = c.String(),
-                    })
-                .PrimaryKey(t => t.Guid);
-            
-            CreateTable(
-                "dbo.CaseProcessType",
-                c => new
-                    {
-                        Guid = c.Guid(nullable: false),
-                        IsActive = c.Int(nullable: false),
-                        CreatedOn = c.DateTime(nullable: false),
-                        Deleted = c.String(),
-                        IPAddress = c.String(),
-                        Name = c.String(),
-                        Code = c.String(),
-                        CreatedByUserGuid = c.Guid(nullable: false),
-                        AccountGuidString = c.String(),
-                        UserGuidString = c.String(),
-                        SimulationGuidString = c.String(),
-                    })
-                .PrimaryKey(t => t.Guid);
-            
-        }
-        
-        public override void Down()
-        {
-            this.DropTable("dbo.CaseProcessType");
-            this.DropTable("dbo.CaseProcessStep");
-        }
     }
 }

@@ -4,8 +4,6 @@ namespace GarnoRen.Framework.PH.Migrations
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
     
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    [System.CodeDom.Compiler.GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class InitialCreate : DbMigration, IMigrationMetadata
     {
         public override void Up()
@@ -173,10 +171,50 @@ namespace GarnoRen.Framework.PH.Migrations
             AddColumn("dbo.Dialors", "RetryCallOnTimeoutResultCode", c => c.String(unicode: false, storeType: "text"));
             AddColumn("dbo.Dialors", "RetryCallOnXfrReject", c => c.Boolean());
             AddColumn("dbo.Dialors", "RetryCallOnXfrRejectResultCode", c => c.String(unicode: false, storeType: "text"));
+
+            CreateTable(
+                "dbo.CaseProcessStep",
+                c => new
+                    {
+                        Guid = c.Guid(nullable: false),
+                        NoOfProcessingDays = c.Int(nullable: false),
+                        IsActive = c.Int(nullable: false),
+                        CaseTypeGuid = c.Guid(nullable: false),
+                        CreatedOn = c.DateTime(nullable: false),
+                        Deleted = c.String(),
+                        IPAddress = c.String(),
+                        Name = c.String(),
+                        Code = c.String(),
+                        CreatedByUserGuid = c.Guid(nullable: false),
+                        AccountGuidString = c.String(),
+                        UserGuidString = c.String(),
+                        SimulationGuidString = c.String(),
+                    })
+                .PrimaryKey(t => t.Guid);
+            
+            CreateTable(
+                "dbo.CaseProcessType",
+                c => new
+                    {
+                        Guid = c.Guid(nullable: false),
+                        IsActive = c.Int(nullable: false),
+                        CreatedOn = c.DateTime(nullable: false),
+                        Deleted = c.String(),
+                        IPAddress = c.String(),
+                        Name = c.String(),
+                        Code = c.String(),
+                        CreatedByUserGuid = c.Guid(nullable: false),
+                        AccountGuidString = c.String(),
+                        UserGuidString = c.String(),
+                        SimulationGuidString = c.String(),
+                    })
+                .PrimaryKey(t => t.Guid);
         }
         
         public override void Down()
         {
+            DropTable("dbo.CaseProcessType");
+            DropTable("dbo.CaseProcessStep");
             DropColumn("dbo.Dialors", "RetryCallOnXfrRejectResultCode");
             DropColumn("dbo.Dialors", "RetryCallOnXfrReject");
             DropColumn("dbo.Dialors", "RetryCallOnTimeoutResultCode");
