@@ -186,6 +186,7 @@ namespace EasyDirect.Tests.XmlParsers
       Assert.Equal("Analyst", measurement.UserId);
       Assert.Equal(new DateTime(2024, 3, 5, 10, 16, 0), measurement.MeasurementDateTime);
     }
+
     [Theory]
     [InlineData("MFMeasureRecord")]
     [InlineData("MFIntervalRecord")]

@@ -66,6 +66,16 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
         internal abstract void ParseParameter(param parameter, MultiMethodParsedData multiMethodParsedData, ParameterParser parameterParser);
 
         /// <summary>
+        /// The record of an entry of a record or sequence parameter: a record parameter holds its
+        /// records directly, while the records of a sequence are wrapped in item objects.
+        /// </summary>
+        /// <param name="entry">An entry of the parameter's Items</param>
+        protected static @record RecordOf(object entry)
+        {
+            return entry as record ?? ((item)entry).Item;
+        }
+
+        /// <summary>
         /// Parses the parameters
         /// </summary>
         /// <param name="record">Record information</param>

@@ -29,9 +29,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
                                 // filter until a parameter parse sets CurrentMeasurementType;
                                 // after that only items of the selected type are kept.
                                 multiMethodParsedData.CurrentMeasurementType = -1;                                
-                                // A record parameter holds its records directly, while the
-                                // records of a sequence are wrapped in item objects.
-                                foreach (var item in (param.Items[j] as record ?? ((item)param.Items[j]).Item).paramlist)
+                                foreach (var item in RecordOf(param.Items[j]).paramlist)
                                 {
                                     // MeasurementTypeNumber is 1-based, so a value of 0 would
                                     // index MeasurementTypes at -1 and throw.

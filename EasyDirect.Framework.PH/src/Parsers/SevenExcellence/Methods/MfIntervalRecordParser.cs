@@ -61,9 +61,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
                             {
                                 for (int measurementTypeCount = 0; measurementTypeCount < sf.Items.Length; measurementTypeCount++)
                                 {
-                                    // A record parameter holds its records directly, while the
-                                    // records of a sequence are wrapped in item objects.
-                                    foreach (param measurementRecord in (sf.Items[measurementTypeCount] as record ?? ((item)sf.Items[measurementTypeCount]).Item).paramlist)
+                                    foreach (param measurementRecord in RecordOf(sf.Items[measurementTypeCount]).paramlist)
                                     {
                                         this.ParseParameter(measurementRecord, multiMethodParsedData, this.ParameterParser);
                                     }

@@ -43,9 +43,7 @@ namespace EasyDirect.Framework.PH.Parsers.SevenExcellence.Methods
                             {
                                 for (var j = 0; j < param1.Items.Length; j++)
                                 {
-                                    // A record parameter holds its records directly, while the
-                                    // records of a sequence are wrapped in item objects.
-                                    foreach (var item in (param1.Items[j] as record ?? ((item)param1.Items[j]).Item).paramlist)
+                                    foreach (var item in RecordOf(param1.Items[j]).paramlist)
                                     {
                                         ParseParameter(item, multiMethodParsedData, ParameterParser);
                                     }
