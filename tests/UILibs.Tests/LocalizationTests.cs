@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using EasyDirect.UI.Common.Enums;
 using EasyDirect.UI.CyreNia.Localization;
 using EasyDirect.UI.CyreNia.Localization.Utility;
@@ -15,7 +16,7 @@ namespace UILibs.Tests
     {
         static LocalizationTests()
         {
-            LocalizationService.SetResourcePath(AppDomain.CurrentDomain.BaseDirectory);
+            LocalizationService.SetResourcePath(Path.GetDirectoryName(typeof(LocalizationTests).Assembly.Location));
         }
 
         [Fact]
